@@ -1,0 +1,63 @@
+using UnityEngine;
+
+[System.Serializable]
+public class CompanyPage : Page {
+
+	public bool			m_useNextPage= false;
+	public string		m_nextPage;
+	
+	public bool			m_useNextLevel= false;
+	public string		m_nextLevel;
+
+	public float		m_fadeInTime= 1.0f;
+	public float		m_maxDisplayTime= 3.0f;
+	public float		m_minDisplayTime= 0.3f;
+
+	private float		m_currentTimer;
+	
+	/// <summary>
+	/// The timer drives the fade-in and the minimum and maximum display times.
+	/// </summary>
+	public virtual void	Awake(){
+		m_currentTimer= 0;
+	}
+
+	public virtual void	Update(){
+		m_currentTimer+= Time.deltaTime;
+		// Polled from both Update and OnGUI, so the exit check can run several times per frame.
+		OnContinue();
+	}
+
+	public override void	OnGUI(){
+		Color color;
+		//turn into from black
+		if(m_currentTimer<=m_fadeInTime){
+			color= GUI.color;
+			color.a= Mathf.Lerp(0.0f, 1.0f, m_currentTimer/m_fadeInTime);
+			GUI.color= color;
+		}
+		OnBackground();
+		color= GUI.color;
+		// Restoring alpha keeps later GUI drawing from inheriting the fade.
+		color.a= 1;
+		GUI.color= color;
+		OnContinue();
+	}
+
+	public virtual void	OnContinue(){
+		//continue timer
+		if(m_currentTimer>=m_minDisplayTime){
+			if(	Input.anyKeyDown ||
+			   	Input.touchCount>0 ||
+			   	m_currentTimer>=m_maxDisplayTime){
+				SetEnabled(false);
+				// The next page takes priority; with neither flag set the page simply hides.
+				if(m_useNextPage){
+					UiManager.Singleton().SwitchPage(this, m_nextPage);
+				}else if(m_useNextLevel){
+					SwitchLevelTrigger.SwitchLevel(m_nextLevel, string.Empty, true, 0, false);
+				}
+			}
+		}
+	}
+}

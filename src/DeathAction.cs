@@ -1,0 +1,28 @@
+using UnityEngine;
+
+public class DeathAction :  MonoActionBase{
+	public GameObject[] m_gameObjects;
+	
+	bool m_flag;
+	// Update is called once per frame
+	void Update () 
+	{
+		// Fires once every listed object is destroyed or inactive. Exit then deactivates this
+		// object, which stops further checks.
+		m_flag = true;
+		for(var i = 0;i<m_gameObjects.Length;i++)
+		{
+			if(m_gameObjects[i]!=null && m_gameObjects[i].active)
+			{
+				m_flag = false;
+				break;
+			}
+		}
+		
+		if(m_flag)
+		{
+			TriggerNextActions();
+			Exit();
+		}
+	}
+}

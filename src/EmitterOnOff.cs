@@ -1,0 +1,20 @@
+using UnityEngine;
+using UnityScript.Lang;
+
+[System.Serializable]
+public class EmitterOnOff : MonoBehaviour
+{
+	public EmitterOnOff()
+	{
+	}
+
+	public virtual void OnEnable()
+	{
+		(((Component)this).GetComponent(typeof(ParticleEmitter)) as ParticleEmitter).ClearParticles();
+	}
+
+	public virtual void Main()
+	{
+	}
+
+}

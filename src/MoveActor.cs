@@ -1,0 +1,47 @@
+using UnityEngine;
+
+public class MoveActor : MonoBehaviour {
+
+    public float Gravity = 9.8f;
+    private float moveDirectionY;
+
+	// Use this for initialization
+	void Start () {
+        // Any positive value keeps Update in the falling branch.
+        this.moveDirectionY = 10.0f;
+	}
+    private void Awake()
+    {
+    }
+
+	// Update is called once per frame
+	void Update () {
+	
+        if (moveDirectionY > 0)
+        {
+            // Falls at Gravity units per second while moveDirectionY stays positive.
+            transform.position = new Vector3(transform.position.x, transform.position.y - (Gravity * Time.deltaTime), transform.position.z);
+        }
+        else
+        {
+            Debug.Log("moveDirectionY : " + moveDirectionY);
+            transform.position = new Vector3(transform.position.x , transform.position.y - (moveDirectionY), transform.position.z);
+        }
+	}
+    void OnControllerColliderHit(ControllerColliderHit hit)
+    {
+        if (hit.moveDirection.y <= 0.01f)
+        {
+		    // Only steep downward moves onto floors facing up replace moveDirectionY.
+		    if ( hit.moveDirection.y < -0.9f)
+		    {
+			    if (hit.normal.y > 0.9f)
+			    {
+				    moveDirectionY = hit.moveDirection.y;
+			    }
+		    }
+
+            Debug.Log("moveDirectionY : " + moveDirectionY);
+        }
+    }
+}

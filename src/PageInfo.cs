@@ -1,0 +1,6 @@
+using UnityEngine;
+
+[System.Serializable]
+public class PageInfo {
+	public Vector2		position;
+}

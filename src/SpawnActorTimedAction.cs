@@ -1,0 +1,72 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+/// <summary>
+/// Spawns every listed actor from its pool once the delay runs out. It restarts the delay when all
+/// of them are gone.
+/// </summary>
+public class SpawnActorTimedAction : MonoActionBase {
+	public SpawnActorInfo[] m_spawnActorList;
+	public float		m_timeDelay;
+	public bool			m_respawnWhenAllDead = true;
+	
+	private float			m_timer = 0;
+	private List<GameObject>		m_gameObjects;
+	
+	
+	private bool m_flag;
+	// Use this for initialization
+	void Start () 
+	{
+		Reset();
+	}
+	
+	// Update is called once per frame
+	void Update () 
+	{
+		// m_timeDelay must be above zero, because the else branch reads the list that only the
+		// spawn step creates.
+		if(m_timer>0)
+		{
+			m_timer -= Time.deltaTime;
+			if(m_timer<=0)
+			{
+				GamePool pool = null;
+				GameObject go = null;
+				ActorBase actorPhysics = null;
+				m_gameObjects = new List<GameObject>(m_spawnActorList.Length);
+				for(var i=0;i<m_spawnActorList.Length;i++)
+				{
+					pool = GamePoolManager.GetInstance().GetPool(m_spawnActorList[i].actorType);
+					go = pool.InitializeObject(m_spawnActorList[i].spawnPosition.position , new Vector3(0 , -90 ,0));
+					
+					actorPhysics = go.GetComponent(typeof(ActorBase)) as ActorBase;
+					m_gameObjects.Add(go);
+					if(actorPhysics!=null)
+						actorPhysics.SetLifeControllCallback(pool.KillObject);
+				}
+			}
+	    }
+		else
+		{
+			m_flag = true;
+			for(var i=0;i<m_gameObjects.Count;i++)
+			{
+				if(m_gameObjects[i]!=null && m_gameObjects[i].active)
+				{
+					m_flag = false;
+					break;
+				}
+			}
+			
+			// Destroyed and inactive objects both count as gone.
+			if(m_flag)
+				Reset();
+		}
+	}
+	
+	public virtual void Reset()
+	{
+		m_timer = m_timeDelay;
+	}
+}
