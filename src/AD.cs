@@ -79,12 +79,12 @@ public class AD : Page{
 		}
     }
 
-    public override void Mywindow1(int windowID) {
+    public virtual void Mywindow1(int windowID) {
         GUI.depth = 4;
         GUI.color = Color.white;
     }
 
-    public override void Mywindow(int windowID) {
+    public virtual void Mywindow(int windowID) {
 
         // This counts window-function calls, not frames. OnGUI can run several times per frame.
         i++;
@@ -103,6 +103,6 @@ public class AD : Page{
 
         }
     }
-    public override void Update() {
+    public virtual void Update() {
     }
 }

@@ -119,7 +119,7 @@ public class Actor : ActorBase
 	/// <summary>
 	/// 把对象交回对象池的回调
 	/// </summary>
-	protected class PoolKillCallback : Boo.Lang.ICallable
+	protected internal class PoolKillCallback : Boo.Lang.ICallable
 	{
 		GamePool m_pool;
 		public PoolKillCallback(GamePool pool)
@@ -130,6 +130,18 @@ public class Actor : ActorBase
 		{
 			m_pool.KillObject(args[0] as GameObject);
 			return null;
+		}
+	}
+	protected class TriggerAttackedCallback : Boo.Lang.ICallable
+	{
+		Actor m_actor;
+		public TriggerAttackedCallback(Actor actor)
+		{
+			m_actor = actor;
+		}
+		public object Call(object[] args)
+		{
+			return m_actor.TriggerAttacked(args[0] as Collision);
 		}
 	}
 
@@ -290,7 +302,7 @@ public class Actor : ActorBase
 			if (skill.effectiveObj != null)
             {
 				skill.effectiveObj.SetActiveRecursively(false);	
-				(skill.effectiveObj.GetComponent(typeof(ActorAttackTrigger)) as ActorAttackTrigger).m_func = TriggerAttacked;
+				(skill.effectiveObj.GetComponent(typeof(ActorAttackTrigger)) as ActorAttackTrigger).m_func = new TriggerAttackedCallback(this);
 			}
         }
 	}

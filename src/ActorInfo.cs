@@ -17,7 +17,7 @@ public class ActorInfo
 	/// <summary>
 	/// Always returns 0, whatever the other stats are.
 	/// </summary>
-	public int GetStamina()
+	public virtual int GetStamina()
 	{
 		return 0;
 	}

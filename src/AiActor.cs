@@ -42,7 +42,7 @@ public class AiActor : Actor {
         m_fsm.Update_();
     }
 
-    override public void AddState(State state) {
+    virtual public void AddState(State state) {
         m_fsm.AddState(state);
     }
 
@@ -50,7 +50,7 @@ public class AiActor : Actor {
     /// Swaps the enter, update and exit callbacks of a state that has already been added; an
     /// unknown name only logs an error.
     /// </summary>
-    override public void InheritState(EFsmState name, ICallable enter, ICallable update, ICallable exit) {
+    virtual public void InheritState(EFsmState name, ICallable enter, ICallable update, ICallable exit) {
         State state = m_fsm.GetState(name);
         if (state == null) {
             Debug.LogError("No such state have been added, please check your code in base Start function");
@@ -60,31 +60,35 @@ public class AiActor : Actor {
         }
     }
 
-    override public void ChangeStateTo(EFsmState name) {
+    public void InheritState(EFsmState name, StateCallback enter, StateCallback update, StateCallback exit) {
+        InheritState(name, new StateCallable(enter), new StateCallable(update), new StateCallable(exit));
+    }
+
+    virtual public void ChangeStateTo(EFsmState name) {
         m_fsm.ChangeStateTo(name);
     }
 
-    override public bool IsInState(EFsmState name) {
+    virtual public bool IsInState(EFsmState name) {
         return m_fsm.IsInState(name);
     }
 
-    override public State GetCurrentState() {
+    virtual public State GetCurrentState() {
         return m_fsm.GetCurrentState();
     }
 
-    override public State GetPreState() {
+    virtual public State GetPreState() {
         return m_fsm.GetPreState();
     }
     
-    override public void OtherControlled() {
+    virtual public void OtherControlled() {
         ChangeStateTo(EFsmState.OtherControlled);
     }
 
-    override public void BackToIdle() {
+    virtual public void BackToIdle() {
         ChangeStateTo(EFsmState.Idle);
     }
 
-    override public bool IsControlledByOther() {
+    virtual public bool IsControlledByOther() {
         return IsInState(EFsmState.OtherControlled);
     }
 
@@ -92,41 +96,41 @@ public class AiActor : Actor {
     /// Stun only changes state; SetStunTime has an empty body here, so the stun length is up to
     /// subclasses.
     /// </summary>
-    override public void Stun() {
+    virtual public void Stun() {
         ChangeStateTo(EFsmState.Stun);
     }
 
-    override public void SetStunTime(float stunTime) {
+    virtual public void SetStunTime(float stunTime) {
     }
 
     /// <summary>
     /// The state callbacks have empty bodies here and are meant to be overridden by concrete
     /// characters.
     /// </summary>
-    override public void Idle_Enter() {
+    virtual public void Idle_Enter() {
     }
 
-    override public void Idle_Update() {
+    virtual public void Idle_Update() {
     }
 
-    override public void Idle_Exit() {
+    virtual public void Idle_Exit() {
     }
 
-    override public void OtherControlled_Enter() {
+    virtual public void OtherControlled_Enter() {
     }
 
-    override public void OtherControlled_Update() {
+    virtual public void OtherControlled_Update() {
     }
 
-    override public void OtherControlled_Exit() {
+    virtual public void OtherControlled_Exit() {
     }
 
-    override public void Stun_Enter() {
+    virtual public void Stun_Enter() {
     }
 
-    override public void Stun_Update() {
+    virtual public void Stun_Update() {
     }
 
-    override public void Stun_Exit() {
+    virtual public void Stun_Exit() {
     }
 }

@@ -7,12 +7,12 @@ public class Audio : ActorBase
 {
     private AudioSource m_audioSource;
 
-    public override void Awake()
+    public virtual void Awake()
     {
         m_audioSource = GetComponent( typeof( AudioSource ) ) as AudioSource;
     }
 
-    public override void SetClip(AudioClip clip)
+    public virtual void SetClip(AudioClip clip)
     {
         m_audioSource.clip = clip;
     }
@@ -21,17 +21,17 @@ public class Audio : ActorBase
     /// AudioManager skips playback when sound is turned off. The next Update then sees the sound is
     /// not playing and releases the object at once.
     /// </summary>
-    public override void Play()
+    public virtual void Play()
     {
         AudioManager.Singleton().Play( m_audioSource );
     }
 
-    public override void Update()
+    public virtual void Update()
     {
         if ( !m_audioSource.isPlaying )
         {
             if ( m_lifeControllCallback != null )
-                m_lifeControllCallback( gameObject );
+                m_lifeControllCallback.Call( new object[]{ gameObject } );
             else
             Destroy( gameObject );
         }

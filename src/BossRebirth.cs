@@ -39,7 +39,7 @@ public class BossRebirth : AiActor
 	{
 	}
 
-    public override bool Return_ControlRebirth()
+    public virtual bool Return_ControlRebirth()
     {
         return m_controlRebirth;
     }
@@ -47,13 +47,13 @@ public class BossRebirth : AiActor
     /// <summary>
     /// This is one-way: nothing here turns rebirth back on.
     /// </summary>
-    public override void Close_Rebirth()
+    public virtual void Close_Rebirth()
     {
         if (m_controlRebirth)
             m_controlRebirth = false;
     }
 
-    public override void showTheFire()
+    public virtual void showTheFire()
     {
         if (!m_targetBoss.active)
             m_targetBoss.active = true;

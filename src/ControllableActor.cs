@@ -90,7 +90,7 @@ public class ControllableActor : AiActor
             m_instance = this;
 	}
 	
-    public override void SetBindPose(Transform[] bones)
+    public virtual void SetBindPose(Transform[] bones)
     {
         foreach (Transform bone in bones)
         {
@@ -100,11 +100,11 @@ public class ControllableActor : AiActor
         }
     }
 
-    public override void SetPlayerId(int id)
+    public virtual void SetPlayerId(int id)
     {
         m_playerId = id;
     }
-    public override int GetPlayerId()
+    public virtual int GetPlayerId()
     {
         return m_playerId;
     }
@@ -118,15 +118,15 @@ public class ControllableActor : AiActor
 		m_hitsCombo = 0;
 		m_checkFallingTimer = 0;
 	}
-    public override void SetSpawnPoint(GameObject spawnPoint)
+    public virtual void SetSpawnPoint(GameObject spawnPoint)
     {
         m_spawnPoint = spawnPoint;
     }
-    public override void Spawn()
+    public virtual void Spawn()
     {
         Reset();
     }
-    public override void OnDeath()
+    public virtual void OnDeath()
     {
         Spawn();
     }
@@ -136,7 +136,7 @@ public class ControllableActor : AiActor
         if (!IsInState(EFsmState.Death))
             ChangeStateTo(EFsmState.Death);
     }
-	public override bool Save(GameData gameData)
+	public virtual bool Save(GameData gameData)
 	{
 		gameData.m_actorName = m_name;
 		gameData.m_actorHealthPot = m_actorInfo.healthPot;
@@ -154,7 +154,7 @@ public class ControllableActor : AiActor
         }
         return true;
 	}
-	public override bool Load(GameData gameData)
+	public virtual bool Load(GameData gameData)
 	{
 		m_actorInfo.healthPot = gameData.m_actorHealthPot;
 		m_actorInfo.money = gameData.m_actorMoney;
@@ -178,11 +178,11 @@ public class ControllableActor : AiActor
         return true;
 	}
  
-	public override ControllableActorPropertyData[] GetAllPropertyData()
+	public virtual ControllableActorPropertyData[] GetAllPropertyData()
 	{
 		return m_propertyData;
 	}	
-	public override ControllableActorPropertyData GetPropertyData(EPropertyType type, ESkillType skillType)
+	public virtual ControllableActorPropertyData GetPropertyData(EPropertyType type, ESkillType skillType)
 	{
 		for(int i = 0; i < m_propertyData.Length; ++i)
 			if (m_propertyData[i].propertyType == type)
@@ -191,7 +191,7 @@ public class ControllableActor : AiActor
 					return m_propertyData[i];
 		return null;
 	}
-	public override void Restproperty()
+	public virtual void Restproperty()
 	{
 		// Assumes m_propertyData holds at least 13 entries.
 		m_propertyData[0].currentLevel = 0;
@@ -210,7 +210,7 @@ public class ControllableActor : AiActor
         m_initEnabledSkill1 = m_RecoverSkill1;
         m_initEnabledSkill2 = m_RecoverSkill2;
 	}
-	public override void OnLoadPropertyData(ControllableActorPropertyData propertyData)
+	public virtual void OnLoadPropertyData(ControllableActorPropertyData propertyData)
 	{
 		switch(propertyData.propertyType)
 		{
@@ -235,17 +235,17 @@ public class ControllableActor : AiActor
 				break;
 		}	
 	}
-	public override void SetSkillLevel(ESkillType skillType, int skillLevel)
+	public virtual void SetSkillLevel(ESkillType skillType, int skillLevel)
 	{
 		for(int i = 0; i < m_skillList.Length; ++i)
 			if(m_skillList[i].type == skillType)
 				m_skillList[i].currentLevel = skillLevel;
 	} 	
-	public override List<ESkillType> GetActiveSkillList()
+	public virtual List<ESkillType> GetActiveSkillList()
 	{
 		return m_activeSkill;
 	}
-	public override void	SetActiveSkill(int index, ESkillType skillType)
+	public virtual void	SetActiveSkill(int index, ESkillType skillType)
 	{
         // Indices outside 0..Count-1 are logged and ignored.
         if (index < m_activeSkill.Count && index >= 0)
@@ -253,20 +253,20 @@ public class ControllableActor : AiActor
 		else 
 			Debug.LogError("Out of boundary, SetActiveSkill(int : index,  skillType : ESkillType).");
 	}
-	public override float	GetHitsComboCountDownTime() { return m_hitsComboTimer; }
-	public override int	GetHitsCombo() { return m_hitsCombo; }
-    public override void fireBall(){
+	public virtual float	GetHitsComboCountDownTime() { return m_hitsComboTimer; }
+	public virtual int	GetHitsCombo() { return m_hitsCombo; }
+    public virtual void fireBall(){
          if(!m_fireBall.active){
 			m_fireBall.SetActiveRecursively(true);
 		}
     }
-	public override void clseFireBall(){
+	public virtual void clseFireBall(){
 		bool closeFire = true;
          if(m_fireBall.active == closeFire){
 			m_fireBall.SetActiveRecursively(false);
 		}
     }
-	public override void DisplayBlood(Vector3 pos)
+	public virtual void DisplayBlood(Vector3 pos)
 	{
 		if(m_SmallBlood)
 		{
@@ -274,7 +274,7 @@ public class ControllableActor : AiActor
 			m_SmallBlood.SetActiveRecursively(true);
 		}
 	}
-	public override void xuewuActive(){
+	public virtual void xuewuActive(){
 		if(!m_xuewu_1.active){
 			m_xuewu_1.SetActiveRecursively(true);
 		}
@@ -336,11 +336,11 @@ public class ControllableActor : AiActor
      
     }
     
-	public override bool ReturnControlActor()
+	public virtual bool ReturnControlActor()
 	{
 		return m_controrActor;
 	}
-	public override void SetControlActor()
+	public virtual void SetControlActor()
 	{
 		if(m_controrActor)
 			m_controrActor = false;
@@ -397,11 +397,11 @@ public class ControllableActor : AiActor
     /// Fall detection runs in LateUpdate, after Update and the state machine have settled the state
     /// for this frame.
     /// </summary>
-    public override void LateUpdate()
+    public virtual void LateUpdate()
     {
         UpdateFall();
     }
-    public override int GetHealthPot()
+    public virtual int GetHealthPot()
     {
         return m_actorInfo.healthPot;
     }
@@ -420,7 +420,7 @@ public class ControllableActor : AiActor
 	//----------------------------------------------------------------
 	// get / set / use controll-value
 	//----------------------------------------------------------------
-    public override void UpdateHitsCombo()
+    public virtual void UpdateHitsCombo()
     {
         // The hit combo resets to 0 once m_hitsComboTime seconds (3) pass without a new hit. Each
         // hit restarts the countdown.
@@ -434,14 +434,14 @@ public class ControllableActor : AiActor
     {
         return (int)m_stamina;
     }
-    public override int GetMoney()
+    public virtual int GetMoney()
     {
 		// Money is capped at 999999999, keeping it at nine digits.
 		if(m_actorInfo.money >= 1000000000)
 			m_actorInfo.money = 999999999;
         return m_actorInfo.money;
     }
-    public override bool UseHealthPot()
+    public virtual bool UseHealthPot()
     {
         // A pot is only used when HP or stamina is below max. Using one refills both.
         if (m_actorInfo.healthPot > 0 && (m_hp < GetMaxHp() || m_stamina < GetMaxStamina()))
@@ -454,19 +454,19 @@ public class ControllableActor : AiActor
         }
         return false;
     }
-    public override int GetHealthPot_ForItem()
+    public virtual int GetHealthPot_ForItem()
     {
         return m_actorInfo.healthPot;
     }
-    public override void Add_HealthPot()
+    public virtual void Add_HealthPot()
     {
         m_actorInfo.healthPot++;
     }	
-    public override void BossUpHp()
+    public virtual void BossUpHp()
     {
         m_hp = GetMaxHp();
     }
-    public override void IncreaseElement(EPickableElementType type, int count)
+    public virtual void IncreaseElement(EPickableElementType type, int count)
     {
         switch(type)
         {
@@ -486,20 +486,20 @@ public class ControllableActor : AiActor
             }
         }
     }
-    public override void OnIncreaseMoney(int count)
+    public virtual void OnIncreaseMoney(int count)
     {
         m_actorInfo.money += count;
         if (m_actorInfo.money >= 1000000000)
             m_actorInfo.money = 999999999;
     }
-    public override void OnIncreaseHealthPot(int count)
+    public virtual void OnIncreaseHealthPot(int count)
     {
         m_actorInfo.healthPot += count;
         // Health pots are capped at 99.
         if (m_actorInfo.healthPot >= 100)
             m_actorInfo.healthPot = 99;
     }
-    public override void	UpdateStamina()
+    public virtual void	UpdateStamina()
     {
         if (IsDead())
             return;
@@ -515,7 +515,7 @@ public class ControllableActor : AiActor
             m_stamina = GetMaxStamina();
         m_staminaRecoverTimer = m_staminaRecoverDeltaTime;
     }
-    public override void UpdateFall()
+    public virtual void UpdateFall()
     {
         // Off-ground time only accumulates on normal frames that are not on a moving platform and
         // not in a state that handles its own airborne motion. Any other frame resets the timer,
@@ -540,7 +540,7 @@ public class ControllableActor : AiActor
         m_checkFallingTimer = 0;   
         ChangeStateTo(EFsmState.Fall);
     }
-    public override void	FixedUpdate()
+    public virtual void	FixedUpdate()
     {
          // The z position is pinned every physics step to keep the actor on its plane. Climbing
          // sets m_fixedZAxisValue to m_climbOffsetZ, and Climb_Exit returns it to 0.
@@ -562,7 +562,7 @@ public class ControllableActor : AiActor
         else ChangeStateTo(EFsmState.Hurt);
         return true;
     }
-    public override bool OnFindTarget(Vector2 startPos, Vector2 endPos)
+    public virtual bool OnFindTarget(Vector2 startPos, Vector2 endPos)
     {
         m_target = null;
         Camera camera = SceneManager.Singleton().GetMainCamera();
@@ -584,7 +584,7 @@ public class ControllableActor : AiActor
         }
         return m_target != null;
     }
-    public override bool FindTarget(InputInfo inputInfo)
+    public virtual bool FindTarget(InputInfo inputInfo)
     {
         // Off touch devices this returns true without clearing m_target, so an earlier target may
         // still be used.
@@ -598,7 +598,7 @@ public class ControllableActor : AiActor
                 return true;
         return false;
     }
-    public override void UpdateMoveEx() 
+    public virtual void UpdateMoveEx() 
     {
         InputManager inputMgr = InputManager.GetInstance();
         
@@ -614,7 +614,7 @@ public class ControllableActor : AiActor
         if (inputMgr.IsTriggerWalkingRight())
             m_physics.SetDirectionX(1);
     }
-    public override void UpdateMove()
+    public virtual void UpdateMove()
     {
         InputManager inputMgr = InputManager.GetInstance();
 
@@ -647,7 +647,7 @@ public class ControllableActor : AiActor
             m_physics.SetSpeedX(0);
         }
     }
-    public override void UpdateDirection(Vector2 posIn)
+    public virtual void UpdateDirection(Vector2 posIn)
     {
         if (!InputManager.GetInstance().IsOnIPhone())
             return;
@@ -667,7 +667,7 @@ public class ControllableActor : AiActor
         else
             m_physics.SetDirectionX(-1);
     }
-    public override void NormalAttack(Vector2 pos)
+    public virtual void NormalAttack(Vector2 pos)
     {
         UpdateDirection(pos);
         // Normal attacks cycle skill indices 0, 1, 2. Idle_Enter sets -1, so the first attack
@@ -683,7 +683,7 @@ public class ControllableActor : AiActor
         else
             ChangeStateTo(EFsmState.MoveToTarget);
     }
-    public override bool NormalAttack(Vector2 pos, ESkillType skillType)
+    public virtual bool NormalAttack(Vector2 pos, ESkillType skillType)
     {
         UpdateDirection(pos);
         int targetSkillIndex = -1;
@@ -702,7 +702,7 @@ public class ControllableActor : AiActor
             ChangeStateTo(EFsmState.MoveToTarget);
         return true;
     }
-    public override bool ApplyUiInput(ESkillType skillType)
+    public virtual bool ApplyUiInput(ESkillType skillType)
     {
         if (SceneManager.Singleton().IsGamePaused())
             return false;
@@ -727,7 +727,7 @@ public class ControllableActor : AiActor
         }
         return false;
     }
-    public override bool CanCombo(InputInfo inputInfo)
+    public virtual bool CanCombo(InputInfo inputInfo)
     {
         return (inputInfo.m_inputType & EInputCommand.Attack) != 0;
     }
@@ -744,7 +744,7 @@ public class ControllableActor : AiActor
         }
         m_inputPool.Clear();
     }
-    public override void ApplyInput(InputInfo inputInfo)
+    public virtual void ApplyInput(InputInfo inputInfo)
     {
         if(! (IsInState(EFsmState.Idle) ||
             IsInState(EFsmState.Walk) || IsInState(EFsmState.Run) || IsInState(EFsmState.Hurt)))
@@ -813,7 +813,7 @@ public class ControllableActor : AiActor
         return m_instance;
     }
     
-    public override bool IsInUpArea(Vector2 pos)
+    public virtual bool IsInUpArea(Vector2 pos)
     {
         Camera camera = SceneManager.Singleton().GetMainCamera();
         Vector3 posInWorldCoordinate = camera.ScreenToWorldPoint(new Vector3(pos.x, pos.y,
@@ -825,7 +825,7 @@ public class ControllableActor : AiActor
             return false;
         return true;
     }
-    public override bool IsInDownArea(Vector2 pos)
+    public virtual bool IsInDownArea(Vector2 pos)
     {
         Camera camera = SceneManager.Singleton().GetMainCamera();
         Vector3 posInWorldCoordinate = camera.ScreenToWorldPoint(new Vector3(pos.x, pos.y,
@@ -838,7 +838,7 @@ public class ControllableActor : AiActor
         return true;
     }
     // Ladder checking.
-    public override bool 	IsTriggerClimbUp()
+    public virtual bool 	IsTriggerClimbUp()
     {
         if (InputManager.GetInstance().IsOnIPhone())
         {
@@ -873,7 +873,7 @@ public class ControllableActor : AiActor
         }
         return true;
     }
-    public override bool 	IsTriggerClimbDown()
+    public virtual bool 	IsTriggerClimbDown()
     {
         if (InputManager.GetInstance().IsOnIPhone())
         {
@@ -910,7 +910,7 @@ public class ControllableActor : AiActor
         }
         return true;
     }
-    public override bool BlockOnYAxis()
+    public virtual bool BlockOnYAxis()
     {
         // Reports a block when y has moved less than m_blockDeviation (0.05) for longer than
         // m_blockMaxTime (0.1 s). Any larger move re-bases m_prePosY and restarts the timer.
@@ -976,7 +976,7 @@ public class ControllableActor : AiActor
     {
     }
  
-    public override void Hurt_Enter()
+    public virtual void Hurt_Enter()
     {
         EnableCurrentSkillBounding(false);
         m_animation.Stop();
@@ -986,13 +986,13 @@ public class ControllableActor : AiActor
         PlaySound(0, (int)ActorSounds.Hurt, false);
         m_hitsCombo = 0;
     }
-    public override void Hurt_Update()
+    public virtual void Hurt_Update()
     {
         if (m_animation.isPlaying)
             return;
         ChangeStateTo(EFsmState.Idle);
     }
-    public override void Hurt_Exit()
+    public virtual void Hurt_Exit()
     {
         EnableCurrentSkillBounding(false);
         m_animation.Stop();
@@ -1000,13 +1000,13 @@ public class ControllableActor : AiActor
         var bones  =  skin.bones;
         SetBindPose(bones as Transform[]);
     }
-    public override void Walk_Enter()
+    public virtual void Walk_Enter()
     {
         m_animation.CrossFade(AnimationType.Get(EAnimationType.Walk), 0.2f);
         m_physics.SetSpeedX(m_physicsInfo.m_walkSpeed);
         m_physics.SetImpulse(Vector3.zero);
     }
-    public override void Walk_Update()
+    public virtual void Walk_Update()
     {
         if (m_canPushBox)
         {
@@ -1048,16 +1048,16 @@ public class ControllableActor : AiActor
             ChangeStateTo(EFsmState.Idle);
 
 	}
-    public override void Walk_Exit()
+    public virtual void Walk_Exit()
     {
     }
-    public override void Run_Enter()
+    public virtual void Run_Enter()
     {
         m_animation.CrossFade(AnimationType.Get(EAnimationType.Run), 0.2f);
         m_physics.SetSpeedX(m_physicsInfo.m_runSpeed);
         m_physics.SetImpulse(Vector3.zero);
     }
-    public override void Run_Update()
+    public virtual void Run_Update()
     {
         if (m_canPushBox)
         {
@@ -1099,10 +1099,10 @@ public class ControllableActor : AiActor
             ChangeStateTo(EFsmState.Idle);
 
     }
-    public override void Run_Exit()
+    public virtual void Run_Exit()
     {
     }
-    public override void Jump_Enter()
+    public virtual void Jump_Enter()
     {
         if (InputManager.GetInstance().IsOnIPhone() && !GameOptionsManager.Singleton().IsUseGamePad())
         {
@@ -1147,7 +1147,7 @@ public class ControllableActor : AiActor
         // The looping jump clip is queued behind JumpBegin so it starts when JumpBegin ends.
         m_animation.PlayQueued(AnimationType.Get(EAnimationType.Jump));
     }
-	public override void Jump_Update()
+	public virtual void Jump_Update()
     {
         UpdateMoveEx();
         // The jump turns into a fall once upward speed is gone, or when the height has been stuck
@@ -1158,15 +1158,15 @@ public class ControllableActor : AiActor
         }
         ChangeStateTo(EFsmState.Fall);
     }
-    public override void Jump_Exit()
+    public virtual void Jump_Exit()
     {
         m_physics.SetSpeedY(0);
     }
-    public override void Fall_Enter()
+    public virtual void Fall_Enter()
     {
         m_animation.CrossFade(AnimationType.Get(EAnimationType.Fall), 0.1f);
     }
-    public override void Fall_Update()
+    public virtual void Fall_Update()
     {
         UpdateMoveEx();
         if (!m_physics.IsGrounded())
@@ -1175,16 +1175,16 @@ public class ControllableActor : AiActor
         }
         ChangeStateTo(EFsmState.FallLand);
     }
-    public override void Fall_Exit()
+    public virtual void Fall_Exit()
     {
     }
-    public override void FallLand_Enter()
+    public virtual void FallLand_Enter()
     {
         m_animation.CrossFade(AnimationType.Get(EAnimationType.JumpLand), 0.1f);
         m_physics.SetSpeedX(0);
         PlaySound(1, (int)ActorSounds.JumpDown, false);
     }
-    public override void FallLand_Update()
+    public virtual void FallLand_Update()
     {
         if (m_animation.isPlaying)
         {
@@ -1224,11 +1224,11 @@ public class ControllableActor : AiActor
         }
     }
 
-    public override void FallLand_Exit()
+    public virtual void FallLand_Exit()
     {
     }
 
-    public override void MoveToTarget_Enter()
+    public virtual void MoveToTarget_Enter()
     {
         m_animation.CrossFade(AnimationType.Get(EAnimationType.Run), 0.2f);
         // Stop distance is half the target's width plus the skill range. For example, scale.x 2
@@ -1236,7 +1236,7 @@ public class ControllableActor : AiActor
         m_actorAction = new MoveActorAction(this, m_target, m_physicsInfo.m_runSpeed, m_target.GetActorInfo().scale.x/2 + m_skillList[m_currentSkill].attackRange, true);
         m_actorAction.Enter();
     }
-    public override void MoveToTarget_Update()
+    public virtual void MoveToTarget_Update()
     {
         // With a gamepad, the approach is skipped and the attack starts in place.
         if (GameOptionsManager.Singleton().IsUseGamePad())
@@ -1253,12 +1253,12 @@ public class ControllableActor : AiActor
                 ChangeStateTo(EFsmState.Attack);
         }
     }
-    public override void MoveToTarget_Exit()
+    public virtual void MoveToTarget_Exit()
     {
         m_actorAction.Exit();
         m_actorAction = null;
     }
-    public override void Attack_Enter()
+    public virtual void Attack_Enter()
     {
         m_attackTimer = 0;
         m_multiAttakTimer = 0;
@@ -1284,7 +1284,7 @@ public class ControllableActor : AiActor
     }
 
         
-    public override void Attack_Update()
+    public virtual void Attack_Update()
     {
         Skill skill = m_skillList[m_currentSkill];
 
@@ -1344,12 +1344,12 @@ public class ControllableActor : AiActor
         else
             m_physics.SetSpeedX(0);
     }
-    public override void Attack_Exit()
+    public virtual void Attack_Exit()
     {
         m_animation.Stop();
         m_invincible = false;
     }
-    public override void Climb_Enter()
+    public virtual void Climb_Enter()
     {
         // The actor is snapped onto the ladder's x. Climb_Update and Climb_Exit repeat this so
         // horizontal drift cannot build up.
@@ -1374,7 +1374,7 @@ public class ControllableActor : AiActor
         else if (IsTriggerClimbDown())
             m_physics.SetSpeedY(-m_climpSpeed);
     }
-    public override void Climb_Update()
+    public virtual void Climb_Update()
     {
         m_physics.SetPositionX(m_ladderTriggerPosition.x);
         // While moving up, reaching the top trigger snaps the actor to the trigger's height and
@@ -1401,7 +1401,7 @@ public class ControllableActor : AiActor
 
 
     }
-    public override void Climb_Exit()
+    public virtual void Climb_Exit()
     {
         m_physics.SetPositionX(m_ladderTriggerPosition.x);
         m_physics.m_enableGravity = true;
@@ -1417,19 +1417,19 @@ public class ControllableActor : AiActor
         var bones  =  skin.bones;
         SetBindPose(bones as Transform[]);
     }
-    public override void SpecialAttack_Enter()
+    public virtual void SpecialAttack_Enter()
     {
 
     }
-    public override void SpecialAttack_Update()
+    public virtual void SpecialAttack_Update()
     {
 
     }
-    public override void SpecialAttack_Exit()
+    public virtual void SpecialAttack_Exit()
     {
 
     }
-    public override void Death_Enter()
+    public virtual void Death_Enter()
     {
         EnableCurrentSkillBounding(false);
         // The death clip is slowed to 40% by multiplying its current speed. Death_Exit resets it
@@ -1445,10 +1445,10 @@ public class ControllableActor : AiActor
             m_physics.DetectCollisions(false);
         PlaySound(0, (int)ActorSounds.Death, false);
     }
-    public override void Death_Update()
+    public virtual void Death_Update()
     {
     }
-    public override void Death_Exit()
+    public virtual void Death_Exit()
     {
         // Must stay paired with the 0.4 multiplier in Death_Enter so the clip speed does not
         // compound across deaths.
@@ -1458,7 +1458,7 @@ public class ControllableActor : AiActor
         if (m_physics != null)
             m_physics.DetectCollisions(true);
     }
-    public override void FallDown_Enter()
+    public virtual void FallDown_Enter()
     {
         EnableLastSkillBounding(false);
 
@@ -1473,7 +1473,7 @@ public class ControllableActor : AiActor
         PlaySound(0, (int)ActorSounds.Hurt, false);
 
     }
-    public override void FallDown_Update()
+    public virtual void FallDown_Update()
     {
         if (m_animation.isPlaying)
             return;
@@ -1486,14 +1486,14 @@ public class ControllableActor : AiActor
             return;
         ChangeStateTo(EFsmState.GetUp);
     }
-    public override void FallDown_Exit()
+    public virtual void FallDown_Exit()
     {
         if (m_physics != null)
             m_physics.DetectCollisions(true);
         m_invincible = false;
         m_stun = GetActorInfo().stun;
     }
-    public override void GetUp_Enter()
+    public virtual void GetUp_Enter()
     {
         m_invincible = true;
         if (m_physics != null)
@@ -1505,13 +1505,13 @@ public class ControllableActor : AiActor
         m_animation[AnimationType.Get(EAnimationType.FallDown)].time =m_animation[AnimationType.Get(EAnimationType.FallDown)].length;
         m_animation.Play(AnimationType.Get(EAnimationType.FallDown));
     }
-    public override void GetUp_Update()
+    public virtual void GetUp_Update()
     {
         if (m_animation.isPlaying)
             return;
         ChangeStateTo(EFsmState.Idle);
     }
-    public override void GetUp_Exit()
+    public virtual void GetUp_Exit()
     {
         m_invincible = false;
         if (m_physics != null)
@@ -1527,7 +1527,7 @@ public class ControllableActor : AiActor
     //----------------------------------------------------------------
     // Physics callback.
     //----------------------------------------------------------------
-    public override void OnControllerColliderHit (ControllerColliderHit hit)
+    public virtual void OnControllerColliderHit (ControllerColliderHit hit)
     {
         if (hit.collider.gameObject.tag != "PushableGpe")
             return;
@@ -1556,7 +1556,7 @@ public class ControllableActor : AiActor
     //----------------------------------------------------------------
     // Ladder trigger. It should be better if we have single class named gimmick.
     //----------------------------------------------------------------
-    public override void OnTriggerEnter(Collider collision)
+    public virtual void OnTriggerEnter(Collider collision)
     {
         GameObject gameObject = collision.gameObject;
         string tag = gameObject.tag;
@@ -1583,7 +1583,7 @@ public class ControllableActor : AiActor
 
         }
     }
-    public override void OnTriggerStay(Collider collision)
+    public virtual void OnTriggerStay(Collider collision)
     {
         GameObject gameObject = collision.gameObject;
         string tag = gameObject.tag;
@@ -1602,7 +1602,7 @@ public class ControllableActor : AiActor
         {
         }
     }
-    public override void OnTriggerExit(Collider collision)
+    public virtual void OnTriggerExit(Collider collision)
     {
         GameObject gameObject = collision.gameObject;
         string tag = gameObject.tag;
@@ -1623,12 +1623,12 @@ public class ControllableActor : AiActor
         }
     }
     //---------------------------------------------------------------
-    public override void firsteTime()
+    public virtual void firsteTime()
     {
         if (m_firsteTimeForGame)
             m_firsteTimeForGame = false;
     }
-    public override bool GetInputJoystickNameNegative(string name, float buffer)
+    public virtual bool GetInputJoystickNameNegative(string name, float buffer)
     {
         // The axis counts as pressed past half deflection, that is beyond ±0.5.
         if (Input.GetAxis(name) < (0 - 0.5))
@@ -1638,7 +1638,7 @@ public class ControllableActor : AiActor
             return false;
         }
     }
-    public override bool GetInputJoystickNamePositive(string name, float buffer)
+    public virtual bool GetInputJoystickNamePositive(string name, float buffer)
     {
         if (Input.GetAxis(name) > (0 + 0.5))
             return true;
@@ -1647,7 +1647,7 @@ public class ControllableActor : AiActor
             return false;
         }
     }
-    public override bool ReturnFirsteTime()
+    public virtual bool ReturnFirsteTime()
     {
         return m_firsteTimeForGame;
     }

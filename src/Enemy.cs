@@ -53,7 +53,7 @@ public class Enemy : AiActor
 
     //Hp bar
     protected HpBar m_hpBar;
-    protected Array m_targetList;
+    protected UnityScript.Lang.Array m_targetList;
     
     public Enemy()
     {
@@ -108,7 +108,7 @@ public class Enemy : AiActor
         AddState(new State(EFsmState.Spawn, Spawn_Enter, Spawn_Update, Spawn_Exit));
         ChangeStateTo(EFsmState.Idle);
 
-        m_targetList = new Array();
+        m_targetList = new UnityScript.Lang.Array();
 
         m_hpBar = GetComponent(typeof(HpBar)) as HpBar;
 
@@ -131,7 +131,7 @@ public class Enemy : AiActor
     }
 
 
-    public override void FixedUpdate()
+    public virtual void FixedUpdate()
     {
 
 
@@ -143,7 +143,7 @@ public class Enemy : AiActor
 
     }
 
-    public override void UpdateAutoDestroy()
+    public virtual void UpdateAutoDestroy()
     {
         // A distance of zero or below disables auto destroy.
         if (m_autoDestroyFarDistanceWithCamera <= 0)
@@ -174,7 +174,7 @@ public class Enemy : AiActor
     /// Exposes the base damage handling so ApplyDamage can run it first and then apply its own
     /// state changes.
     /// </summary>
-    public override bool ParentApplyDamage(DamageInfo damageInfo)
+    public virtual bool ParentApplyDamage(DamageInfo damageInfo)
     {
         return base.ApplyDamage(damageInfo);
     }
@@ -248,7 +248,7 @@ public class Enemy : AiActor
             ChangeStateTo(EFsmState.Death);
     }
 
-    public override void RandomGenerateCurrentSkill()
+    public virtual void RandomGenerateCurrentSkill()
     {
         float allProbility = 0 ;
         float currentProbility = 0 ;
@@ -334,7 +334,7 @@ public class Enemy : AiActor
     }
 
     //*****************************Spawn**************************************//
-    public override void Spawn_Enter()
+    public virtual void Spawn_Enter()
     {
         m_animation.CrossFade(AnimationType.Get(EAnimationType.Spawn), 0.1f);
 
@@ -348,14 +348,14 @@ public class Enemy : AiActor
             else m_physics.SetDirectionX(1);
         }
     }
-    public override void Spawn_Update()
+    public virtual void Spawn_Update()
     {
         if (!m_animation.isPlaying)
         {
             ChangeStateTo(EFsmState.Idle);
         }
     }
-    public override void Spawn_Exit()
+    public virtual void Spawn_Exit()
     {
         if (m_spawnEffect != null)
             m_spawnEffect.SetActiveRecursively(false);
@@ -363,7 +363,7 @@ public class Enemy : AiActor
 
     //*****************************MoveAway**************************************//
 
-    public override void MoveAway_Enter()
+    public virtual void MoveAway_Enter()
     {
         m_attackSucceed = false;
 
@@ -388,14 +388,14 @@ public class Enemy : AiActor
         m_actorAction.Enter();
     }
 
-    public override void MoveAway_Update()
+    public virtual void MoveAway_Update()
     {
         m_moveAwayTimer -= Time.deltaTime ;
         if (m_actorAction.Update() || m_moveAwayTimer <= 0)
             ChangeStateTo(EFsmState.Idle);
     }
 
-    public override void MoveAway_Exit()
+    public virtual void MoveAway_Exit()
     {
         m_actorAction.Exit();
         m_actorAction = null;
@@ -403,7 +403,7 @@ public class Enemy : AiActor
 
     //*****************************Patrol**************************************//
 
-    public override void Patrol_Enter()
+    public virtual void Patrol_Enter()
     {
 
         m_animation.Play(AnimationType.Get(EAnimationType.Walk));
@@ -419,7 +419,7 @@ public class Enemy : AiActor
 
     }
 
-    public override void Patrol_Update()
+    public virtual void Patrol_Update()
     {
         if (m_targetList.length > 0)
             ChangeStateTo(EFsmState.MoveToTarget);
@@ -436,7 +436,7 @@ public class Enemy : AiActor
 
     }
 
-    public override void Patrol_Exit()
+    public virtual void Patrol_Exit()
     {
 
         m_actorAction.Exit();
@@ -445,7 +445,7 @@ public class Enemy : AiActor
 
     //*******************************MoveToTarget************************************//
 
-    public override void MoveToTarget_Enter()
+    public virtual void MoveToTarget_Enter()
     {
         m_animation.Play(AnimationType.Get(EAnimationType.Walk));
         // Stop distance is half the target width plus the skill range, minus up to 0.5 so the
@@ -455,7 +455,7 @@ public class Enemy : AiActor
         m_actorAction.Enter();
     }
 
-    public override void MoveToTarget_Update()
+    public virtual void MoveToTarget_Update()
     {
         if (m_targetList.length == 0)
         {
@@ -472,14 +472,14 @@ public class Enemy : AiActor
         }
     }
 
-    public override void MoveToTarget_Exit()
+    public virtual void MoveToTarget_Exit()
     {
         m_actorAction.Exit();
         m_actorAction = null;
     }
 
     //*********************************Prepare***************************************//
-    public override void Prepare_Enter()
+    public virtual void Prepare_Enter()
     {
         m_animation.CrossFade(AnimationType.Get(EAnimationType.Idle), 0.2f);
         m_physics.SetSpeedX(0);
@@ -491,20 +491,20 @@ public class Enemy : AiActor
             PlaySound(0, 1, false);
         }
     }
-    public override void Prepare_Update()
+    public virtual void Prepare_Update()
     {
     
         m_prepareTimer -= Time.deltaTime;
         if (m_prepareTimer <= 0)
             ChangeStateTo(EFsmState.Attack);
     }
-    public override void Prepare_Exit()
+    public virtual void Prepare_Exit()
     {
     
     }
 
     //*********************************Attack***************************************//
-    public override void Attack_Enter()
+    public virtual void Attack_Enter()
     {
         m_attackSucceed = false;
 
@@ -537,7 +537,7 @@ public class Enemy : AiActor
 
     }
 
-    public override void Attack_Update()
+    public virtual void Attack_Update()
     {
         Skill currentSkill = m_skillList[m_currentSkill];
         if (currentSkill.durationAsAnimation)
@@ -572,7 +572,7 @@ public class Enemy : AiActor
         }
     }
 
-    public override void Attack_Exit()
+    public virtual void Attack_Exit()
     {
         EnableCurrentSkillBounding(false);
         EnableCurrentSkillEffect(false);
@@ -581,7 +581,7 @@ public class Enemy : AiActor
 
 
     //*********************************Hurt***************************************//
-    public override void Hurt_Enter()
+    public virtual void Hurt_Enter()
     {
         m_hurtFlag = false;
         m_animation.Stop();
@@ -606,7 +606,7 @@ public class Enemy : AiActor
     float m_waitTime ;
     float m_waitTimer;
 
-    public override void Hurt_Update()
+    public virtual void Hurt_Update()
     {
         if (m_waitTimer < m_waitTime)
         {
@@ -620,10 +620,10 @@ public class Enemy : AiActor
             ChangeStateTo(EFsmState.Idle);
     }
 
-    public override void Hurt_Exit() { }
+    public virtual void Hurt_Exit() { }
 
     //****************************FallDown***********************************//
-    public override void FallDown_Enter()
+    public virtual void FallDown_Enter()
     {
         m_invincible = true;
         m_animation.Stop();
@@ -639,7 +639,7 @@ public class Enemy : AiActor
             PlaySound(0, 4, false);
     }
 
-    public override void FallDown_Update()
+    public virtual void FallDown_Update()
     {
         if (!m_animation.isPlaying)
         {
@@ -668,7 +668,7 @@ public class Enemy : AiActor
             }
         }
     }
-    public override void UseHealthPot()
+    public virtual void UseHealthPot()
     {
         // Fixed stat values replace the current ones; the caller above rescales them afterward by
         // difficulty.
@@ -677,7 +677,7 @@ public class Enemy : AiActor
         m_actorInfo.defence = 1000;
     }
 
-    public override void FallDown_Exit()
+    public virtual void FallDown_Exit()
     {
         if (m_physics != null) m_physics.DetectCollisions(true);
         m_invincible = false;
@@ -688,12 +688,12 @@ public class Enemy : AiActor
 
 
     //******************************GetUp*****************************//
-    public override void GetUp_Enter()
+    public virtual void GetUp_Enter()
     {
         m_animation.Play(AnimationType.Get(EAnimationType.GetUp));
     }
 
-    public override void GetUp_Update()
+    public virtual void GetUp_Update()
     {
         if (!m_animation.isPlaying)
         {
@@ -701,7 +701,7 @@ public class Enemy : AiActor
         }
     }
 
-    public override void GetUp_Exit() { }
+    public virtual void GetUp_Exit() { }
 
     //***********************************Stun**************************************//
 
@@ -737,7 +737,7 @@ public class Enemy : AiActor
 
     //*********************************Death***************************************//
 
-    public override void Death_Enter()
+    public virtual void Death_Enter()
     {
         EnableCurrentSkillBounding(false);
 
@@ -773,7 +773,7 @@ public class Enemy : AiActor
         Loot();
     }
 
-    public override void Death_Update()
+    public virtual void Death_Update()
     {
         if (!m_animation.isPlaying)
         {
@@ -809,7 +809,7 @@ public class Enemy : AiActor
     }
 
     float ms_lootsOffsetY = 0.35f;
-    public override void Loot()
+    public virtual void Loot()
     {
         GamePool pool = null;
         GameObject lootObject = null;
@@ -832,7 +832,7 @@ public class Enemy : AiActor
                 //设置生命周期回调
                 ActorBase twinGunController = lootObject.GetComponent(typeof(ActorBase)) as ActorBase;
                 // Pooled loot returns to its pool when its lifetime ends.
-                twinGunController.SetLifeControllCallback(pool.KillObject);
+                twinGunController.SetLifeControllCallback(new PoolKillCallback(pool));
                 PickableElement parent = twinGunController as PickableElement;
                 if (parent != null) parent.SetPointAndScale(m_actorInfo.lootList[i].eachPoint);
 
@@ -842,7 +842,7 @@ public class Enemy : AiActor
         }
     }
 
-    public override void Death_Exit()
+    public virtual void Death_Exit()
     {
         if (m_animation[AnimationType.Get(EAnimationType.FallDown)] != null)
             m_animation[AnimationType.Get(EAnimationType.FallDown)].speed = 1.0f;
@@ -857,7 +857,7 @@ public class Enemy : AiActor
     {
         base.Reset();
         m_appeared = false ;
-        m_targetList = new Array();
+        m_targetList = new UnityScript.Lang.Array();
         m_currentHurtCount = 0;
 
         if (m_physics != null)
@@ -873,12 +873,12 @@ public class Enemy : AiActor
     }
 
 
-    public override void OnEnable()
+    public virtual void OnEnable()
     {
         Reset();
 
     }
-    public override void OnTriggerEnter(Collider collision)
+    public virtual void OnTriggerEnter(Collider collision)
     {
         GameObject collideObject = collision.gameObject;
         Actor tempActor = collideObject.GetComponent(typeof(Actor)) as Actor;
@@ -909,7 +909,7 @@ public class Enemy : AiActor
     }
 
 
-    public override void OnTriggerExit(Collider collision)
+    public virtual void OnTriggerExit(Collider collision)
     {
         GameObject collideObject = collision.gameObject;
         Actor tempActor = collideObject.GetComponent(typeof(Actor)) as Actor;
@@ -932,7 +932,7 @@ public class Enemy : AiActor
 
     #endregion
     #region 特殊代码
-	public override void getTheBoss()
+	public virtual void getTheBoss()
 	{
 	}
 	#endregion

@@ -60,7 +60,7 @@ public class FadeInLabel : ActorBase
 		m_timer = 0;
 	}
 	
-	public override void SetText(string str)
+	public virtual void SetText(string str)
 	{
 		m_guiText.text = str;
 	}
@@ -68,7 +68,7 @@ public class FadeInLabel : ActorBase
 	/// <summary>
 	/// Adds jitter of up to ±1 on x and y. The z range is 0, so depth is unchanged.
 	/// </summary>
-	public override void SetInitPosition(Vector3 pos)
+	public virtual void SetInitPosition(Vector3 pos)
 	{	
 		m_currentPosition = pos + new Vector3(UnityEngine.Random.Range(-ms_randomOffset.x, ms_randomOffset.x), UnityEngine.Random.Range(-ms_randomOffset.y, ms_randomOffset.y), UnityEngine.Random.Range(-ms_randomOffset.z, ms_randomOffset.z));
 	}

@@ -28,7 +28,7 @@ public class FindTheFinalWar : Actor
         // control returns null before Start runs, or if no active "wall2" exists.
         m_targetControl = GameObject.Find("wall2");
     }
-    public override GameObject control()
+    public virtual GameObject control()
     {
         return m_targetControl;
     }

@@ -152,14 +152,14 @@ public class GameManager
 
 
         // Clamps down to MAX - 1. Negative values are not raised.
-        m_gameDifficulty = Mathf.Min(m_gameDifficulty, (int)EGameDifficulty.MAX - 1);
+        m_gameDifficulty = Mathf.Min(m_gameDifficulty, (int)EGameDifficulty.Count - 1);
 
         return (EGameDifficulty)m_gameDifficulty;
     }
 
     public void SetDifficulty(EGameDifficulty difficulty)
     {
-        m_gameDifficulty = Mathf.Min((int)difficulty, (int)EGameDifficulty.MAX - 1);
+        m_gameDifficulty = Mathf.Min((int)difficulty, (int)EGameDifficulty.Count - 1);
         // Stored in the main actor's GameData so it is saved with that actor.
         m_gameData[GetMainActorId()].m_difficulty = m_gameDifficulty;
     }

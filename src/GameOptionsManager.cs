@@ -14,11 +14,11 @@ public class GameOptionsManager
 	
 	[NonSerialized]  private static GameOptionsManager m_instance = null;
 
-    [NonSerialized]  private static int ms_language = (int)ELanguage.ENGLISH;
+    [NonSerialized]  private static int ms_language = (int)ELanguage.English;
 	
 	private GameOptionsManager()
 	{
-		m_language = (int)ELanguage.ENGLISH;
+		m_language = (int)ELanguage.English;
 		m_enableSliceBlade = true;
 		m_enableBgm = true;
 		m_enableSound = true;
@@ -38,16 +38,16 @@ public class GameOptionsManager
 			switch (language)
 			{
 			case SystemLanguage.Japanese:
-				    ms_language = (int)ELanguage.CHINESE;
+				    ms_language = (int)ELanguage.Chinese;
 		            break;
 			case SystemLanguage.English:
-				ms_language = (int)ELanguage.ENGLISH;
+				ms_language = (int)ELanguage.English;
 		            break;
 			case SystemLanguage.Chinese:
-				ms_language = (int)ELanguage.ENGLISH;
+				ms_language = (int)ELanguage.English;
 		            break;
 			default:
-				    ms_language = (int)ELanguage.ENGLISH;
+				    ms_language = (int)ELanguage.English;
 				break;
 			}
 		}

@@ -151,7 +151,7 @@ public class InGameHud : Page
 	}
 /////////
 // Intialize Variable
-	public override void Awake() 
+	public virtual void Awake() 
 	{
 		m_scoreBarInfo.position = UiManager.Singleton().ConvertToDeviceScreenPosition(m_scoreBarInfo.position); // <= Pos Exchange
 		
@@ -188,7 +188,7 @@ public class InGameHud : Page
 	
 /////////
 // Getter Normal User Interface Element
-	public override Texture GetNormalSkillTexture(ESkillType skillType)
+	public virtual Texture GetNormalSkillTexture(ESkillType skillType)
 	{
 		for(var i = 0; i < m_skillTypeTextures.Length; ++i)
 			if(m_skillTypeTextures[i].skillType == skillType)
@@ -198,7 +198,7 @@ public class InGameHud : Page
 	
 /////////
 // Renderer HEAD Ico
-	public override void OnHeadIcoHud()
+	public virtual void OnHeadIcoHud()
 	{
 		GUI.Label( new Rect(m_headIcoInfo.position.x, 
 		                   m_headIcoInfo.position.y,
@@ -210,7 +210,7 @@ public class InGameHud : Page
 	
 /////////
 // Renderer HP_BAR
-	public override void OnHpBar() // <= Texture2D Method
+	public virtual void OnHpBar() // <= Texture2D Method
 	{
 		if(GetActor() == null) // <= There Is Not Actor 
 			return; // <= Return NULL
@@ -252,7 +252,7 @@ public class InGameHud : Page
          GUI.color = Color.white;
 	}
 	
-	public override void OnHpBar2() // <= Line Method
+	public virtual void OnHpBar2() // <= Line Method
 	{
 		if(GetActor() == null) // <= There Is Not Actor 
 			return; // <= Return NULL
@@ -282,7 +282,7 @@ public class InGameHud : Page
 	
 /////////
 // Renderer STAMINA_BAR
-	public override void OnStaminaBar()	// <= Texture2D Method
+	public virtual void OnStaminaBar()	// <= Texture2D Method
 	{
 		if(GetActor() == null) // <= Have Not Actor
 			return ; // <= return
@@ -305,7 +305,7 @@ public class InGameHud : Page
          GUI.color = Color.white;
 	}
 	
-	public override void OnStaminaBar2()	// <= Line Method
+	public virtual void OnStaminaBar2()	// <= Line Method
 	{
 		if(GetActor() == null) // <= Have Not Actor
 			return ; // <= return
@@ -325,7 +325,7 @@ public class InGameHud : Page
 	
 /////////
 // Generate ScoreString
-	public override void GenerateScoreString() // <= Generate Score
+	public virtual void GenerateScoreString() // <= Generate Score
 	{
 		m_scoreNum = GetActor().GetMoney();		// <= Computer Score by Actor
 		// Fixed nine-digit output with leading zeros; money at or above one billion makes the
@@ -346,7 +346,7 @@ public class InGameHud : Page
 	
 /////////
 // Generate Text Box By CurrentScore
-	public override void OnScoreBar() // <= Score Message
+	public virtual void OnScoreBar() // <= Score Message
 	{
 		if(GetActor() == null) // <= There Is Not Actor 
 			return; //	<= Return NULL
@@ -360,7 +360,7 @@ public class InGameHud : Page
 	
 ///////////
 // Renderer Butten CD Mask
-	public override void OnCoolDownMask(Vector2 pos, float totalTime, float[] timeList, int index)
+	public virtual void OnCoolDownMask(Vector2 pos, float totalTime, float[] timeList, int index)
 	{
 		// The timer list is counted down here in the draw call, so cooldowns only advance while
 		// this mask is drawn.
@@ -386,7 +386,7 @@ public class InGameHud : Page
 	
 ///////////
 // Controll Special Skill By Mouse
-	public override void OnSpecialSkills() // <= Both Special Skill HUD UI of Main Actor
+	public virtual void OnSpecialSkills() // <= Both Special Skill HUD UI of Main Actor
 	{
 		if(GetActor() == null) // <= There Is Not Actor
 			return; // <= Return NULL
@@ -441,7 +441,7 @@ public class InGameHud : Page
 	
 /////////
 // Renderer Butten Animation
-	public override void OnPauseHud()
+	public virtual void OnPauseHud()
 	{
 		if( GUI.Button(
 		               GetRect(m_pauseButtonInfo, m_customSkin),
@@ -458,7 +458,7 @@ public class InGameHud : Page
 	
 //////////
 // Renderer Item Button
-	public override void OnItem()
+	public virtual void OnItem()
 	{
 		if(
 		GUI.Button(new Rect(m_itemButtonInfo.position.x,
@@ -473,7 +473,7 @@ public class InGameHud : Page
 	
 //////////
 // Renderer Vitual Button
-	public override void OnText()
+	public virtual void OnText()
 	{
 		GUI.Label(GetRect(m_textInfo,m_customSkin), string.Empty, m_customSkin.customStyles[m_textInfo.customStyleIndex]);
 	}
@@ -494,14 +494,14 @@ public class InGameHud : Page
 	
 /////////
 // Renderer Death Message
-	public override void OnDeath()
+	public virtual void OnDeath()
 	{
 		GUI.Label(GetRect(m_deathInfo, m_customSkin), string.Empty, m_customSkin.customStyles[m_deathInfo.customStyleIndex]);
 	}
 	
 /////////
 // Renderer Retry Button
-	public override void OnRetryButton()
+	public virtual void OnRetryButton()
 	{
 		if(PageButton(m_retryButtonInfo)) // <= Condition: When Dead
 		{
@@ -520,7 +520,7 @@ public class InGameHud : Page
 	
 ///////////
 // Renderer Quit Button
-	public override void OnMainMenuButtonButton()
+	public virtual void OnMainMenuButtonButton()
 	{
 		if(PageButton(m_mainMenuButtonInfo)) // <= Condition: Mouse Click
 		{
@@ -534,7 +534,7 @@ public class InGameHud : Page
 	
 	//////////
 	// Renderer Hits
-	public override void OnHitsCombo()
+	public virtual void OnHitsCombo()
 	{
 		if(GetActor().GetHitsCombo() > 1 &&
 			GetActor().GetHitsComboCountDownTime() > m_fadeOutTime)
@@ -585,7 +585,7 @@ public class InGameHud : Page
 	
 ///////////
 // Display The Level Name
-	public override void OnLevelName()
+	public virtual void OnLevelName()
 	{
 	    // The level name is shown until the timer passes m_levelNameDisplayTime, about 5 seconds
 	    // by default.
@@ -599,7 +599,7 @@ public class InGameHud : Page
 	    }
 	}
 
-	public override void OnGoHud()
+	public virtual void OnGoHud()
 	{
 		if(m_goHudDisplayTimer <= m_goHudDisplayTime)
 		{
@@ -632,7 +632,7 @@ public class InGameHud : Page
 ///////////
 //
 //CONTROL THE INGAME HUD
-	public override void Update()
+	public virtual void Update()
 	{
 		if(m_joyNum >= 1
 				)
@@ -800,7 +800,7 @@ public class InGameHud : Page
 			TheFinalWar_2.Singleton().controlTheActorWindow();
         }
 	}
-	public override void OnRenderJoyStickFinger()
+	public virtual void OnRenderJoyStickFinger()
 	{
 		if(m_nFingerPos == 1)
 		{
@@ -819,7 +819,7 @@ public class InGameHud : Page
 	
 /////////
 // Getter Actor
-	public override ControllableActor GetActor()
+	public virtual ControllableActor GetActor()
 	{
 		// The actor is looked up lazily and cached; after that the cached value is returned and no
 		// new lookup is done.

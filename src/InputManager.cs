@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 using Boo.Lang.Runtime;
 using UnityScript.Lang;
-using Array = UnityScript.Lang.Array;
 
 [Serializable]
 public class InputManager : InputBase
@@ -62,8 +61,8 @@ public class InputManager : InputBase
 
     float m_touchInputCheckMovingTimer;
 
-    Array m_keyPointSlopeArray;
-    Array m_registers;
+    UnityScript.Lang.Array m_keyPointSlopeArray;
+    UnityScript.Lang.Array m_registers;
     Vector2[] m_startPoints;
     Vector2[] m_endPoints;
 
@@ -106,13 +105,13 @@ public class InputManager : InputBase
     Joystick m_jumpButton = null;
     int m_asdasdasda = 0;
 
-    public override void Awake()
+    public virtual void Awake()
     {
         // Only the first instance sets up the registers and point arrays. A second instance logs
         // an error and keeps them null, so it must not be left to update.
         if (m_instance == null)
         {
-            m_registers = new Array();
+            m_registers = new UnityScript.Lang.Array();
             m_instance = this;
 
             m_startPoints = new Vector2[m_maxInputCount];
@@ -124,7 +123,7 @@ public class InputManager : InputBase
         }
     }
 
-    public override void Register(GameObject gameObject)
+    public virtual void Register(GameObject gameObject)
     {
         ControllableActor controlActor = gameObject.GetComponent(typeof(ControllableActor)) as ControllableActor;
         // Objects without a ControllableActor are silently ignored. The same actor registered
@@ -134,14 +133,14 @@ public class InputManager : InputBase
     }
 
 
-    public override void OnDestroy()
+    public virtual void OnDestroy()
     {
         // Any instance being destroyed clears the static reference, even if it was a duplicate
         // rejected in Awake.
         m_instance = null;
     }
 
-    public override void Start()
+    public virtual void Start()
     {
         // All three button objects must be assigned in the inspector, because GetComponent is
         // called on each without a check. When the gamepad option is off they are only
@@ -161,7 +160,7 @@ public class InputManager : InputBase
         Init();
     }
 
-    public override void Init()
+    public virtual void Init()
     {
         m_multiTouch = false;
         m_finished = false;
@@ -172,17 +171,17 @@ public class InputManager : InputBase
         m_forceStopTriggerMove = false;
     }
 
-    public override bool IsMultipleTouchEnabled()
+    public virtual bool IsMultipleTouchEnabled()
     {
         return true;
     }
 
-    public override bool IsOnIPhone()
+    public virtual bool IsOnIPhone()
     {
         return SceneManager.Singleton().IsPlatform_Phone();
     }
 
-    public override void TouchesBegan()
+    public virtual void TouchesBegan()
     {
         m_touchType = (int)ETouchEnum.TouchUnknown;
         m_finished = false;
@@ -200,7 +199,7 @@ public class InputManager : InputBase
     }
 
 
-    public override void TouchesMoved()
+    public virtual void TouchesMoved()
     {
         // Counts move samples. TouchesEnded needs a count above 1 before it will consider a
         // two-finger oblique swipe.
@@ -308,7 +307,7 @@ public class InputManager : InputBase
         }
     }
 
-    public override void TouchesEnded()
+    public virtual void TouchesEnded()
     {
         // A gesture that never became a swipe is treated as a tap candidate. It only stays
         // recognised if the platform reports tapCount 2; otherwise it stays Unknown and nothing is
@@ -354,7 +353,7 @@ public class InputManager : InputBase
         ClearInput();
     }
 
-    public override void OnTouchesEnded()
+    public virtual void OnTouchesEnded()
     {
         if (m_touchType != (int)ETouchEnum.TouchUnknown)
         {
@@ -378,7 +377,7 @@ public class InputManager : InputBase
         }
     }
 
-    public override float Slope(Vector2 pointA, Vector2 pointB)
+    public virtual float Slope(Vector2 pointA, Vector2 pointB)
     {
         float x = pointA.x - pointB.x;
         float y = pointA.y - pointB.y;
@@ -390,7 +389,7 @@ public class InputManager : InputBase
         return slope;
     }
 
-    public override bool CheckObliqueLine(Array keyPointSlopeArray)
+    public virtual bool CheckObliqueLine(UnityScript.Lang.Array keyPointSlopeArray)
     {
         if (keyPointSlopeArray.length >= m_keyPointLimitMin &&
             keyPointSlopeArray.length < m_keyPointLimitMax)
@@ -408,7 +407,7 @@ public class InputManager : InputBase
             {
                 if (Mathf.Abs(tempTotalSlope - (float)float.Parse(keyPointSlopeArray[n].ToString())) > m_keyPointSlopeErrorMax)
                 {
-                    m_keyPointSlopeArray[0] = new Array();
+                    m_keyPointSlopeArray[0] = new UnityScript.Lang.Array();
                     m_startPoints[0] = m_endPoints[0];
                     return false;
                 }
@@ -422,7 +421,7 @@ public class InputManager : InputBase
         return false;
     }
 
-    public override bool IsNoInput()
+    public virtual bool IsNoInput()
     {
         if (IsOnIPhone())
         {
@@ -449,19 +448,19 @@ public class InputManager : InputBase
         }
     }
 
-    public override bool InLeftArea(Vector2 pos)
+    public virtual bool InLeftArea(Vector2 pos)
     {
         // Left and right areas are split at the main actor's screen-space edges, using half of
         // scale.x on either side. A touch over the actor's body belongs to neither area.
         return pos.x <= (float)SceneManager.Singleton().GetMainCamera().WorldToScreenPoint(m_mainActor.GetPhysics().GetPosition() - new Vector3(m_mainActor.GetActorInfo().scale.x / 2, 0, 0)).x;
     }
 
-    public override bool InRightArea(Vector2 pos)
+    public virtual bool InRightArea(Vector2 pos)
     {
         return pos.x >= (float)SceneManager.Singleton().GetMainCamera().WorldToScreenPoint(m_mainActor.GetPhysics().GetPosition() + new Vector3(m_mainActor.GetActorInfo().scale.x / 2, 0, 0)).x;
     }
 
-    public override bool IsTriggerRunningLeft()
+    public virtual bool IsTriggerRunningLeft()
     {
         if (IsOnIPhone())
         {
@@ -513,7 +512,7 @@ public class InputManager : InputBase
 		return GetInputJoystickNameNegative(EInputStringName.JoystickX.ToString(), 0);
     }
 
-    public override bool IsTriggerRunningRight()
+    public virtual bool IsTriggerRunningRight()
     {
         if (IsOnIPhone())
         {
@@ -570,7 +569,7 @@ public class InputManager : InputBase
 		return false;
     }
 
-    public override bool IsTriggerWalkingLeft()
+    public virtual bool IsTriggerWalkingLeft()
     {
         if (IsOnIPhone())
         {
@@ -604,7 +603,7 @@ public class InputManager : InputBase
 		return false;
     }
 
-    public override bool IsTriggerWalkingRight()
+    public virtual bool IsTriggerWalkingRight()
     {
 		
         if (IsOnIPhone())
@@ -637,24 +636,24 @@ public class InputManager : InputBase
 		return false;
     }
 
-    public override bool IsTriggerClimbUp()
+    public virtual bool IsTriggerClimbUp()
     {
         return m_canTriggerMove && (m_forceStopTriggerMove == false) && m_joyStick.m_up;
     }
 
-    public override bool IsTriggerClimbDown()
+    public virtual bool IsTriggerClimbDown()
     {
         return m_canTriggerMove && (m_forceStopTriggerMove == false) && m_joyStick.m_down;
     }
 
-    public override bool IsTriggerStopMoving()
+    public virtual bool IsTriggerStopMoving()
     {
         // m_canTriggerMove is only ever set back to true in this class, so this returns true only
         // if derived or external code has cleared it.
         return !(m_canTriggerMove); 
     }
 
-    public override void ClearInput()
+    public virtual void ClearInput()
     {
         Init();
     }
@@ -663,12 +662,12 @@ public class InputManager : InputBase
     /// Stays set until the next Init. Init runs on every ClearInput, so the stop lasts for the rest
     /// of the current gesture.
     /// </summary>
-    public override void ForceStopTirggerMoveOnce()
+    public virtual void ForceStopTirggerMoveOnce()
     {
         m_forceStopTriggerMove = true;
     }
 
-    public override bool CheckCancelled()
+    public virtual bool CheckCancelled()
     {
         for (int i = 0; i < Input.touchCount && i < m_maxInputCount; ++i)
         {
@@ -680,7 +679,7 @@ public class InputManager : InputBase
         return false;
     }
 
-    public override bool CheckEnded()
+    public virtual bool CheckEnded()
     {
         for (int i = 0; i < Input.touchCount && i < m_maxInputCount; ++i)
         {
@@ -694,7 +693,7 @@ public class InputManager : InputBase
         return false;
     }
 
-    public override void UpdateKeyInput()
+    public virtual void UpdateKeyInput()
     {
         int inputType = 0;
         
@@ -738,7 +737,7 @@ public class InputManager : InputBase
         }
     }
 
-    public override void UpdateTouchInput()
+    public virtual void UpdateTouchInput()
     {
         if (Input.touchCount > 0)
         {
@@ -764,7 +763,7 @@ public class InputManager : InputBase
         }
     }
 
-    public override void UpdateGamePad()
+    public virtual void UpdateGamePad()
     {
         int inputType = 0;
 
@@ -845,7 +844,7 @@ public class InputManager : InputBase
     }
 
     // Update is called once per frame
-    public override void Update()
+    public virtual void Update()
     {
         m_asdasdasda++;
         // Keyboard input is read every frame in all modes. On desktop without a gamepad it runs a
@@ -875,7 +874,7 @@ public class InputManager : InputBase
         }
     }
 
-    public override int GetInputCount()
+    public virtual int GetInputCount()
     {
         // While an IMGUI control holds focus, no input is reported, and touch input stays
         // suppressed for m_touchInputUiDelayTime seconds afterwards so a UI tap does not leak into

@@ -12,14 +12,14 @@ public class IntroPage : Page
 	private float m_currentTimer = 0;
 	private bool m_JoyStickNext = false;
 	
-	public override void Awake()
+	public virtual void Awake()
 	{
 		m_currentTimer = 0;
 		m_continueButtonInfo.position = UiManager.Singleton()
 			.ConvertToDeviceScreenPosition(m_continueButtonInfo.position);
 	}
 	
-	public override void Update()
+	public virtual void Update()
 	{
 		if(Input.GetButtonDown(EInputStringName.Next.ToString()))
 			m_JoyStickNext = true;
@@ -54,7 +54,7 @@ public class IntroPage : Page
 		OnContinueButton();
 	}
 	
-	public override void OnContinueButton()
+	public virtual void OnContinueButton()
 	{
 		if(PageButton(m_continueButtonInfo) || m_JoyStickNext)
 		{

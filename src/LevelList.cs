@@ -14,7 +14,7 @@ public class LevelList : Page
 	public HudInfo m_backButtonInfo = null;
 	public string m_backLevel;
 	
-	public override void Awake()
+	public virtual void Awake()
 	{
 		for(var i = 0; i < m_levelButtonInfos.Length; i++)
 		{
@@ -40,7 +40,7 @@ public class LevelList : Page
 		}
 	}
 	
-	public override void OnLevelButton(LevelButtonInfo info)
+	public virtual void OnLevelButton(LevelButtonInfo info)
 	{
 		if(PageButton(info))
 		{

@@ -30,14 +30,14 @@ public class LoadingPage:Page
     /// <summary>
     /// Restart the dot animation from the first frame each time the page is shown.
     /// </summary>
-    override public void OnEnable() 
+    virtual public void OnEnable() 
     {
         m_timer = 0;
         m_currentPointIndex = 0;
     }
     
     // Use this for initialization
-    override public void Awake() 
+    virtual public void Awake() 
     {
         // The first instance is kept across scene loads. Any duplicate that arrives with a
         // reloaded scene is destroyed, so only one overlay draws.
@@ -70,7 +70,7 @@ public class LoadingPage:Page
     }
     
     // Update is called once per frame
-    override public void Update()
+    virtual public void Update()
     {
         // Restore the normal time scale every frame, so the animation keeps running even if the
         // previous scene left time paused or slowed.
@@ -97,7 +97,7 @@ public class LoadingPage:Page
     /// <summary>
     /// A finished level load is the signal to hide the overlay. Only the owning instance reacts.
     /// </summary>
-    override public void OnLevelWasLoaded(int levelIndex)
+    virtual public void OnLevelWasLoaded(int levelIndex)
     {
         if(m_instance == this)
         {

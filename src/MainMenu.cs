@@ -54,7 +54,7 @@ public class MainMenu:Page
     /// </summary>
     public int                          m_joyNum=0;
 
-    public override void Awake() 
+    public virtual void Awake() 
     {
 		// Joystick focus always starts on Play.
 		NowButtenID = ECurrentButtenID.Play;
@@ -73,7 +73,7 @@ public class MainMenu:Page
 		
     }
 
-    public override void Update () 
+    public virtual void Update () 
     {
 		// Clear the one-action guard every frame so a later press can fire again.
 		if(m_joyNum>=1)m_joyNum=0;
@@ -95,7 +95,7 @@ public class MainMenu:Page
         OnQuitButton();
     }
     
-    public override void OnLogo()
+    public virtual void OnLogo()
     {
         // The logo position scales with the screen, but its size stays at the texture's pixel
         // size.
@@ -106,7 +106,7 @@ public class MainMenu:Page
                                 m_logoTexture,ScaleMode.ScaleAndCrop,true);
     }
 
-    public override void OnQuitButton ()
+    public virtual void OnQuitButton ()
     {
 
         if (PageButton(m_QuitButtonInfo))
@@ -116,7 +116,7 @@ public class MainMenu:Page
         }
     }
 
-    public override void OnPlayButton()
+    public virtual void OnPlayButton()
     {
         if(PageButton(m_playButtonInfo))
         {
@@ -145,7 +145,7 @@ public class MainMenu:Page
     /// Joystick version of Play. Navigation is throttled to one move per 0.4 s so a held stick does
     /// not skip entries. Down moves to Tutorial.
     /// </summary>
-    public override void JoyStickOnPlay () 
+    public virtual void JoyStickOnPlay () 
     {
         if(NowButtenID == ECurrentButtenID.Play)
         {
@@ -186,7 +186,7 @@ public class MainMenu:Page
         }
     }
 
-    public override void OnTutorialButtonInfo()
+    public virtual void OnTutorialButtonInfo()
     {
         if(PageButton(m_tutorialButtonInfo))
         {
@@ -198,7 +198,7 @@ public class MainMenu:Page
     /// <summary>
     /// Tutorial entry. Down goes to Options and Up goes back to Play.
     /// </summary>
-    public override void JoyStickOnTutorial () 
+    public virtual void JoyStickOnTutorial () 
     {
         if(NowButtenID == ECurrentButtenID.Tutorial)
         {
@@ -221,7 +221,7 @@ public class MainMenu:Page
         }
     }
 
-    public override void OnOptionsButton()
+    public virtual void OnOptionsButton()
     {
         if(PageButton(m_optionsButtonInfo))
         {
@@ -233,7 +233,7 @@ public class MainMenu:Page
     /// <summary>
     /// Options entry. Down goes to Credits and Up goes back to Tutorial.
     /// </summary>
-    public override void JoyStickOnOptions () 
+    public virtual void JoyStickOnOptions () 
     {
         if(NowButtenID == ECurrentButtenID.Options)
         {
@@ -256,7 +256,7 @@ public class MainMenu:Page
         }
     }
 
-    public override void OnCreditsButton()
+    public virtual void OnCreditsButton()
     {
         if(PageButton(m_creditsButtonInfo))
         {
@@ -268,7 +268,7 @@ public class MainMenu:Page
     /// <summary>
     /// Credits is the last entry, so only Up, back to Options, changes the selection.
     /// </summary>
-    public override void JoyStickOnCredits () 
+    public virtual void JoyStickOnCredits () 
     {
         if(NowButtenID == ECurrentButtenID.Credits)
         {
@@ -291,7 +291,7 @@ public class MainMenu:Page
         }
     }
 
-    public override void OnCompanyButton()
+    public virtual void OnCompanyButton()
     {
         if(PageButton(m_companyButtonInfo))
         {
@@ -300,7 +300,7 @@ public class MainMenu:Page
         }
     }
 
-    public override void OnLevelChooseButton()
+    public virtual void OnLevelChooseButton()
     {
         if(PageButton(m_levelChooseButtonInfo))
         {

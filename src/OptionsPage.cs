@@ -57,7 +57,7 @@ public class OptionsPage:Page
     public int								selGridInt;
     public int                          m_joyNum=0;
 
-    public override void Awake() 
+    public virtual void Awake() 
     {
 		NowButtenID = ECurrentButtenID.Music;
 
@@ -87,7 +87,7 @@ public class OptionsPage:Page
 			}
     }
 
-    public override void Update () 
+    public virtual void Update () 
     {
 		if(m_joyNum>=1)m_joyNum=0;
 			if(Input.GetButtonDown(EInputStringName.Fire1.ToString())){m_joyStickButtonDown = true;
@@ -118,12 +118,12 @@ public class OptionsPage:Page
         OnSliceBladeToggle();
     }
 
-	public override void JoystickLanguageSelectionGrid () 
+	public virtual void JoystickLanguageSelectionGrid () 
 	{
 
 	}
 
-	public override void OnLanguageSelectionGrid ()
+	public virtual void OnLanguageSelectionGrid ()
 	{
 
 		m_SelectionGridStyle.font = m_SelectionFont[(int)GameOptionsManager.Singleton().GetLanguage()];
@@ -154,7 +154,7 @@ public class OptionsPage:Page
         }
     }
 
-    public override void OnResetButton()
+    public virtual void OnResetButton()
     {
         if(PageButton(m_resetButtonInfo))
         {
@@ -168,7 +168,7 @@ public class OptionsPage:Page
     /// <summary>
     /// Last entry in the joystick order. Only Up, to the blade trail entry, moves away from it.
     /// </summary>
-    public override void JoyStickOnReset()
+    public virtual void JoyStickOnReset()
     {
 		if(NowButtenID == ECurrentButtenID.ResetGame){
 		if(DelayTime(m_buttenPressTime,0.4f)){
@@ -189,7 +189,7 @@ public class OptionsPage:Page
 		}
     }
 
-    public override void OnBgmToggle()
+    public virtual void OnBgmToggle()
     {
         // The toggle draws the current value and writes back whatever it returns. The separate
         // button flips the same setting.
@@ -203,7 +203,7 @@ public class OptionsPage:Page
     /// <summary>
     /// First joystick entry. Only Down, to Sound, moves away from it.
     /// </summary>
-    public override void JoyStickOnBgm()
+    public virtual void JoyStickOnBgm()
     {
 		if(NowButtenID == ECurrentButtenID.Music){
 		if(DelayTime(m_buttenPressTime,0.4f)){
@@ -223,7 +223,7 @@ public class OptionsPage:Page
 		}
     }
 
-    public override void OnSoundToggle()
+    public virtual void OnSoundToggle()
     {
         GameOptionsManager.Singleton().EnableSound(PageToggle(m_soundToggleInfo,GameOptionsManager.Singleton().IsSoundEnabled(),string.Empty));
         if(PageButton(m_soundButtonInfo))
@@ -235,7 +235,7 @@ public class OptionsPage:Page
     /// <summary>
     /// Down goes to the blade trail entry and Up goes back to Music.
     /// </summary>
-    public override void JoyStickOnSound () 
+    public virtual void JoyStickOnSound () 
     {
 		if(NowButtenID == ECurrentButtenID.Sound){
 		if(DelayTime(m_buttenPressTime,0.4f)){
@@ -260,7 +260,7 @@ public class OptionsPage:Page
     /// <summary>
     /// Blade trail setting, drawn the same way as the music toggle.
     /// </summary>
-    public override void OnSliceBladeToggle()
+    public virtual void OnSliceBladeToggle()
     {
         GameOptionsManager.Singleton().EnableSliceBlade(PageToggle(m_sliceBladeToggleInfo,GameOptionsManager.Singleton().IsSliceBladeEnabled(),string.Empty));
         if(PageButton(m_sliceBladeButtonInfo))
@@ -273,7 +273,7 @@ public class OptionsPage:Page
     /// The IsPhone id stands for the blade trail entry here. Down goes to ResetGame and Up goes to
     /// Sound.
     /// </summary>
-    public override void JoyStickOnSliceBlade () 
+    public virtual void JoyStickOnSliceBlade () 
     {
 		if(NowButtenID == ECurrentButtenID.IsPhone){
 		if(DelayTime(m_buttenPressTime,0.4f)){

@@ -16,7 +16,7 @@ public class PausePage:Page
     /// Positions are converted once per instance, because the draw calls use them as already
     /// converted.
     /// </summary>
-    override public void Awake() 
+    virtual public void Awake() 
     {
         m_backButtonInfo.position = UiManager.Singleton().ConvertToDeviceScreenPosition(m_backButtonInfo.position);
         m_textInfo.position = UiManager.Singleton().ConvertToDeviceScreenPosition(m_textInfo.position);
@@ -31,7 +31,7 @@ public class PausePage:Page
         OnMainMenuButtonButton();
     }
     
-    override public void OnText()
+    virtual public void OnText()
     {
         // customStyleIndex must be a valid index into the skin's custom styles.
         GUI.Label(GetRect(m_textInfo,m_customSkin),"Pause",m_customSkin.customStyles[m_textInfo.customStyleIndex]);
@@ -48,7 +48,7 @@ public class PausePage:Page
         }
     }
     
-    override public void OnMainMenuButtonButton()
+    virtual public void OnMainMenuButtonButton()
     {
         if(GUI.Button(GetRect(m_mainMenuButtonInfo,m_customSkin),"MainMenu",m_customSkin.customStyles[m_mainMenuButtonInfo.customStyleIndex]))
         {

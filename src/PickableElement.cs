@@ -34,7 +34,7 @@ public class PickableElement : Actor
     /// fraction to 0..1, so points below the range get m_minScale and points above it get
     /// m_maxScale. Example: range 1..11, scale 1..2, point 6 gives 1 + 0.5 = 1.5.
     /// </summary>
-    public override void SetPointAndScale(int val)
+    public virtual void SetPointAndScale(int val)
     {
         m_point = val;
         float scale = Mathf.Max( m_pointRangeForScaleMin, m_point );
@@ -50,12 +50,12 @@ public class PickableElement : Actor
     /// <summary>
     /// The offset is added on every enable, relative to wherever the object is at that moment.
     /// </summary>
-    public override void OnEnable()
+    public virtual void OnEnable()
     {
         transform.position = transform.position + m_offset;
     }
 
-    public override void OnTriggerEnter(Collider collision)
+    public virtual void OnTriggerEnter(Collider collision)
     {
         // Ignores collisions with its own object.
         if ( collision.gameObject == this.gameObject )
@@ -81,7 +81,7 @@ public class PickableElement : Actor
             Audio audio = audioobj.GetComponent( typeof( Audio ) ) as Audio;
             if ( audio != null )
             {
-                audio.SetLifeControllCallback( audioPool.KillObject );
+                audio.SetLifeControllCallback( new PoolKillCallback( audioPool ) );
                 audio.SetClip( m_audioClipList[0] );
                 audio.Play();
             }
@@ -95,7 +95,7 @@ public class PickableElement : Actor
             FadeInLabel label = obj.GetComponent( typeof( FadeInLabel ) ) as FadeInLabel;
             if ( label != null )
             {
-                label.SetLifeControllCallback( numberHudPool.KillObject );
+                label.SetLifeControllCallback( new PoolKillCallback( numberHudPool ) );
                 label.SetInitPosition( transform.position );
                 label.SetText( "+" + m_point.ToString() );
             }
@@ -103,7 +103,7 @@ public class PickableElement : Actor
 
         // Pooled pickups go back to the pool, and unpooled ones are destroyed.
         if ( m_lifeControllCallback != null )
-            m_lifeControllCallback( gameObject );
+            m_lifeControllCallback.Call( new object[]{ gameObject } );
         else
         Destroy( gameObject );
     }

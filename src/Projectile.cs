@@ -106,16 +106,16 @@ public class Projectile : Actor
         return bApplyResult;
     }
 
-    public override void OnBecameInvisible()
+    public virtual void OnBecameInvisible()
     {
         if ( autoDestroyInvisible )
             Delete();
     }
 
-    public override void Delete()
+    public virtual void Delete()
     {
         if ( m_lifeControllCallback != null )
-            m_lifeControllCallback( gameObject );
+            m_lifeControllCallback.Call( new object[]{ gameObject } );
         else
             Destroy( gameObject );
     }
@@ -131,7 +131,7 @@ public class Projectile : Actor
             GenerateDamageInfo();
     }
 
-    public override void Attack()
+    public virtual void Attack()
     {
         if ( m_skillList.Length <= 0 )
             return;
@@ -152,7 +152,7 @@ public class Projectile : Actor
         m_currentSkill = 0;
     }
 
-    public override void OnEnable()
+    public virtual void OnEnable()
     {
         Reset();
         Attack();
@@ -162,7 +162,7 @@ public class Projectile : Actor
         m_blockTimer = 0;
     }
 
-    public override void SetToOffsetPosition()
+    public virtual void SetToOffsetPosition()
     {
         m_physics.Translate( m_offset );
     }
@@ -170,7 +170,7 @@ public class Projectile : Actor
     /// <summary>
     /// Turns off the effect object that Attack turned on.
     /// </summary>
-    public override void OnDisable()
+    public virtual void OnDisable()
     {
         if ( m_skillList.Length <= 0 )
             return;
@@ -182,7 +182,7 @@ public class Projectile : Actor
     /// The reference x only moves once the projectile has moved at least m_blockDeviation from it,
     /// so a slow creep still adds up to a block.
     /// </summary>
-    public override bool Blocked()
+    public virtual bool Blocked()
     {
         if ( Mathf.Abs( m_prePosX - GetPhysics().GetPosition().x ) < m_blockDeviation )
         {

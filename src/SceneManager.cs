@@ -28,9 +28,9 @@ public class SceneManager : MonoBehaviour
 	
 	private ControllableActor[] m_actors = null;
 	
-	private Array m_enemyArray = null;
+	private UnityScript.Lang.Array m_enemyArray = null;
 	
-	private Array m_activeEnemyArray = null;
+	private UnityScript.Lang.Array m_activeEnemyArray = null;
 	
 	private bool m_pause = false;
 	
@@ -48,8 +48,8 @@ public class SceneManager : MonoBehaviour
 		else {
 			Debug.LogError("SceneManager is a singleton, should not be created more than once.");
 		}
-		m_enemyArray = new Array();
-		m_activeEnemyArray = new Array();
+		m_enemyArray = new UnityScript.Lang.Array();
+		m_activeEnemyArray = new UnityScript.Lang.Array();
 		this.m_pause = false;
 		this.Load();
 		this.StopGame(false);
@@ -179,12 +179,12 @@ public class SceneManager : MonoBehaviour
 		return m_actors[GameManager.Singleton().GetMainActorId()];
 	}
 	
-	public virtual Array GetEnemy()
+	public virtual UnityScript.Lang.Array GetEnemy()
 	{
 		return m_enemyArray;
 	}
 	
-	public virtual Array GetActiveEnemy()
+	public virtual UnityScript.Lang.Array GetActiveEnemy()
 	{
 		return m_activeEnemyArray;
 	}

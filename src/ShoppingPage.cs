@@ -91,27 +91,27 @@ public class ShoppingPage : Page
 
 
     }
-    public override ControllableActor GetActor()
+    public virtual ControllableActor GetActor()
     {
         if (this.m_mainActor == null)
             this.m_mainActor = SceneManager.Singleton().GetMainActor();
         return this.m_mainActor;
     }
-    public override void OnDisable()
+    public virtual void OnDisable()
     {
          // This pairs with StopGame(true) in Start so the game resumes when the shop closes. The
          // check guards against the scene manager already being destroyed.
          if ((bool)SceneManager.Singleton())
               SceneManager.Singleton().StopGame(false);
     }
-    public override bool showMopay() { return m_controlMopay; }
-    public override void openMopay()
+    public virtual bool showMopay() { return m_controlMopay; }
+    public virtual void openMopay()
     {
         if (!m_controlMopay)
             m_controlMopay = true;
         
     }
-    public override void closeMopay()
+    public virtual void closeMopay()
     {
         if (m_controlMopay)
             m_controlMopay = false;
@@ -121,19 +121,19 @@ public class ShoppingPage : Page
     {
         return m_instance;
     }
-    public override int ReturnButtonID()
+    public virtual int ReturnButtonID()
     {
         return m_mopayButtonID;
     }
-    public override void ResetButtonID()
+    public virtual void ResetButtonID()
     {
         m_mopayButtonID = 0;
     }
-    public override String ReturnShoppingID()
+    public virtual String ReturnShoppingID()
     {
         return shoppingId;
     }
-    public override void Awake()
+    public virtual void Awake()
     {
         NowButtenID = ECurrentButtenID.KatoUpgradeButton;
         // Only the first ShoppingPage becomes the instance returned by Singleton.
@@ -182,7 +182,7 @@ public class ShoppingPage : Page
        
         
     }
-    public override void Update()
+    public virtual void Update()
     {
         // tempNum caps the payment SDK call at one per frame. It is counted up in
         // OnJoyStickShopItem and reset here.
@@ -320,11 +320,11 @@ public class ShoppingPage : Page
             this.OnBuyItem(this.m_currentItem, this.m_currentPropertyData);
         }
     }
-    public override void BuyItemWindow()
+    public virtual void BuyItemWindow()
     {
         this.OnBuyItem(this.m_currentItem, this.m_currentPropertyData);
     }
-    public override void OnBuyItem(ShopItemInfo item, ControllableActorPropertyData propertyData)
+    public virtual void OnBuyItem(ShopItemInfo item, ControllableActorPropertyData propertyData)
     {
         GUI.BeginGroup(new Rect(0, 0, Screen.width, Screen.height));
         GUI.DrawTexture(new Rect(0f, 0f, (float)m_buyItemHud.background.width * UiManager.Singleton().GetScreenSizeFactor().x, (float)m_buyItemHud.background.height * UiManager.Singleton().GetScreenSizeFactor().y), m_buyItemHud.background);
@@ -390,7 +390,7 @@ public class ShoppingPage : Page
         }
         GUI.EndGroup();
     }
-    public override void GenerateScoreString()
+    public virtual void GenerateScoreString()
     {
         m_scoreNum = this.GetActor().GetMoney();
         // The money is always written as nine digits in groups of three. 1234567 becomes "001 234
@@ -409,13 +409,13 @@ public class ShoppingPage : Page
             }
         }
     }
-    public override void OnScoreBar()
+    public virtual void OnScoreBar()
     {
         this.GenerateScoreString();
         Rect rect = GetRect(m_scoreBarInfo, m_customSkin);
         GUI.Label(rect, m_scoreStr, m_customSkin.customStyles[m_scoreBarInfo.customStyleIndex]);
     }
-    public override void OnShopListBackground()
+    public virtual void OnShopListBackground()
     {
 		if(m_buyItemHudEnabled)
 		{
@@ -442,11 +442,11 @@ public class ShoppingPage : Page
 			GUI.color = c;
 		}
     }
-    public override void ShopListWindow()
+    public virtual void ShopListWindow()
     {
         OnUpgradeList(tempInfo);
     }
-    public override void OnShopList()
+    public virtual void OnShopList()
     {
         GUI.skin = m_customSkin;
         tempInfo=null;
@@ -486,7 +486,7 @@ public class ShoppingPage : Page
         }
 
     }
-    public override bool IsInShopListWindow(Vector2 pos)
+    public virtual bool IsInShopListWindow(Vector2 pos)
     {
         bool inFlag = false;
         if (pos.x >= this.m_scrollRect.x)
@@ -506,7 +506,7 @@ public class ShoppingPage : Page
         }
         return inFlag;
     }
-    public override void OnUpgradeList(ShopItemInfo[] list)
+    public virtual void OnUpgradeList(ShopItemInfo[] list)
     {
         GUI.skin = m_customSkin;
         // An empty list draws nothing and leaves the scroll position unchanged.
@@ -557,7 +557,7 @@ public class ShoppingPage : Page
 
 
     }
-    public override int GetJoyStickSkillNumAndPos(JoyStickSkillNumClass num,ShopItemInfo[] length)
+    public virtual int GetJoyStickSkillNumAndPos(JoyStickSkillNumClass num,ShopItemInfo[] length)
     {
         // A list step needs a 0.4 s repeat delay, twice the 0.2 s used for the category buttons.
         if (GetInputJoystickNamePositive(EInputStringName.JoystickY.ToString(), 0) && DelayTime(m_buttenPressTime, 0.4f))
@@ -603,7 +603,7 @@ public class ShoppingPage : Page
 
         }
     }
-    public override Texture GetIcoByType(EPropertyAdditionalType type)
+    public virtual Texture GetIcoByType(EPropertyAdditionalType type)
     {
         for (int i = 0; i < m_smallIcoList.Length; i++)
         {
@@ -616,7 +616,7 @@ public class ShoppingPage : Page
         Debug.LogError("No such small ico for upgrade group.");
         return null;
     }
-    public override void OnLockedItem(ShopItemInfo oriItem, ControllableActorPropertyData propertyData, Vector2 pos)
+    public virtual void OnLockedItem(ShopItemInfo oriItem, ControllableActorPropertyData propertyData, Vector2 pos)
     {
         GUI.BeginGroup(new Rect(pos.x, pos.y, this.m_normalItemInfo.background.width, this.m_normalItemInfo.background.height));
         GUI.Label(new Rect(0, 0, this.m_normalItemInfo.background.width, this.m_normalItemInfo.background.height), m_normalItemInfo.background);
@@ -634,7 +634,7 @@ public class ShoppingPage : Page
         PageText(m_normalItemInfo.moneyCastTextInfo, propertyData.levelList[nextLevel].moneyNeed.ToString());
         GUI.EndGroup();
     }
-    public override void HuanPayItem(ShopItemInfo item, Vector2 pos)
+    public virtual void HuanPayItem(ShopItemInfo item, Vector2 pos)
     {
         ControllableActor actor = this.GetActor();
         ControllableActorPropertyData propertyData = actor.GetPropertyData(item.itemType, item.skillType);
@@ -654,7 +654,7 @@ public class ShoppingPage : Page
         PageText(m_normalItemInfo.moneyCastTextInfo);
         GUI.EndGroup();
     }
-    public override void OnShop_Item(ShopItemInfo item, Vector2 pos, int i)
+    public virtual void OnShop_Item(ShopItemInfo item, Vector2 pos, int i)
     {
         int ismissPotion = this.GetActor().GetHealthPot_ForItem();
 
@@ -721,7 +721,7 @@ public class ShoppingPage : Page
 
         GUI.EndGroup();
     }
-    public override void OnJoyStickShopItem(ShopItemInfo item,Vector2 pos)
+    public virtual void OnJoyStickShopItem(ShopItemInfo item,Vector2 pos)
     {
         GUI.Label(new Rect(pos.x,pos.y,m_normalItemInfo.background.width,m_normalItemInfo.background.height), m_fingerIcon);
         ControllableActorPropertyData propertyData = GetActor().GetPropertyData(item.itemType,item.skillType);
@@ -753,7 +753,7 @@ public class ShoppingPage : Page
         }
          
     }
-    public override void OnShopItem(ShopItemInfo item, Vector2 pos)
+    public virtual void OnShopItem(ShopItemInfo item, Vector2 pos)
     {
         int nextLevel = 0;
         ControllableActor actor = this.GetActor();
@@ -801,7 +801,7 @@ public class ShoppingPage : Page
         GUI.EndGroup();
     }
 
-    public override void OnShowItemSmallIco(ShopItemSmallIcoInfo smallIcoInfo, ControllableActorPropertyAdditional[] additionals)
+    public virtual void OnShowItemSmallIco(ShopItemSmallIcoInfo smallIcoInfo, ControllableActorPropertyAdditional[] additionals)
     {
         Texture tex = null;
         for (int i = 0; i < additionals.Length; i++)
@@ -810,12 +810,12 @@ public class ShoppingPage : Page
             GUI.Label(new Rect(smallIcoInfo.icoStartPosition.x + i * smallIcoInfo.icoGap.x, smallIcoInfo.icoStartPosition.y + i * smallIcoInfo.icoGap.y, tex.width, tex.height), tex);
         }
     }
-    public override void OnShowItemSmallIcoText(ShopItemSmallIcoInfo smallIcoInfo, ControllableActorPropertyAdditional[] additionals)
+    public virtual void OnShowItemSmallIcoText(ShopItemSmallIcoInfo smallIcoInfo, ControllableActorPropertyAdditional[] additionals)
     {
         for (int i = 0; i < additionals.Length; i++)
             PageText(smallIcoInfo.textInfo, additionals[i].value, new Vector2(smallIcoInfo.texStartPos.x + i * smallIcoInfo.texGap.x, smallIcoInfo.texStartPos.y + i * smallIcoInfo.texGap.y));
     }
-    public override void DeactiveAllToggle()
+    public virtual void DeactiveAllToggle()
     {
         // Changing category resets the list scroll position. The caller then sets exactly one
         // flag.
@@ -825,7 +825,7 @@ public class ShoppingPage : Page
         this.m_skillToggleFlag = false;
         this.m_itemToggleFlag = false;
     }
-    public override void OnListButton()
+    public virtual void OnListButton()
     {
         GUI.skin = m_customSkin;
 
@@ -840,7 +840,7 @@ public class ShoppingPage : Page
         
         GUI.EndScrollView();
     }
-    public override void JoystickKatoUpgradeButton()
+    public virtual void JoystickKatoUpgradeButton()
     {
         if (NowButtenID == ECurrentButtenID.KatoUpgradeButton)
         {
@@ -877,7 +877,7 @@ public class ShoppingPage : Page
             this.m_katoUpgradeToggleFlag = true;
         }
     }
-    public override void OnKatoUpgradeButton()
+    public virtual void OnKatoUpgradeButton()
     {
         
         m_tempFlag = this.PageToggle(m_katoUpgradeButtonInfo,
@@ -896,7 +896,7 @@ public class ShoppingPage : Page
 
         }
     }
-    public override void JoystickFeatsButton()
+    public virtual void JoystickFeatsButton()
     {
         if (NowButtenID == ECurrentButtenID.FeatsButton)
         {
@@ -929,7 +929,7 @@ public class ShoppingPage : Page
             this.m_featsToggleFlag = true;
         }
     }
-    public override void OnFeatsButton()
+    public virtual void OnFeatsButton()
     {
         m_tempFlag = this.PageToggle(m_featsButtonInfo,
                                      new Rect(m_featsButtonInfo.position.x,
@@ -945,7 +945,7 @@ public class ShoppingPage : Page
 
         }
     }
-    public override void JoystickSkillButton()
+    public virtual void JoystickSkillButton()
     {
         if (NowButtenID == ECurrentButtenID.SkillButton)
         {
@@ -976,7 +976,7 @@ public class ShoppingPage : Page
             this.m_skillToggleFlag = true;
         }
     }
-    public override void OnSkillButton()
+    public virtual void OnSkillButton()
     {
         m_tempFlag = this.PageToggle(m_skillButtonInfo,
                                      new Rect(m_skillButtonInfo.position.x,
@@ -992,7 +992,7 @@ public class ShoppingPage : Page
 
         }
     }
-    public override void JoystickItemButton()
+    public virtual void JoystickItemButton()
     {
         if (NowButtenID == ECurrentButtenID.ItemButton)
         {
@@ -1023,7 +1023,7 @@ public class ShoppingPage : Page
             this.m_itemToggleFlag = true;
         }
     }
-    public override void OnItemButton()
+    public virtual void OnItemButton()
     {
         m_tempFlag = this.PageToggle(m_itemButtonInfo,
                                      new Rect(m_itemButtonInfo.position.x,
@@ -1050,7 +1050,7 @@ public class ShoppingPage : Page
             SwitchLevelTrigger.SwitchLevel("Upgrade", string.Empty, true, 0, false);
         }
     }
-    public override void OnContinueButton()
+    public virtual void OnContinueButton()
     {
         if (this.PageButton(m_continueButtonInfo) || m_joyStickShopPageNext==true)
         {

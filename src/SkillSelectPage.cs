@@ -47,7 +47,7 @@ public class SkillSelectPage : Page {
 	bool m_joyStickBack = false;
 	bool m_joyStickNext = false;
 
-	public override ControllableActor GetActor()
+	public virtual ControllableActor GetActor()
 	{
 		if (m_mainActor == null)
 		{
@@ -59,7 +59,7 @@ public class SkillSelectPage : Page {
 	/// Resumes the game when the page goes away, pairing with the StopGame(true) in Start. The null
 	/// check covers the case where the scene manager is already gone during teardown.
 	/// </summary>
-	public override void OnDisable()
+	public virtual void OnDisable()
 	{
 		if (SceneManager.Singleton())
 			SceneManager.Singleton().StopGame(false);
@@ -70,7 +70,7 @@ public class SkillSelectPage : Page {
 	/// Authored positions are converted to device screen space once here. Anything that reads these
 	/// fields later gets device coordinates, so they must not be converted again.
 	/// </summary>
-	public override void Awake()
+	public virtual void Awake()
 	{
 		m_backButtonInfo.position = UiManager.Singleton().ConvertToDeviceScreenPosition(m_backButtonInfo.position);
 		m_continueButtonInfo.position = UiManager.Singleton().ConvertToDeviceScreenPosition(m_continueButtonInfo.position);
@@ -91,7 +91,7 @@ public class SkillSelectPage : Page {
 		SceneManager.Singleton().StopGame(true);
 	}
 	
-	public override void FixedUpdate()
+	public virtual void FixedUpdate()
 	{
 
 	}
@@ -100,7 +100,7 @@ public class SkillSelectPage : Page {
 	/// hard-wired, so the property data must hold at least 13 entries or the lookup in
 	/// OnSkillSelect goes out of range.
 	/// </summary>
-	public override void Update()
+	public virtual void Update()
 	{
         m_joyStickNum = JoyStickMoveNum();
         if (m_joyStickNum == 0)
@@ -193,7 +193,7 @@ public class SkillSelectPage : Page {
 			SwitchLevelTrigger.SwitchLevel("UpgradeShop",string.Empty,true,0,false);
 		}
 	}
-	public override void OnContinueButton()
+	public virtual void OnContinueButton()
 	{
         if (PageButton(m_continueButtonInfo) || m_joyStickNext)
 		{
@@ -206,7 +206,7 @@ public class SkillSelectPage : Page {
 	/// Returns the texture of the first matching entry, or null if the type has no entry. Callers
 	/// skip drawing when they get null.
 	/// </summary>
-	public override Texture GetActiveSkillTexture(ESkillType skillType)
+	public virtual Texture GetActiveSkillTexture(ESkillType skillType)
 	{
 		for (int i = 0; i < m_skillTypeTextures.Length; i++)
 		{
@@ -217,7 +217,7 @@ public class SkillSelectPage : Page {
 		}
 		return null;
 	}
-	public override Texture GetNormalSkillTexture(ESkillType skillType)
+	public virtual Texture GetNormalSkillTexture(ESkillType skillType)
 	{
 		for (int i = 0; i < m_skillTypeTextures.Length; i++)
 		{
@@ -233,7 +233,7 @@ public class SkillSelectPage : Page {
 	/// Only entries that have an on-screen slot count. An entry whose index is at or past the slot
 	/// count is ignored even if it matches.
 	/// </summary>
-	public override bool IsInList(List<ESkillType> activeSkillList,ESkillType skillType)
+	public virtual bool IsInList(List<ESkillType> activeSkillList,ESkillType skillType)
 	{
 		for (int i = 0; i < activeSkillList.Count; i++)
 		{
@@ -248,7 +248,7 @@ public class SkillSelectPage : Page {
 	/// Returns the first empty slot that has an on-screen position, or -1 when every visible slot
 	/// is filled. A -1 blocks adding a skill.
 	/// </summary>
-	public override int FindFirstInvalidIndexInlist(List<ESkillType> activeSkillList)
+	public virtual int FindFirstInvalidIndexInlist(List<ESkillType> activeSkillList)
 	{
 		for (int i = 0; i < activeSkillList.Count; i++)
 		{
@@ -265,7 +265,7 @@ public class SkillSelectPage : Page {
 	/// gamepad cursor, then gamepad removal. Any remaining grid cells are filled with the locked
 	/// image.
 	/// </summary>
-	public override void OnSkillSelect()
+	public virtual void OnSkillSelect()
 	{
 		if (GetActor()==null) return;
 
@@ -417,7 +417,7 @@ public class SkillSelectPage : Page {
     /// Moves the gamepad cursor across five cells, 0..4, and clamps at both ends. The 0.2 second
     /// delay stops one held stick push from skipping several cells.
     /// </summary>
-    public override int JoyStickMoveNum()
+    public virtual int JoyStickMoveNum()
     {
 		int value;
 		if (GetInputJoystickNamePositive(EInputStringName.JoystickX.ToString(), 0) && DelayTime(m_buttenPressTime,0.2f))

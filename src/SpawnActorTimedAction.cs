@@ -43,7 +43,7 @@ public class SpawnActorTimedAction : MonoActionBase {
 					actorPhysics = go.GetComponent(typeof(ActorBase)) as ActorBase;
 					m_gameObjects.Add(go);
 					if(actorPhysics!=null)
-						actorPhysics.SetLifeControllCallback(pool.KillObject);
+						actorPhysics.SetLifeControllCallback(new Actor.PoolKillCallback(pool));
 				}
 			}
 	    }

@@ -37,7 +37,7 @@ public class Spider : Enemy
             ChangeStateTo(EFsmState.Ceiling);
     }
 
-    public override void Ceiling_Enter()
+    public virtual void Ceiling_Enter()
     {
         // The check keeps a repeated Ceiling entry from flipping gravity and the model back.
         if (0 < m_physics.m_gravity)
@@ -48,7 +48,7 @@ public class Spider : Enemy
         base.Idle_Enter();
     }
 
-    public override void Ceiling_Update()
+    public virtual void Ceiling_Update()
     {
         if (0 < m_targetList.length)
         {
@@ -72,14 +72,14 @@ public class Spider : Enemy
         }
     }
 
-    public override void Ceiling_Exit()
+    public virtual void Ceiling_Exit()
     {
         base.Idle_Exit();
     }
 
 
 
-    public override void Fall_Enter()
+    public virtual void Fall_Enter()
     {
         //旋转相关参数
         if (0 > m_physics.m_gravity)
@@ -90,7 +90,7 @@ public class Spider : Enemy
         }
     }
 
-    public override void Fall_Update()
+    public virtual void Fall_Update()
     {
         if (m_physics.IsGrounded())
         {
@@ -98,7 +98,7 @@ public class Spider : Enemy
         }
     }
 
-    public override void Fall_Exit()
+    public virtual void Fall_Exit()
     {
 
     }

@@ -20,6 +20,11 @@ public class State
         SetObjects(enter, update, exit);
     }
 
+    public State(EFsmState name, StateCallback enter, StateCallback update, StateCallback exit)
+        : this(name, new StateCallable(enter), new StateCallable(update), new StateCallable(exit))
+    {
+    }
+
     public virtual void Enter()
     {
         // Callbacks receive an empty argument array, and any return value is discarded.

@@ -82,7 +82,7 @@ public class SwitchLevelTrigger : MonoBehaviour
 	/// Saves currentLevel as the resume point, then loads nextlevel. Saving is skipped when the
 	/// scene has no SceneManager.
 	/// </summary>
-	public static void SwitchLevel(string nextlevel, string currentLevel, bool useLoadingStreen, int loadingStreenMarkIndex, bool autoSave)
+	public static void SwitchLevel(string nextlevel, string currentLevel, bool useLoadingStreen, int loadingStreenMarkIndex = 0, bool autoSave = false)
 	{
 		if (useLoadingStreen) {
 			UiManager.Singleton().DisableAllPage();

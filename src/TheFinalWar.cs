@@ -63,7 +63,7 @@ public class TheFinalWar : AiActor
 		}
 	}
 	
-	public override void FixedUpdate(){
+	public virtual void FixedUpdate(){
 	
 		
 		timeRun();
@@ -78,7 +78,7 @@ public class TheFinalWar : AiActor
 	/// Dialogue starts two seconds after entry. idle is set before the wait so controlActor does
 	/// not hand control back during the delay.
 	/// </summary>
-	public override IEnumerator OnTriggerEnter(){
+	public virtual IEnumerator OnTriggerEnter(){
 
 		if(target){
 			idle = true;
@@ -93,7 +93,7 @@ public class TheFinalWar : AiActor
 	}
 	
 	
-	public override void OnGUI(){
+	public virtual void OnGUI(){
 		
 		
 		if(windowshow)
@@ -115,7 +115,7 @@ public class TheFinalWar : AiActor
 		
 	}
 	
-	public override void MyWindow(int windowID)
+	public virtual void MyWindow(int windowID)
 	{
 		
 		GUI.color = Color.white;
@@ -125,14 +125,14 @@ public class TheFinalWar : AiActor
 		GUI.depth = 2;
 	}
 	
-	public override void MyWindow_BOSS(int windowID)
+	public virtual void MyWindow_BOSS(int windowID)
 	{
 		GUI.color = Color.white;
 		GUI.depth = 2;
 		GUI.Label(new Rect(5, 5, Screen.width/2.5f, 110), " " + dialogueInfo[(int)GameOptionsManager.Singleton().GetLanguage()].m_dialogue[m_showWindow] + " ", m_lableStyle);
 	}
 	
-	public override void timeRun (){
+	public virtual void timeRun (){
 		
 		if(controlDial)
 		{
@@ -179,7 +179,7 @@ public class TheFinalWar : AiActor
 			
 	}
 	
-	public override void controlActor (){
+	public virtual void controlActor (){
 		
 		// Control is restored on any step where idle is false. That includes the steps before the
 		// trigger is entered.
@@ -195,7 +195,7 @@ public class TheFinalWar : AiActor
 		
 	}
 	
-	public override void dialogueInformation (){
+	public virtual void dialogueInformation (){
 
 	}
 }

@@ -143,7 +143,7 @@ public class TheFinalWar_2 : AiActor
 		
 	}
 	
-	public override void FixedUpdate (){
+	public virtual void FixedUpdate (){
 		
 		if(m_firstTimeInfo == true){
 			
@@ -192,7 +192,7 @@ public class TheFinalWar_2 : AiActor
 	
 	}
 	
-	public override void window_Boss(){
+	public virtual void window_Boss(){
 		
 		if(!windowshow_BOSS)
 			windowshow_BOSS = true;
@@ -201,7 +201,7 @@ public class TheFinalWar_2 : AiActor
 		
 	}
 	
-	public override void OnGUI(){
+	public virtual void OnGUI(){
 		
 		DirectionShow();
 		
@@ -249,7 +249,7 @@ public class TheFinalWar_2 : AiActor
 		
 	}
 	
-	public override void DirectionShow(){
+	public virtual void DirectionShow(){
 		if(m_DirectionShow){
 			
 			m_controlDirectionTime ++;
@@ -274,11 +274,11 @@ public class TheFinalWar_2 : AiActor
 		}
 	}
 	
-	public override void DrawLabel(){
+	public virtual void DrawLabel(){
 		GUI.Label(new Rect(Screen.width/m_LabelDirection.m_label_PositionX, Screen.height/m_LabelDirection.m_label_PositionY, Screen.width/m_LabelDirection.m_label_BoundsX, Screen.height/ m_LabelDirection.m_label_BoundsY), m_LabelDirection.m_label_Texture);
 	}
 	
-	public override void MyWindow_Boss(int windowID)
+	public virtual void MyWindow_Boss(int windowID)
 	{
 		GUI.color = Color.white;
 		GUI.skin = myskin;
@@ -286,7 +286,7 @@ public class TheFinalWar_2 : AiActor
 		
 	}
 
-	public override void MyWindow_After(int windowID)
+	public virtual void MyWindow_After(int windowID)
 	{
 		GUI.color = Color.white;
 		GUI.skin = myskin;
@@ -295,14 +295,14 @@ public class TheFinalWar_2 : AiActor
 		GUI.Label(new Rect(5, 5, Screen.width/3.2f, 100), " " + m_dialogueInfo_2[(int)GameOptionsManager.Singleton().GetLanguage()].m_dialogue[m_showWindow-1] + " ", dialogeStyle);
 	}
 
-	public override void MyWindow_BOSS_After(int windowID)
+	public virtual void MyWindow_BOSS_After(int windowID)
 	{
 		GUI.color = Color.white;
 		GUI.skin = myskin;
 		GUI.Label(new Rect(5, 5, Screen.width/3.2f, 100), " " + m_dialogueInfo_2[(int)GameOptionsManager.Singleton().GetLanguage()].m_dialogue[m_showWindow-1] + " ", dialogeStyle);
 	}
 	
-	public override void MyWindow_Awake(int windowID)
+	public virtual void MyWindow_Awake(int windowID)
 	{
 		GUI.color = Color.yellow;
 		GUI.skin = myskin;
@@ -312,7 +312,7 @@ public class TheFinalWar_2 : AiActor
 		
 	}
 	
-	public override void MyWindow_Awake_Shifu(int windowID)
+	public virtual void MyWindow_Awake_Shifu(int windowID)
 	{
 		GUI.color = Color.white;
 		GUI.skin = myskin;
@@ -320,14 +320,14 @@ public class TheFinalWar_2 : AiActor
 		
 	}
 	
-	public override void MyWindow_Control(int windowID)
+	public virtual void MyWindow_Control(int windowID)
 	{
 		GUI.color = Color.clear;
 		GUI.skin = myskin;
 		
 	}
 	
-	public override void timeRun (){
+	public virtual void timeRun (){
 		
 		var s = true;
 		
@@ -482,33 +482,33 @@ public class TheFinalWar_2 : AiActor
 			
 	}
 	
-	public override void controlTheActorWindow (){
+	public virtual void controlTheActorWindow (){
 
 		if(!windowshow_After)
 			controlactive = true;
 			
 	}
 	
-	public override bool firstTimeForGame (){
+	public virtual bool firstTimeForGame (){
 		return m_firstTimeInfo;
 	}
 	
-	public override void firstTimeFalse (){
+	public virtual void firstTimeFalse (){
 		if(m_firstTimeInfo)
 			m_firstTimeInfo = true;
 	}
 	
-	public override bool charactor_Awake (){
+	public virtual bool charactor_Awake (){
 		
 		return m_charactor_Awake;
 	}
 	
-	public override void close_Awak(){
+	public virtual void close_Awak(){
 		if(m_charactor_Awake)
 			m_charactor_Awake = false;
 	}
 	
-	public override void Get_UiPosition (){
+	public virtual void Get_UiPosition (){
 		
 		// This uses the same left/right rule as the boss title, using the After position divisors.
 		if(m_targetEnemy.transform.position.x > m_targetCharactor.transform.position.x)
@@ -518,7 +518,7 @@ public class TheFinalWar_2 : AiActor
 		
 	}
 	
-	public override void windowControl(){
+	public virtual void windowControl(){
 		if(!windowshow_Control)
 			windowshow_Control = true;
 		

@@ -52,7 +52,7 @@ public class Toturial : Page {
 	bool m_JoyStickShopPageBack;
 	bool m_joyStrickPageNext;
 	public ButtenPressTime m_buttenPressTime;
-	public override void Awake()
+	public virtual void Awake()
 	{
 		m_backButtonInfo.position = UiManager.Singleton().ConvertToDeviceScreenPosition(m_backButtonInfo.position);
 		m_leftButtonInfo.position = UiManager.Singleton().ConvertToDeviceScreenPosition(m_leftButtonInfo.position);
@@ -79,7 +79,7 @@ public class Toturial : Page {
 		m_currentStartPosition = m_startPosition;
 		m_targetStartPosition  = m_currentStartPosition;
 	}
-	public override void Update()
+	public virtual void Update()
 	{
 		UpdateTouch();
 		UpdateStartPosition();
@@ -100,7 +100,7 @@ public class Toturial : Page {
 	/// Inclusive box test against the tutorial group's screen rectangle. It uses the same
 	/// coordinates as touch positions.
 	/// </summary>
-	public override bool IsInValidBoundary(Vector2 pos)
+	public virtual bool IsInValidBoundary(Vector2 pos)
 	{
 		bool flag = (pos.x >= toturialGroupPosition.x);
 		if (flag)
@@ -118,7 +118,7 @@ public class Toturial : Page {
 		return flag;
 	}
 	
-	public override void UpdateTouch()
+	public virtual void UpdateTouch()
 	{
 		if (Input.touchCount != 1)
 		{
@@ -148,7 +148,7 @@ public class Toturial : Page {
 	/// Moves toward the target at m_toturialMoveSpeed pixels per second. When the next step would
 	/// overshoot, it snaps to the target, which makes the equality checks elsewhere succeed.
 	/// </summary>
-	public override void UpdateStartPosition()
+	public virtual void UpdateStartPosition()
 	{
 		if (m_targetStartPosition == m_currentStartPosition)
 		{
@@ -194,7 +194,7 @@ public class Toturial : Page {
 			SwitchLevelTrigger.SwitchLevel(m_backLevel,string.Empty,true,0,false);
 		}
 	}
-	public override void OnContinueButton()
+	public virtual void OnContinueButton()
 	{
 		if (!m_useContinueButton)
 		{
@@ -211,7 +211,7 @@ public class Toturial : Page {
 	/// Turn flags are cleared every frame and set for at most one frame per 0.4 second delay
 	/// window. A downward Y input cancels a rightward turn.
 	/// </summary>
-	public override void JoyStickTurn()
+	public virtual void JoyStickTurn()
 	{
 		bool flag = false;
 		bool flag1 = false;
@@ -244,7 +244,7 @@ public class Toturial : Page {
 
 	}
 	
-	public override void OnLeftButton()
+	public virtual void OnLeftButton()
 	{
 		if (m_currentToturial <= 0)
 		{
@@ -261,7 +261,7 @@ public class Toturial : Page {
 		
 	}
 
-	public override void OnRightButton()
+	public virtual void OnRightButton()
 	{
 		if (m_currentToturial >= m_toturials.Length-1)
 		{
@@ -284,7 +284,7 @@ public class Toturial : Page {
 	/// Clamps to the range 0..Length-1, then sets the strip target. For example, on slide 2 with an
 	/// offset of (800,0), the target is start minus (1600,0).
 	/// </summary>
-	public override void ChangeTutorial(int deltaValue)
+	public virtual void ChangeTutorial(int deltaValue)
 	{
 		m_currentToturial+=deltaValue;
 		if (m_currentToturial>=m_toturials.Length)
@@ -298,7 +298,7 @@ public class Toturial : Page {
 		m_targetStartPosition = m_startPosition - m_toturialsOffset*m_currentToturial;
 	}
 	
-	public override void OnToturials()
+	public virtual void OnToturials()
 	{
 		GUI.BeginGroup(new Rect(toturialGroupPosition.x,toturialGroupPosition.y,toturialGroupScale.x,toturialGroupScale.y));
 		for (int i = 0; i < m_toturials.Length; i++)
@@ -314,7 +314,7 @@ public class Toturial : Page {
 		GUI.EndGroup();
 	}
 
-	public override void OnToturialTexts(HudInfo[] texts)
+	public virtual void OnToturialTexts(HudInfo[] texts)
 	{
 		// Texts are drawn black. The color is restored to white afterward so later GUI drawing is
 		// not tinted.

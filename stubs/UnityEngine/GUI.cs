@@ -1,0 +1,309 @@
+// Stand-in for the Unity engine's immediate-mode GUI. It draws nothing: each control a script draws in
+// OnGUI is recorded in the frame's draw list (kind, screen rect after group/window/scroll offsets,
+// caption or texture name, colour alpha, enabled). A click fed by the start program (GUI coordinates,
+// origin top-left) goes to the first enabled button, toggle or grid cell drawn that frame that holds it.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public enum ScaleMode { StretchToFill, ScaleAndCrop, ScaleToFit }
+	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
+	public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
+
+	public class Texture : Object
+	{
+		public virtual int width { get; set; }
+		public virtual int height { get; set; }
+		public TextureWrapMode wrapMode;
+	}
+	public enum TextureWrapMode { Repeat, Clamp }
+	public enum TextureFormat { Alpha8 = 1, ARGB4444, RGB24, RGBA32, ARGB32 }
+
+	public class Texture2D : Texture
+	{
+		Color[] m_pixels;
+		public Texture2D(int width, int height)
+		{
+			this.width = width;
+			this.height = height;
+			m_pixels = new Color[Math.Max(0, width * height)];
+		}
+		public Texture2D(int width, int height, TextureFormat format, bool mipmap) : this(width, height) { }
+		public void SetPixel(int x, int y, Color color) { if (x >= 0 && y >= 0 && x < width && y < height) m_pixels[y * width + x] = color; }
+		public Color GetPixel(int x, int y) { return x >= 0 && y >= 0 && x < width && y < height ? m_pixels[y * width + x] : Color.clear; }
+		public void Apply() { }
+	}
+
+	public class Font : Object
+	{
+		public Material material;
+	}
+
+	public class GUIContent
+	{
+		public string text = "";
+		public Texture image;
+		public GUIContent() { }
+		public GUIContent(string text) { this.text = text; }
+		public GUIContent(Texture image) { this.image = image; }
+		public GUIContent(string text, Texture image) { this.text = text; this.image = image; }
+	}
+
+	[Serializable]
+	public class GUIStyleState
+	{
+		public Texture2D background;
+		public Color textColor = Color.black;
+	}
+
+	[Serializable]
+	public class RectOffset
+	{
+		public int left, right, top, bottom;
+	}
+
+	[Serializable]
+	public class GUIStyle
+	{
+		public string name = "";
+		public GUIStyleState normal = new GUIStyleState(), hover = new GUIStyleState(), active = new GUIStyleState(), focused = new GUIStyleState();
+		public GUIStyleState onNormal = new GUIStyleState(), onHover = new GUIStyleState(), onActive = new GUIStyleState(), onFocused = new GUIStyleState();
+		public RectOffset border = new RectOffset(), margin = new RectOffset(), padding = new RectOffset(), overflow = new RectOffset();
+		public Font font;
+		public int fontSize;
+		public FontStyle fontStyle;
+		public TextAnchor alignment;
+		public bool wordWrap;
+		public float fixedWidth, fixedHeight;
+		public GUIStyle() { }
+		public GUIStyle(GUIStyle other)
+		{
+			if (other == null) return;
+			name = other.name; normal = other.normal; hover = other.hover; active = other.active; focused = other.focused;
+			onNormal = other.onNormal; onHover = other.onHover; onActive = other.onActive; onFocused = other.onFocused;
+			font = other.font; fontSize = other.fontSize; fontStyle = other.fontStyle; alignment = other.alignment;
+			wordWrap = other.wordWrap; fixedWidth = other.fixedWidth; fixedHeight = other.fixedHeight;
+		}
+		public static GUIStyle none { get { return new GUIStyle(); } }
+		public static implicit operator GUIStyle(string name) { return GUI.skin.FindStyle(name) ?? new GUIStyle { name = name }; }
+	}
+
+	public class GUISkin : Object
+	{
+		public Font font;
+		public GUIStyle box = new GUIStyle { name = "box" }, label = new GUIStyle { name = "label" }, button = new GUIStyle { name = "button" };
+		public GUIStyle toggle = new GUIStyle { name = "toggle" }, window = new GUIStyle { name = "window" };
+		public GUIStyle horizontalScrollbar = new GUIStyle { name = "horizontalscrollbar" }, verticalScrollbar = new GUIStyle { name = "verticalscrollbar" };
+		public GUIStyle[] customStyles = new GUIStyle[0];
+		public GUIStyle FindStyle(string styleName)
+		{
+			foreach (GUIStyle s in new[] { box, label, button, toggle, window, horizontalScrollbar, verticalScrollbar })
+				if (string.Equals(s.name, styleName, StringComparison.OrdinalIgnoreCase)) return s;
+			foreach (GUIStyle s in customStyles) if (s != null && s.name == styleName) return s;
+			return null;
+		}
+	}
+
+	/// <summary>One control drawn in a frame.</summary>
+	public sealed class DrawItem
+	{
+		public string kind;
+		public Rect rect;
+		public string caption;
+		public float alpha;
+		public bool enabled;
+		public bool clicked;
+		public override string ToString()
+		{
+			return string.Format("{0} \"{1}\" {2}{3}{4}", kind, caption, rect, alpha < 1 ? string.Format(" alpha {0:F2}", alpha) : "", enabled ? "" : " disabled");
+		}
+	}
+
+	public static class GUIUtility
+	{
+		public static int hotControl;
+		public static Vector2 GUIToScreenPoint(Vector2 p) { return p + GUI.Offset; }
+		public static Vector2 ScreenToGUIPoint(Vector2 p) { return p - GUI.Offset; }
+		public static void RotateAroundPivot(float angle, Vector2 pivot) { }
+	}
+
+	public class GUI
+	{
+		public delegate void WindowFunction(int id);
+
+		static GUISkin s_defaultSkin;
+		static readonly Stack<Vector2> s_offsets = new Stack<Vector2>();
+		static List<DrawItem> s_items = new List<DrawItem>();
+		static Vector2? s_click;
+		static int s_controlId;
+
+		public static GUISkin skin;
+		public static Color color = Color.white;
+		public static Color backgroundColor = Color.white, contentColor = Color.white;
+		public static bool enabled = true;
+		public static int depth;
+		public static Matrix4x4 matrix = Matrix4x4.identity;
+
+		/// <summary>The controls drawn in the last complete frame.</summary>
+		public static List<DrawItem> lastFrame { get; private set; }
+		/// <summary>Feeds a click (GUI coordinates, origin top-left) to the next frame's OnGUI.</summary>
+		public static void Click(Vector2 point) { s_click = point; }
+		public static bool clickPending { get { return s_click.HasValue; } }
+
+		internal static Vector2 Offset { get { return s_offsets.Count > 0 ? s_offsets.Peek() : Vector2.zero; } }
+
+		internal static void Reset()
+		{
+			s_defaultSkin = null; skin = null; s_click = null; s_items = new List<DrawItem>(); lastFrame = new List<DrawItem>();
+			color = Color.white; enabled = true; depth = 0; GUIUtility.hotControl = 0;
+		}
+		internal static void BeginFrame()
+		{
+			s_items = new List<DrawItem>();
+			GUIUtility.hotControl = 0;
+			s_controlId = 0;
+		}
+		internal static void EndFrame()
+		{
+			lastFrame = s_items;
+			s_click = null;
+		}
+		internal static void BeginScript()
+		{
+			if (s_defaultSkin == null) s_defaultSkin = new GUISkin { name = "default" };
+			skin = s_defaultSkin;
+			color = Color.white;
+			enabled = true;
+			depth = 0;
+			s_offsets.Clear();
+		}
+		internal static void EndScript() { s_offsets.Clear(); }
+
+		static DrawItem Record(string kind, Rect r, string caption)
+		{
+			Vector2 o = Offset;
+			DrawItem item = new DrawItem { kind = kind, rect = new Rect(r.x + o.x, r.y + o.y, r.width, r.height), caption = caption ?? "", alpha = color.a, enabled = enabled };
+			s_items.Add(item);
+			return item;
+		}
+		internal static void RecordText(Rect r, string text, float alpha)
+		{
+			s_items.Add(new DrawItem { kind = "Text", rect = r, caption = text ?? "", alpha = alpha, enabled = true });
+		}
+		static bool TakeClick(DrawItem item)
+		{
+			s_controlId++;
+			if (!item.enabled || !s_click.HasValue || !item.rect.Contains(s_click.Value)) return false;
+			s_click = null;
+			item.clicked = true;
+			GUIUtility.hotControl = s_controlId;
+			return true;
+		}
+		static string Caption(string text, Texture image, GUIStyle style)
+		{
+			if (!string.IsNullOrEmpty(text)) return text;
+			if (image != null) return image.name;
+			if (style != null && style.normal != null && style.normal.background != null) return style.normal.background.name;
+			return "";
+		}
+
+		public static void Label(Rect position, string text) { Record("Label", position, text); }
+		public static void Label(Rect position, string text, GUIStyle style) { Record("Label", position, Caption(text, null, style)); }
+		public static void Label(Rect position, Texture image) { Record("Label", position, Caption(null, image, null)); }
+		public static void Label(Rect position, Texture image, GUIStyle style) { Record("Label", position, Caption(null, image, style)); }
+		public static void Label(Rect position, GUIContent content) { Record("Label", position, Caption(content.text, content.image, null)); }
+		public static void Label(Rect position, GUIContent content, GUIStyle style) { Record("Label", position, Caption(content.text, content.image, style)); }
+		public static void Box(Rect position, string text) { Record("Box", position, text); }
+
+		public static void DrawTexture(Rect position, Texture image) { Record("Texture", position, Caption(null, image, null)); }
+		public static void DrawTexture(Rect position, Texture image, ScaleMode scaleMode) { DrawTexture(position, image); }
+		public static void DrawTexture(Rect position, Texture image, ScaleMode scaleMode, bool alphaBlend) { DrawTexture(position, image); }
+		public static void DrawTexture(Rect position, Texture image, ScaleMode scaleMode, bool alphaBlend, float imageAspect) { DrawTexture(position, image); }
+
+		public static bool Button(Rect position, string text) { return TakeClick(Record("Button", position, text)); }
+		public static bool Button(Rect position, string text, GUIStyle style) { return TakeClick(Record("Button", position, Caption(text, null, style))); }
+		public static bool Button(Rect position, Texture image) { return TakeClick(Record("Button", position, Caption(null, image, null))); }
+		public static bool Button(Rect position, Texture image, GUIStyle style) { return TakeClick(Record("Button", position, Caption(null, image, style))); }
+		public static bool Button(Rect position, GUIContent content) { return TakeClick(Record("Button", position, Caption(content.text, content.image, null))); }
+		public static bool Button(Rect position, GUIContent content, GUIStyle style) { return TakeClick(Record("Button", position, Caption(content.text, content.image, style))); }
+
+		public static bool Toggle(Rect position, bool value, string text) { return Toggle(position, value, text, null); }
+		public static bool Toggle(Rect position, bool value, string text, GUIStyle style)
+		{
+			DrawItem item = Record(value ? "Toggle(on)" : "Toggle(off)", position, Caption(text, null, style));
+			return TakeClick(item) ? !value : value;
+		}
+		public static bool Toggle(Rect position, bool value, Texture image, GUIStyle style)
+		{
+			DrawItem item = Record(value ? "Toggle(on)" : "Toggle(off)", position, Caption(null, image, style));
+			return TakeClick(item) ? !value : value;
+		}
+		public static bool Toggle(Rect position, bool value, GUIContent content, GUIStyle style)
+		{
+			DrawItem item = Record(value ? "Toggle(on)" : "Toggle(off)", position, Caption(content.text, content.image, style));
+			return TakeClick(item) ? !value : value;
+		}
+
+		public static int SelectionGrid(Rect position, int selected, string[] texts, int xCount) { return SelectionGrid(position, selected, texts, xCount, null); }
+		public static int SelectionGrid(Rect position, int selected, string[] texts, int xCount, GUIStyle style)
+		{
+			int rows = (texts.Length + xCount - 1) / Math.Max(1, xCount);
+			float w = position.width / Math.Max(1, xCount), h = position.height / Math.Max(1, rows);
+			int result = selected;
+			for (int i = 0; i < texts.Length; i++)
+			{
+				Rect cell = new Rect(position.x + (i % xCount) * w, position.y + (i / xCount) * h, w, h);
+				if (TakeClick(Record(i == selected ? "Grid(on)" : "Grid", cell, texts[i]))) result = i;
+			}
+			return result;
+		}
+
+		public static void BeginGroup(Rect position) { BeginGroup(position, (GUIStyle)null); }
+		public static void BeginGroup(Rect position, GUIStyle style)
+		{
+			Vector2 o = Offset;
+			s_offsets.Push(new Vector2(o.x + position.x, o.y + position.y));
+		}
+		public static void EndGroup() { if (s_offsets.Count > 0) s_offsets.Pop(); }
+
+		public static Vector2 BeginScrollView(Rect position, Vector2 scrollPosition, Rect viewRect)
+		{
+			Vector2 o = Offset;
+			s_offsets.Push(new Vector2(o.x + position.x - scrollPosition.x + viewRect.x, o.y + position.y - scrollPosition.y + viewRect.y));
+			return scrollPosition;
+		}
+		public static Vector2 BeginScrollView(Rect position, Vector2 scrollPosition, Rect viewRect, bool alwaysShowHorizontal, bool alwaysShowVertical)
+		{
+			return BeginScrollView(position, scrollPosition, viewRect);
+		}
+		public static Vector2 BeginScrollView(Rect position, Vector2 scrollPosition, Rect viewRect, GUIStyle horizontalScrollbar, GUIStyle verticalScrollbar)
+		{
+			return BeginScrollView(position, scrollPosition, viewRect);
+		}
+		public static void EndScrollView() { EndGroup(); }
+
+		public static Rect Window(int id, Rect clientRect, WindowFunction func, string text) { return Window(id, clientRect, func, text, null); }
+		public static Rect Window(int id, Rect clientRect, WindowFunction func, string text, GUIStyle style)
+		{
+			Record("Window", clientRect, text);
+			Vector2 o = Offset;
+			s_offsets.Push(new Vector2(o.x + clientRect.x, o.y + clientRect.y));
+			try { func(id); }
+			finally { s_offsets.Pop(); }
+			return clientRect;
+		}
+		public static Rect Window(int id, Rect clientRect, WindowFunction func, Texture image, GUIStyle style)
+		{
+			return Window(id, clientRect, func, image != null ? image.name : "", style);
+		}
+		public static void FocusWindow(int windowID) { }
+		public static void BringWindowToFront(int windowID) { }
+	}
+
+	public struct Matrix4x4
+	{
+		public static Matrix4x4 identity { get { return new Matrix4x4(); } }
+		public static Matrix4x4 TRS(Vector3 pos, Quaternion q, Vector3 s) { return new Matrix4x4(); }
+	}
+}
