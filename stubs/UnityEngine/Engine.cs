@@ -106,6 +106,7 @@ namespace UnityEngine
 			try { builder(); }
 			finally { s_deferDepth--; }
 			FlushPending();
+			ProcessDestroys();
 			foreach (GameObject go in SceneObjects())
 				SendMessage(go, "OnLevelWasLoaded", Application.loadedLevel);
 		}
