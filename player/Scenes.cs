@@ -19,6 +19,7 @@ namespace Player
 			RegisterLevels();
 			RegisterUpgrade();
 			RegisterFinal();
+			RegisterEnding();
 		}
 		static partial void RegisterMainMenu();
 		static partial void RegisterMenuPages();
@@ -26,6 +27,7 @@ namespace Player
 		static partial void RegisterLevels();
 		static partial void RegisterUpgrade();
 		static partial void RegisterFinal();
+		static partial void RegisterEnding();
 
 		/// <summary>The objects every scene holds and that live across loads (a later copy destroys itself):
 		/// the loading page, the audio manager with its click sound, and the scene's background music.</summary>

@@ -39,8 +39,8 @@ namespace UnityEngine
 			foreach (GameObject go in s_objects.ToArray())
 				if (!go.m_destroyed && !go.IsAsset) yield return go;
 		}
-		/// <summary>Loads a scene at once (the first scene of a run).</summary>
-		public static void LoadLevelNow(string name) { s_pendingLevel = name; DoPendingLoad(); }
+		/// <summary>Loads the first scene of a run at once; as in Unity, it gets no OnLevelWasLoaded.</summary>
+		public static void LoadLevelNow(string name) { s_pendingLevel = name; DoPendingLoad(false); }
 		/// <summary>Clears every object, scene and queue: a fresh engine (tests run several games in one process).</summary>
 		public static void Reset()
 		{
@@ -56,7 +56,7 @@ namespace UnityEngine
 		public static void Step()
 		{
 			frameCount++;
-			DoPendingLoad();
+			DoPendingLoad(true);
 			FlushPending();
 			Time.Advance();
 			Input.BeginFrame();
@@ -85,7 +85,7 @@ namespace UnityEngine
 			if (index >= 0 && index < s_sceneOrder.Count) RequestLoad(s_sceneOrder[index]);
 			else Out.WriteLine("No scene number " + index);
 		}
-		static void DoPendingLoad()
+		static void DoPendingLoad(bool notify)
 		{
 			string name = s_pendingLevel;
 			if (name == null) return;
@@ -107,8 +107,9 @@ namespace UnityEngine
 			finally { s_deferDepth--; }
 			FlushPending();
 			ProcessDestroys();
-			foreach (GameObject go in SceneObjects())
-				SendMessage(go, "OnLevelWasLoaded", Application.loadedLevel);
+			if (notify)
+				foreach (GameObject go in SceneObjects())
+					SendMessage(go, "OnLevelWasLoaded", Application.loadedLevel);
 		}
 
 		/// <summary>Animations, audio and renderer visibility advance once a frame.</summary>
