@@ -89,6 +89,7 @@ public class CharacterSelectPage : Page {
 					GameManager.Singleton().SetDifficulty(EGameDifficulty.Normal);
 					SetEnabled(false);
 					SwitchLevelTrigger.SwitchLevel(m_nextLevel, string.Empty, true, 0, false);
+					break;
 				}
 			}
 		}

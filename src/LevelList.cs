@@ -21,6 +21,7 @@ public class LevelList : Page
 			m_levelButtonInfos[i].position = UiManager.Singleton()
 				.ConvertToDeviceScreenPosition(m_levelButtonInfos[i].position);
 		}
+		m_backButtonInfo.position = UiManager.Singleton().ConvertToDeviceScreenPosition(m_backButtonInfo.position);
 	}
 	
 	public override void OnGUI()

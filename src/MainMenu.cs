@@ -91,6 +91,7 @@ public class MainMenu:Page
         OnTutorialButtonInfo();
         OnOptionsButton();
         OnCreditsButton();
+        OnLevelChooseButton();
         OnCompanyButton();
         OnQuitButton();
     }

@@ -97,8 +97,8 @@ public class Toturial : Page {
 	}
 	
 	/// <summary>
-	/// Inclusive box test against the tutorial group's screen rectangle. It uses the same
-	/// coordinates as touch positions.
+	/// Inclusive box test against the tutorial group's screen rectangle, in GUI coordinates (origin
+	/// top-left).
 	/// </summary>
 	public virtual bool IsInValidBoundary(Vector2 pos)
 	{
@@ -125,7 +125,7 @@ public class Toturial : Page {
 			return;
 		}
 		Touch touch = Input.touches[0];
-		if (!IsInValidBoundary(touch.position))
+		if (!IsInValidBoundary(new Vector2(touch.position.x, Screen.height - touch.position.y)))
 		{
 			return;
 		}

@@ -48,6 +48,7 @@ public class UpadateGame : MonoBehaviour {
             yield return UrlWWW;
             UrlText = UrlWWW.text.ToString();
             ServiceText = UrlWWW.text.ToString();
+            IsUpadater(ServiceText, GameVersion);
             IsUpadate = true;
         }
 	}

@@ -18,6 +18,7 @@ namespace UnityEngine
 			return default(T);
 		}
 		public void CallStatic(string methodName, params object[] args) { Call(methodName, args); }
+		public override string ToString() { return m_className; }
 	}
 
 	public class AndroidJavaClass : AndroidJavaObject

@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine's WWW: file:// reads the file, http:// fetches from this machine's
-// loopback addresses only (there is no other network here); the result comes back in the background.
+// loopback addresses only (there is no other network here). Frames run as fast as they can, so the
+// fetch is waited for when it starts: a run gives the same frames whatever the machine's speed.
 using System;
 using System.IO;
 using System.Net.Http;
@@ -15,6 +16,7 @@ namespace UnityEngine
 		{
 			this.url = url;
 			m_task = Task.Run(() => Fetch(url));
+			((IAsyncResult)m_task).AsyncWaitHandle.WaitOne();
 		}
 		static async Task<string> Fetch(string url)
 		{
