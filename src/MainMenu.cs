@@ -94,6 +94,7 @@ public class MainMenu:Page
         OnLevelChooseButton();
         OnCompanyButton();
         OnQuitButton();
+        if(IsTclPlatform()){JoyStickOnPlay();JoyStickOnTutorial();JoyStickOnOptions();JoyStickOnCredits();}
     }
     
     public virtual void OnLogo()

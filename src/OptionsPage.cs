@@ -116,6 +116,7 @@ public class OptionsPage:Page
         OnBgmToggle();
         OnSoundToggle();
         OnSliceBladeToggle();
+        if(IsTclPlatform()){JoyStickOnBgm();JoyStickOnSound();JoyStickOnSliceBlade();JoyStickOnReset();}
     }
 
 	public virtual void JoystickLanguageSelectionGrid () 

@@ -29,7 +29,9 @@ namespace Player
 
 				MainMenu menu = Obj("MainMenu").AddComponent<MainMenu>();
 				menu.m_pageName = "MainMenu";
-				menu.m_customSkin = Skin(1);
+				// Style 10 sizes the gamepad highlight (the finger icon), drawn on Android.
+				menu.m_customSkin = Skin(11);
+				menu.m_fingerIcon = Tex("finger icon");
 				menu.m_background = Tex("main menu background", 1024, 768);
 				menu.m_logoTexture = Tex("game logo", 400, 150);
 				menu.m_logoPos = new Vector2(312, 60);

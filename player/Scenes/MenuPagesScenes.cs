@@ -12,8 +12,10 @@ namespace Player
 				Persistent("menu music");
 				OptionsPage page = Obj("Options").AddComponent<OptionsPage>();
 				page.m_pageName = "Options";
-				// Style 0 for the buttons; 1-3 for the three toggles, which draw no text: their background names them.
-				page.m_customSkin = Skin(4);
+				// Style 0 for the buttons; 1-3 for the three toggles, which draw no text: their background names them;
+				// 10 sizes the gamepad highlight (the finger icon), drawn on Android.
+				page.m_customSkin = Skin(11);
+				page.m_fingerIcon = Tex("finger icon");
 				page.m_customSkin.customStyles[1].normal.background.name = "music toggle";
 				page.m_customSkin.customStyles[2].normal.background.name = "sound toggle";
 				page.m_customSkin.customStyles[3].normal.background.name = "blade trail toggle";
