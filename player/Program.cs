@@ -164,13 +164,14 @@ namespace Player
 				if (!go.active || go.GetComponent<MonoBehaviour>() == null) continue;
 				string line = go.name + " " + go.transform.position;
 				Actor actor = go.GetComponent<Actor>();
-				if (actor != null)
+				// Scene actors that have no info of their own (FindTheFinalWar, TheFinalWar_2) print only their position.
+				if (actor != null && actor.GetType().GetMethod("GetActorInfo").DeclaringType != typeof(Actor))
 				{
 					line += string.Format(" hp {0}/{1}", actor.GetHp(), actor.GetMaxHp());
 					AiActor ai = actor as AiActor;
 					if (ai != null && ai.GetCurrentState() != null) line += " state " + ai.GetCurrentState().m_name;
 					ControllableActor hero = actor as ControllableActor;
-					if (hero != null) line += " money " + hero.GetMoney();
+					if (hero != null) line += " money " + hero.GetMoney() + " stamina " + hero.GetStamina();
 				}
 				Out.WriteLine(line);
 			}

@@ -130,7 +130,9 @@ namespace UnityEngine
 					Bounds nb = bounds;
 					Vector3 point = nb.center;
 					point[axis] = d > 0 ? nb.max[axis] : nb.min[axis];
-					hits.Add(new ControllerColliderHit(this, blocker, point, normal, motion.normalized, motion.magnitude));
+					// As PhysX's controller moves in a side pass and a vertical pass, a hit's direction is that pass's.
+					Vector3 pass = axis == 1 ? new Vector3(0, motion.y, 0) : new Vector3(motion.x, 0, motion.z);
+					hits.Add(new ControllerColliderHit(this, blocker, point, normal, pass.normalized, pass.magnitude));
 				}
 			}
 			collisionFlags = flags;
