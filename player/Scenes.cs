@@ -28,6 +28,9 @@ namespace Player
 		static partial void RegisterUpgrade();
 		static partial void RegisterFinal();
 		static partial void RegisterEnding();
+		/// <summary>The level's enemies, loot pools and spawners; its moving and look-only pieces.</summary>
+		static partial void AddEnemies(string levelName);
+		static partial void AddPieces(string levelName);
 
 		/// <summary>The objects every scene holds and that live across loads (a later copy destroys itself):
 		/// the loading page, the audio manager with its click sound, and the scene's background music.</summary>

@@ -87,6 +87,8 @@ namespace Player
 			Box("PitFloor", new Vector3(43, -14.5f, 0), new Vector3(6, 1, 10), layer: GroundLayer);
 			Box("WallRight", new Vector3(46.5f, -7, 0), new Vector3(1, 14, 10), layer: GroundLayer);
 			Box("Pit", new Vector3(43, -10.5f, 0), new Vector3(6, 7, 6), true, "DeathTrigger");
+			AddEnemies(levelName);
+			AddPieces(levelName);
 		}
 
 		/// <summary>The arrow the trap shoots: a projectile flying right whose hit knocks the hero down.</summary>
