@@ -196,8 +196,7 @@ public class ShoppingPage : Page
             // same presses from also acting on the page.
             if (Input.GetButtonDown(EInputStringName.Back.ToString()))
                 m_joyStickBuyListBack = true;
-            if (Input.GetButtonDown(EInputStringName.Fire1.ToString()))
-                m_joyStickBuy = true;
+            m_joyStickBuy = Input.GetButtonDown(EInputStringName.Fire1.ToString());
 
         }
         if (Input.GetButtonDown(EInputStringName.Back.ToString()))
@@ -256,7 +255,7 @@ public class ShoppingPage : Page
             Touch touch = Input.touches[0];
             // Touches outside the list window cancel the drag and the fling, so a press on the
             // category buttons does not scroll the list.
-            if (IsInShopListWindow(touch.position) == false)
+            if (IsInShopListWindow(new Vector2(touch.position.x, Screen.height - touch.position.y)) == false)
             {
                 previousDelta = 0f;
                 scrollVelocity = 0f;
@@ -305,6 +304,7 @@ public class ShoppingPage : Page
         this.OnFeatsButton();
         this.OnSkillButton();
         this.OnItemButton();
+        if (this.IsTclPlatform()) { this.JoystickKatoUpgradeButton(); this.JoystickFeatsButton(); this.JoystickSkillButton(); this.JoystickItemButton(); }
         this.OnBackButton();
         this.OnContinueButton();
         this.OnShopList();
@@ -317,7 +317,6 @@ public class ShoppingPage : Page
             GUI.Window(1, new Rect(this.m_buyItemHud.position.x, this.m_buyItemHud.position.y, (float)Screen.width, (float)Screen.height), id => this.BuyItemWindow(), "");
             GUI.BringWindowToFront(1);
             GUI.FocusWindow(1);
-            this.OnBuyItem(this.m_currentItem, this.m_currentPropertyData);
         }
     }
     public virtual void BuyItemWindow()
@@ -541,6 +540,7 @@ public class ShoppingPage : Page
         {
             for (i = GetJoyStickSkillNumAndPos(m_joyStickSkillNum, list); i < GetJoyStickSkillNumAndPos(m_joyStickSkillNum, list) + 1; i++)
             {
+                this.OnJoyStickShopItem(list[i], new Vector2(scrollSpace, (this.m_normalItemInfo.background.height + this.m_scrollGap) * i));
             }
             // Pushing left leaves the list, returns focus to the category it came from, and resets
             // the row index.

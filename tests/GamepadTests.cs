@@ -1,3 +1,5 @@
+using System.Linq;
+
 namespace Tests
 {
 	using Xunit;
@@ -61,6 +63,70 @@ namespace Tests
 				"axis JoystickX 1", "frames 24", "axis JoystickX 0", "frames 21", "screen", "press Next", "frames 1");
 			Assert.Contains("Texture \"slide 3\" (112, 100, 800, 500)", tutorial);
 			Assert.Contains("Level loaded: CharacterSelect", tutorial);
+		}
+
+		[Fact]
+		public void ShopStickWalksCategoriesAndListFire1OpensAndConfirmsTheBuyPopupBackAndNextLeave()
+		{
+			// Heavy Attack (level 9, 10000) is beyond the money; Jump Attack (level 2, 3000) is not.
+			PlayerRun p = new PlayerRun();
+			UpgradeTests.WriteSave(p.DataFolder, 3500, "Katom_property4_Level\tint\t8\n");
+			string output = p.Run(Android + "--scene UpgradeShop", "frames 2", "screen",
+				"axis JoystickY 1", "frames 1", "axis JoystickY 0", "frames 1", "screen",
+				"axis JoystickX 1", "frames 12", "axis JoystickX 0", "frames 1", "screen",
+				"press Fire1", "press Fire1", "press Back", "axis JoystickY 1", "frames 4", "axis JoystickY 0",
+				"press Fire1", "frames 1", "screen", "press Fire1", "frames 1", "screen", "press Back", "frames 2");
+			string[] s = output.Split("Texture \"shop background\"");
+			Assert.Contains("Label \"finger icon\" (40, 150, 160, 48)", s[1]);
+			Assert.Contains("Label \"finger icon\" (40, 210, 160, 48)", s[2]);
+			Assert.Contains("Label \"Heavy Attack\"", s[2]);
+			Assert.Contains("Label \"finger icon\" (340, 200, 560, 110)", s[3]);
+			// Fire1 pressed on the first popup (not enough money) does not buy from the next one at once.
+			Assert.Contains("Label \"Jump Attack\" (332, 164, 0, 0)", s[4]);
+			Assert.Contains("Button \"Buy\"", s[4]);
+			Assert.Contains("Label \"000 003 500 \"", s[4]);
+			Assert.Contains("Label \"000 000 500 \"", s[5]);
+			Assert.DoesNotContain("buy popup", s[5]);
+			Assert.Contains("Level loaded: Upgrade", output);
+			Assert.Contains("Katom_property7_Level\tint\t2", p.Prefs);
+			Assert.Contains("Level loaded: UpgradeChooseSkill", new PlayerRun().Run(Android + "--scene UpgradeShop", "frames 2", "press Next", "frames 2"));
+		}
+
+		[Fact]
+		public void SkillSelectAndTheInGameHudKeepReadingTheGamepad()
+		{
+			// Skill page: Jump empties the cursor's active skill, the stick moves the cursor, Fire1 adds its skill.
+			PlayerRun p = new PlayerRun();
+			UpgradeTests.WriteSave(p.DataFolder, 0);
+			string[] s = p.Run(Android + "--scene UpgradeChooseSkill", "frames 2", "press Jump", "frames 1", "screen",
+				"axis JoystickX 1", "frames 13", "axis JoystickX 0", "frames 1", "screen", "press Fire1", "frames 1", "screen").Split("Texture \"skill background\"");
+			Assert.Contains("Label \"empty slot\" (362, 180, 100, 100)", s[1]);
+			Assert.Contains("Label \"finger icon\" (462, 400, 100, 100)", s[2]);
+			Assert.Contains("Button \"ActiveBattleFury\" (362, 180, 100, 100)", s[3]);
+
+			// Level HUD: Fire1 attacks and HealthPot refills, Next and Back cast the two skills, Pause with
+			// the stick left and Fire1 resumes, right and Fire1 goes to the main menu.
+			p = new PlayerRun();
+			UpgradeTests.WriteSave(p.DataFolder, 0);
+			string output = p.Run(Android + "--scene Level_1_1", "frames 2", "press Fire1", "frames 5", "world", "press HealthPot", "frames 1", "world", "screen",
+				"frames 30", "press Next", "frames 45", "press Back", "frames 2", "screen", "press Pause", "frames 1", "screen",
+				"axis JoystickX -1", "frames 1", "axis JoystickX 0", "press Fire1", "frames 2", "screen",
+				"press Pause", "axis JoystickX 1", "frames 1", "axis JoystickX 0", "press Fire1", "frames 2");
+			s = output.Split("Texture \"hp bar\"");
+			Assert.Matches("stamina 1[01]\\d\n(.|\n)*stamina 120\n", output);
+			Assert.Contains("Button \"x 2\"", s[1]);
+			Assert.Contains("Texture \"cooldown mask\" (820, 600", s[2]);
+			Assert.Contains("Texture \"cooldown mask\" (920, 600", s[2]);
+			Assert.Contains("Label \"pause title\"", s[3]);
+			Assert.DoesNotContain("Label \"pause title\"", s[4]);
+			Assert.Contains("Level loaded: MainMenu", s[4]);
+
+			// Death menu: the stick left and Fire1 retry.
+			string[] run = Enumerable.Repeat("touch 220 120 moved", 230).ToArray();
+			output = new PlayerRun().Run(Android + "--scene Level_1_1", run.Concat(new[] { "touch 220 120 ended", "frames 40", "screen",
+				"axis JoystickX -1", "frames 1", "axis JoystickX 0", "press Fire1", "frames 2" }).ToArray());
+			Assert.Contains("Button \"Retry\"", output);
+			Assert.Contains("Level loaded: Upgrade", output);
 		}
 	}
 }

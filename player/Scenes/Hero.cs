@@ -56,7 +56,7 @@ namespace Player
 		{
 			return new ControllableActorPropertyData
 			{
-				propertyType = type, skillType = skill, currentLevel = level, chooseable = type == EPropertyType.Skill,
+				propertyType = type, skillType = skill, currentLevel = level, chooseable = skill >= ESkillType.BattleCry && skill <= ESkillType.EarthQuake,
 				nameInfo = Hud(name, 0, 0), introductionInfo = Hud("", 0, 0), levelList = new ControllableActorPropertyLevel[0],
 			};
 		}
@@ -166,15 +166,17 @@ namespace Player
 				HeroProperty(EPropertyType.Attack, ESkillType.Invalid, 0, "Attack"),
 				HeroProperty(EPropertyType.Defence, ESkillType.Invalid, 0, "Defence"),
 				HeroProperty(EPropertyType.Stamina, ESkillType.Invalid, 0, "Stamina"),
+				// The skill page's gamepad cursor maps its five cells to entries 5, 6, 10, 11 and 12: the
+				// skills a player can make active (chooseable) sit there.
 				HeroProperty(EPropertyType.Skill, ESkillType.HeavyAttack, -1, "Heavy Attack"),
-				HeroProperty(EPropertyType.Skill, ESkillType.JumpAttack, -1, "Jump Attack"),
-				HeroProperty(EPropertyType.Skill, ESkillType.ShoulderAttack, -1, "Shoulder Attack"),
 				HeroProperty(EPropertyType.Skill, ESkillType.BattleCry, 0, "Battle Cry"),
 				HeroProperty(EPropertyType.Skill, ESkillType.EarthQuake, 0, "Earthquake"),
+				HeroProperty(EPropertyType.Skill, ESkillType.JumpAttack, -1, "Jump Attack"),
+				HeroProperty(EPropertyType.Skill, ESkillType.ShoulderAttack, -1, "Shoulder Attack"),
+				HeroProperty(EPropertyType.Skill, ESkillType.Jump, 0, "Jump"),
 				HeroProperty(EPropertyType.Skill, ESkillType.BattleFury, -1, "Battle Fury"),
 				HeroProperty(EPropertyType.Skill, ESkillType.BladeRush, -1, "Blade Rush"),
 				HeroProperty(EPropertyType.Skill, ESkillType.WhrilWind, -1, "Whirlwind"),
-				HeroProperty(EPropertyType.Skill, ESkillType.Jump, 0, "Jump"),
 			};
 			return root;
 		}
