@@ -71,6 +71,7 @@ namespace Player
 					case "release": Input.ReleaseKey(Key(words[1])); break;
 					case "press": Input.PressButton(words[1]); Frames(1); break;
 					case "axis": Input.SetAxis(words[1], Float(words, 2)); break;
+					case "accel": Input.acceleration = new Vector3(Float(words, 1), Float(words, 2), Float(words, 3)); break;
 					case "mouse":
 						Input.mousePosition = new Vector3(Float(words, 1), Float(words, 2), 0);
 						if (words.Count > 3) Input.SetMouseButton(0, words[3] == "down");
@@ -164,8 +165,8 @@ namespace Player
 				if (!go.active || go.GetComponent<MonoBehaviour>() == null) continue;
 				string line = go.name + " " + go.transform.position;
 				Actor actor = go.GetComponent<Actor>();
-				// Scene actors that have no info of their own (FindTheFinalWar, TheFinalWar_2) print only their position.
-				if (actor != null && actor.GetType().GetMethod("GetActorInfo").DeclaringType != typeof(Actor))
+				// Scene actors that have no info of their own (FindTheFinalWar, TheFinalWar_2, loot) print only their position.
+				if (actor != null && actor.GetType().GetMethod("GetActorInfo").DeclaringType != typeof(Actor) && actor.GetActorInfo() != null)
 				{
 					line += string.Format(" hp {0}/{1}", actor.GetHp(), actor.GetMaxHp());
 					AiActor ai = actor as AiActor;
@@ -173,6 +174,9 @@ namespace Player
 					ControllableActor hero = actor as ControllableActor;
 					if (hero != null) line += " money " + hero.GetMoney() + " stamina " + hero.GetStamina();
 				}
+				Material m = go.renderer != null ? go.renderer.sharedMaterial : null;
+				if (m != null) line += string.Format(CultureInfo.InvariantCulture, " offset ({0:F3}, {1:F3})", m.mainTextureOffset.x, m.mainTextureOffset.y);
+				if (go.light != null) line += go.light.enabled ? " light on" : " light off";
 				Out.WriteLine(line);
 			}
 		}

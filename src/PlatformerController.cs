@@ -159,6 +159,7 @@ public class PlatformerController : MonoBehaviour
     public virtual void Update()
     {
         UpdateSmoothedMovementDirection();
+        ApplyGravity();
         // Carries the character by the platform's movement since last frame before its own move.
         if (activePlatform != null)
         {

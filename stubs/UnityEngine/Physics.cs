@@ -446,6 +446,9 @@ namespace UnityEngine
 				tmax = Math.Min(tmax, t2);
 				if (tmin > tmax) return false;
 			}
+			// As in Unity, a box the ray starts inside of, or only leaves from its start, is not hit (to within a controller's overlap).
+			const float e = 1e-3f;
+			if (tmax <= e || (o.x > b.min.x + e && o.x < b.max.x - e && o.y > b.min.y + e && o.y < b.max.y - e && o.z > b.min.z + e && o.z < b.max.z - e)) return false;
 			t = tmin;
 			return true;
 		}
