@@ -11,8 +11,8 @@ public class AnimationType : MonoBehaviour
 	public static string skillType;
 	[NonSerialized]
 	static UnityScript.Lang.Array ms_array = new UnityScript.Lang.Array(new object[]{"Invalid", "Idle", "Walk", "Run", "Jump", "HeavyJump", "Hurt", "Fall", 
-		"FallDown", "Attack1", "Attack2", "Attack3", "EarthQuake", "ShoulderAttack", "JumpAttack",
-			"BattleCry", "Rage", "BladeRush", "WhrilWind", "HeavyAttack", "Climb", "Push", "GetUp", 
+		"FallDown", "Attack1", "Attack2", "Attack3", "HeavyAttack", "ShoulderAttack", "JumpAttack",
+			"BattleCry", "Rage", "BladeRush", "WhrilWind", "EarthQuake", "Climb", "Push", "GetUp", 
 			"JumpBegin", "JumpLand", "Death", "Stun" , "Attack1_Back", "Spawn", "Attack2_Back",
 			"WhrilWind_Begin", "WhrilWind_Back"});
 	/// <summary>

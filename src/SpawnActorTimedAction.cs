@@ -2,8 +2,8 @@ using UnityEngine;
 using System.Collections.Generic;
 
 /// <summary>
-/// Spawns every listed actor from its pool once the delay runs out. It restarts the delay when all
-/// of them are gone.
+/// Spawns every listed actor from its pool once the delay runs out. With m_respawnWhenAllDead set, it
+/// restarts the delay when all of them are gone.
 /// </summary>
 public class SpawnActorTimedAction : MonoActionBase {
 	public SpawnActorInfo[] m_spawnActorList;
@@ -60,7 +60,7 @@ public class SpawnActorTimedAction : MonoActionBase {
 			}
 			
 			// Destroyed and inactive objects both count as gone.
-			if(m_flag)
+			if(m_flag && m_respawnWhenAllDead)
 				Reset();
 		}
 	}

@@ -61,6 +61,13 @@ namespace Player
 			};
 		}
 
+		static BuffInfo HeroBuff(EBuffType type, bool self, float duration, float attack, float hp, float scale)
+		{
+			float[] d = new float[10], a = new float[10], h = new float[10], sc = new float[10];
+			for (int i = 0; i < 10; i++) { d[i] = duration; a[i] = attack; h[i] = hp; sc[i] = scale; }
+			return new BuffInfo { buffType = type, isSelfOnly = self, durations = d, attackAdditiveRate = a, hpAdditiveRate = h, scaleRate = sc };
+		}
+
 		static int[] HeroTable(int first, int step)
 		{
 			int[] t = new int[10];
@@ -113,6 +120,7 @@ namespace Player
 				{ EAnimationType.ShoulderAttack, AnimClip("ShoulderAttack", 0.6f, WrapMode.Once, skill) },
 				{ EAnimationType.BattleCry, AnimClip("BattleCry", 0.8f, WrapMode.Once, skill) },
 				{ EAnimationType.EarthQuake, AnimClip("EarthQuake", 0.8f, WrapMode.Once, quake) },
+				{ EAnimationType.Rage, AnimClip("Rage", 0.8f, WrapMode.Once) },
 			};
 			foreach (KeyValuePair<EAnimationType, AnimationClip> c in clips) anim.AddClip(c.Value, AnimationType.Get(c.Key));
 			animObj.AddComponent<AnimationEventTransit>().m_actorObj = root;
@@ -121,6 +129,10 @@ namespace Player
 			GameObject renderObj = Obj("Render", root.transform);
 			SkinnedMeshRenderer skin = renderObj.AddComponent<SkinnedMeshRenderer>();
 			skin.bones = new[] { Obj("Bip01 Spine", renderObj.transform).transform, Obj("Bip01 L Arm", renderObj.transform).transform, Obj("Bip01 R Arm", renderObj.transform).transform };
+			// The proxy collider through which the hero picks loot up.
+			GameObject proxy = Box("Proxy", new Vector3(0, 1, 0), new Vector3(1, 2, 2), true, null, HeroLayer, root.transform);
+			proxy.AddComponent<Rigidbody>().isKinematic = true;
+			proxy.AddComponent<ActorProxy>().m_actor = root;
 
 			Transform t = root.transform;
 			Vector3 front = new Vector3(1.5f, 1, 0), hitSize = new Vector3(2.5f, 1.5f, 2);
@@ -149,8 +161,12 @@ namespace Player
 				HeroSkill(ESkillType.ShoulderAttack, EAnimationType.ShoulderAttack, 25, 0, Hitbox("ShoulderAttack Hitbox", t, front, hitSize)),
 				HeroSkill(ESkillType.BattleCry, EAnimationType.BattleCry, 0, 5, Hitbox("BattleCry Hitbox", t, new Vector3(0, 1, 0), new Vector3(4, 2, 2))),
 				HeroSkill(ESkillType.EarthQuake, EAnimationType.EarthQuake, 0, 8, Hitbox("EarthQuake Hitbox", t, new Vector3(0, 0.5f, 0), new Vector3(6, 1, 2))),
+				HeroSkill(ESkillType.BattleFury, EAnimationType.Rage, 0, 10, null),
 			};
 			hero.m_skillList[4].selfImpulse = new Vector3(0, 12, 0);
+			// Earthquake stuns what it hits; Battle Fury raises the hero's own attack and health for a while.
+			hero.m_skillList[7].buffs = new[] { HeroBuff(EBuffType.Stun, false, 2, 0, 0, 0) };
+			hero.m_skillList[8].buffs = new[] { HeroBuff(EBuffType.BattleFury, true, 4, 0.5f, 0.5f, 0.3f) };
 
 			ControllableActorInfo info = hero.m_actorInfo;
 			info.hp = 100; info.attack = 40; info.defence = 20; info.stun = 50; info.stamina = 100;
