@@ -121,6 +121,8 @@ namespace Player
 				{ EAnimationType.BattleCry, AnimClip("BattleCry", 0.8f, WrapMode.Once, skill) },
 				{ EAnimationType.EarthQuake, AnimClip("EarthQuake", 0.8f, WrapMode.Once, quake) },
 				{ EAnimationType.Rage, AnimClip("Rage", 0.8f, WrapMode.Once) },
+				{ EAnimationType.BladeRush, AnimClip("BladeRush", 0.8f, WrapMode.Once, skill) },
+				{ EAnimationType.WhrilWind, AnimClip("WhrilWind", 0.8f, WrapMode.Once, skill) },
 			};
 			foreach (KeyValuePair<EAnimationType, AnimationClip> c in clips) anim.AddClip(c.Value, AnimationType.Get(c.Key));
 			animObj.AddComponent<AnimationEventTransit>().m_actorObj = root;
@@ -162,6 +164,8 @@ namespace Player
 				HeroSkill(ESkillType.BattleCry, EAnimationType.BattleCry, 0, 5, Hitbox("BattleCry Hitbox", t, new Vector3(0, 1, 0), new Vector3(4, 2, 2))),
 				HeroSkill(ESkillType.EarthQuake, EAnimationType.EarthQuake, 0, 8, Hitbox("EarthQuake Hitbox", t, new Vector3(0, 0.5f, 0), new Vector3(6, 1, 2))),
 				HeroSkill(ESkillType.BattleFury, EAnimationType.Rage, 0, 10, null),
+				HeroSkill(ESkillType.BladeRush, EAnimationType.BladeRush, 0, 8, Hitbox("BladeRush Hitbox", t, front, hitSize)),
+				HeroSkill(ESkillType.WhrilWind, EAnimationType.WhrilWind, 0, 8, Hitbox("WhrilWind Hitbox", t, new Vector3(0, 1, 0), new Vector3(4, 2, 2))),
 			};
 			hero.m_skillList[4].selfImpulse = new Vector3(0, 12, 0);
 			// Earthquake stuns what it hits; Battle Fury raises the hero's own attack and health for a while.

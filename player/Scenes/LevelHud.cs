@@ -44,6 +44,8 @@ namespace Player
 				new SkillTypeTexture { skillType = ESkillType.BattleCry, textureNormal = Tex("battle cry skill", 80, 80) },
 				new SkillTypeTexture { skillType = ESkillType.EarthQuake, textureNormal = Tex("earthquake skill", 80, 80) },
 				new SkillTypeTexture { skillType = ESkillType.BattleFury, textureNormal = Tex("battle fury skill", 80, 80) },
+				new SkillTypeTexture { skillType = ESkillType.BladeRush, textureNormal = Tex("blade rush skill", 80, 80) },
+				new SkillTypeTexture { skillType = ESkillType.WhrilWind, textureNormal = Tex("whirlwind skill", 80, 80) },
 			};
 			hud.m_pauseButtonInfo = Hud("", 950, 80, 2);
 			hud.m_itemButtonInfo = Hud("", 20, 650, 3);

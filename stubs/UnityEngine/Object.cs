@@ -98,10 +98,18 @@ namespace UnityEngine
 				if (value) Engine.OnActivated(this); else Engine.OnDeactivated(this);
 			}
 		}
+		/// <summary>Switches the whole hierarchy first, then sends the messages, parents first.</summary>
 		public void SetActiveRecursively(bool state)
 		{
-			active = state;
-			foreach (Transform child in transform.m_children.ToArray()) child.gameObject.SetActiveRecursively(state);
+			List<GameObject> changed = new List<GameObject>();
+			SetActiveFlags(state, changed);
+			foreach (GameObject go in changed)
+				if (state) Engine.OnActivated(go); else Engine.OnDeactivated(go);
+		}
+		void SetActiveFlags(bool state, List<GameObject> changed)
+		{
+			if (m_active != state) { m_active = state; changed.Add(this); }
+			foreach (Transform child in transform.m_children.ToArray()) child.gameObject.SetActiveFlags(state, changed);
 		}
 		public bool CompareTag(string t) { return m_tag == t; }
 
