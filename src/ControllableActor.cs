@@ -207,8 +207,8 @@ public class ControllableActor : AiActor
 		m_propertyData[10].currentLevel = 0;
 		m_propertyData[11].currentLevel = 0;
 		m_propertyData[12].currentLevel = 0;
-        m_initEnabledSkill1 = m_RecoverSkill1;
-        m_initEnabledSkill2 = m_RecoverSkill2;
+        SetActiveSkill(0, m_RecoverSkill1);
+        SetActiveSkill(1, m_RecoverSkill2);
 	}
 	public virtual void OnLoadPropertyData(ControllableActorPropertyData propertyData)
 	{

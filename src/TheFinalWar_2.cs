@@ -495,7 +495,7 @@ public class TheFinalWar_2 : AiActor
 	
 	public virtual void firstTimeFalse (){
 		if(m_firstTimeInfo)
-			m_firstTimeInfo = true;
+			m_firstTimeInfo = false;
 	}
 	
 	public virtual bool charactor_Awake (){

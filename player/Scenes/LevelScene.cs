@@ -24,7 +24,9 @@ namespace Player
 			}
 		}
 
-		static void BuildLevel(string levelName, string nextLevel)
+		/// <summary>What every gameplay scene holds: the persistent objects, the camera, the scene manager
+		/// with the hero prefab (spawn at x 0), the pools and managers, the input and the HUD.</summary>
+		static void LevelBase(string levelName)
 		{
 			Persistent("level music");
 			Physics.IgnoreLayerCollision(NoHitLayer, HitboxLayer);
@@ -55,6 +57,11 @@ namespace Player
 			finalWar.m_DirectionShow = false;
 			LevelInput();
 			LevelHud(levelName);
+		}
+
+		static void BuildLevel(string levelName, string nextLevel)
+		{
+			LevelBase(levelName);
 
 			// The course.
 			Box("Floor", new Vector3(-1.5f, -0.5f, 0), new Vector3(33, 1, 10), layer: GroundLayer);

@@ -114,6 +114,7 @@ namespace UnityEngine
 		public float alpha;
 		public bool enabled;
 		public bool clicked;
+		internal long window = -1;
 		public override string ToString()
 		{
 			return string.Format("{0} \"{1}\" {2}{3}{4}", kind, caption, rect, alpha < 1 ? string.Format(" alpha {0:F2}", alpha) : "", enabled ? "" : " disabled");
@@ -137,6 +138,8 @@ namespace UnityEngine
 		static List<DrawItem> s_items = new List<DrawItem>();
 		static Vector2? s_click;
 		static int s_controlId;
+		static long s_window = -1;
+		static int s_script;
 
 		public static GUISkin skin;
 		public static Color color = Color.white;
@@ -177,13 +180,14 @@ namespace UnityEngine
 			enabled = true;
 			depth = 0;
 			s_offsets.Clear();
+			s_script++;
 		}
 		internal static void EndScript() { s_offsets.Clear(); }
 
 		static DrawItem Record(string kind, Rect r, string caption)
 		{
 			Vector2 o = Offset;
-			DrawItem item = new DrawItem { kind = kind, rect = new Rect(r.x + o.x, r.y + o.y, r.width, r.height), caption = caption ?? "", alpha = color.a, enabled = enabled };
+			DrawItem item = new DrawItem { kind = kind, rect = new Rect(r.x + o.x, r.y + o.y, r.width, r.height), caption = caption ?? "", alpha = color.a, enabled = enabled, window = s_window };
 			s_items.Add(item);
 			return item;
 		}
@@ -284,13 +288,18 @@ namespace UnityEngine
 		public static void EndScrollView() { EndGroup(); }
 
 		public static Rect Window(int id, Rect clientRect, WindowFunction func, string text) { return Window(id, clientRect, func, text, null); }
+		/// <summary>One window a frame per id and script: a later call with the same id replaces what the earlier drew.</summary>
 		public static Rect Window(int id, Rect clientRect, WindowFunction func, string text, GUIStyle style)
 		{
+			long key = ((long)s_script << 32) | (uint)id;
+			s_items.RemoveAll(i => i.window == key);
+			long outer = s_window;
+			s_window = key;
 			Record("Window", clientRect, text);
 			Vector2 o = Offset;
 			s_offsets.Push(new Vector2(o.x + clientRect.x, o.y + clientRect.y));
 			try { func(id); }
-			finally { s_offsets.Pop(); }
+			finally { s_offsets.Pop(); s_window = outer; }
 			return clientRect;
 		}
 		public static Rect Window(int id, Rect clientRect, WindowFunction func, Texture image, GUIStyle style)
