@@ -177,6 +177,7 @@ namespace Player
 				Material m = go.renderer != null ? go.renderer.sharedMaterial : null;
 				if (m != null) line += string.Format(CultureInfo.InvariantCulture, " offset ({0:F3}, {1:F3})", m.mainTextureOffset.x, m.mainTextureOffset.y);
 				if (go.light != null) line += go.light.enabled ? " light on" : " light off";
+				if (go.renderer != null && !go.renderer.enabled) line += " hidden";
 				Out.WriteLine(line);
 			}
 		}

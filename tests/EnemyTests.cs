@@ -20,8 +20,9 @@ namespace Tests
 			public string name, state;
 			public float x, y;
 			public int hp = -1, maxHp, money;
+			public bool hidden;
 		}
-		static readonly Regex Line = new Regex(@"^(.+?) \((\S+), (\S+), \S+\)(?: hp (\d+)/(\d+))?(?: state (\w+))?(?: money (\d+))?", RegexOptions.Multiline);
+		static readonly Regex Line = new Regex(@"^(.+?) \((\S+), (\S+), \S+\)(?: hp (\d+)/(\d+))?(?: state (\w+))?(?: money (\d+))?(.*)$", RegexOptions.Multiline);
 		/// <summary>Every `world` of a run, in order.</summary>
 		static List<List<Thing>> Worlds(string output)
 		{
@@ -32,7 +33,7 @@ namespace Tests
 				{
 					name = m.Groups[1].Value, x = F(m.Groups[2].Value), y = F(m.Groups[3].Value), state = m.Groups[6].Value,
 					hp = m.Groups[4].Success ? int.Parse(m.Groups[4].Value) : -1, maxHp = m.Groups[5].Success ? int.Parse(m.Groups[5].Value) : 0,
-					money = m.Groups[7].Success ? int.Parse(m.Groups[7].Value) : 0,
+					money = m.Groups[7].Success ? int.Parse(m.Groups[7].Value) : 0, hidden = m.Groups[8].Value.Contains(" hidden"),
 				};
 				if (t.name == "Main Camera") worlds.Add(new List<Thing>());
 				if (worlds.Count > 0) worlds[worlds.Count - 1].Add(t);
@@ -80,6 +81,9 @@ namespace Tests
 			// Blows are attack less 20/600 of it for defence: the orc's 10 cost the hero 10, the hero's 40 cost it 39.
 			Assert.True(hero.Skip(strike).First(h => h.hp < 100).hp == 90);
 			Assert.Equal(150 - 39, orc.First(o => o != null && o.state == "Hurt").hp);
+			// Its hp bar shows only once it is hit.
+			Assert.True(orc.First(o => o != null).hidden);
+			Assert.False(orc.First(o => o != null && o.state == "Hurt").hidden);
 			// Knocked down it gets up; dead it is removed and its loot stays.
 			Assert.Equal(0, orc.Last(o => o != null).hp);
 			Assert.Null(orc.Last());
