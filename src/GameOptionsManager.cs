@@ -128,5 +128,10 @@ public class GameOptionsManager
 
     public void Reset()
     {
+        // Back to the defaults the constructor sets.
+        m_language = (int)ELanguage.English;
+        m_enableSliceBlade = true;
+        m_enableBgm = true;
+        m_enableSound = true;
     }
 }

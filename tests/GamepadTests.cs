@@ -32,23 +32,26 @@ namespace Tests
 		}
 
 		[Fact]
-		public void OptionsStickWalksMusicSoundBladeTrailAndResetAndFire1FlipsEach()
+		public void OptionsStickWalksMusicSoundBladeTrailAndResetAndFire1FlipsOrResets()
 		{
 			PlayerRun p = new PlayerRun();
 			string output = p.Run(Android + "--scene Options", "frames 2", "screen", "press Fire1",
 				"axis JoystickY 1", "frames 1", "axis JoystickY 0", "press Fire1",
 				"axis JoystickY 1", "frames 23", "axis JoystickY 0", "press Fire1",
-				"axis JoystickY 1", "frames 23", "axis JoystickY 0", "frames 1", "screen", "press Back", "frames 1");
+				"axis JoystickY 1", "frames 23", "axis JoystickY 0", "frames 1", "screen", "press Fire1", "frames 1", "screen", "press Back", "frames 1");
 			string[] screens = output.Split("Texture \"options background\"");
 			Assert.Contains("Label \"finger icon\" (480, 200, 160, 48)", screens[1]);
 			Assert.Contains("Toggle(off) \"music toggle\"", screens[2]);
 			Assert.Contains("Toggle(off) \"sound toggle\"", screens[2]);
 			Assert.Contains("Toggle(off) \"blade trail toggle\"", screens[2]);
 			Assert.Contains("Label \"finger icon\" (432, 520, 160, 48)", screens[2]);
+			// Fire1 on Reset puts the options back to their defaults, which Back saves.
+			Assert.Contains("Toggle(on) \"music toggle\"", screens[3]);
+			Assert.Contains("Toggle(on) \"blade trail toggle\"", screens[3]);
 			Assert.Contains("Level loaded: MainMenu", output);
-			Assert.Contains("m_enableBgm\tbool\tFalse", p.Prefs);
-			Assert.Contains("m_enableSound\tbool\tFalse", p.Prefs);
-			Assert.Contains("m_enableSliceBlade\tbool\tFalse", p.Prefs);
+			Assert.Contains("m_enableBgm\tbool\tTrue", p.Prefs);
+			Assert.Contains("m_enableSound\tbool\tTrue", p.Prefs);
+			Assert.Contains("m_enableSliceBlade\tbool\tTrue", p.Prefs);
 		}
 
 		[Fact]

@@ -15,7 +15,7 @@ namespace Tests
 			File.WriteAllText(Path.Combine(p.DataFolder, "PlayerPrefs.txt"), "m_isFirstTimeRunGame\tbool\tFalse\n");
 			string first = p.Run("--scene Options", "frames 2",
 				"click \"music toggle\"", "click \"sound toggle\"", "click \"blade trail toggle\"", "frames 1", "screen",
-				"click Reset", "click Back", "frames 1");
+				"click Back", "frames 1");
 			Assert.Contains("Toggle(off) \"music toggle\"", first);
 			Assert.Contains("Toggle(off) \"sound toggle\"", first);
 			Assert.Contains("Toggle(off) \"blade trail toggle\"", first);
@@ -23,7 +23,6 @@ namespace Tests
 			Assert.Contains("m_enableBgm\tbool\tFalse", p.Prefs);
 			Assert.Contains("m_enableSound\tbool\tFalse", p.Prefs);
 			Assert.Contains("m_enableSliceBlade\tbool\tFalse", p.Prefs);
-			Assert.Contains("m_isFirstTimeRunGame\tbool\tTrue", p.Prefs);
 
 			// The saved settings come back; the Music button flips music on, the Back button saves it.
 			string second = p.Run("--scene Options", "frames 2", "screen", "click Music", "press Back", "frames 1");
@@ -34,6 +33,11 @@ namespace Tests
 			// Escape leaves too, saving what changed.
 			p.Run("--scene Options", "frames 2", "click \"sound toggle\"", "key Escape", "frames 2");
 			Assert.Contains("m_enableSound\tbool\tTrue", p.Prefs);
+
+			// Reset sets the first-run flag again and puts the options back to their defaults.
+			p.Run("--scene Options", "frames 2", "click Reset", "click Back", "frames 1");
+			Assert.Contains("m_isFirstTimeRunGame\tbool\tTrue", p.Prefs);
+			Assert.Contains("m_enableSliceBlade\tbool\tTrue", p.Prefs);
 		}
 
 		[Fact]
