@@ -1,13 +1,11 @@
 using System.Collections.Generic;
-using System.Globalization;
-using System.IO;
 using System.Linq;
-using System.Text;
 using System.Text.RegularExpressions;
 
 namespace Tests
 {
 	using Xunit;
+	using static PlayerRun;
 
 	/// <summary>The level's enemies, loot, projectiles, buffs, pools and spawners, in the three rooms above the
 	/// course, driven through the player.</summary>
@@ -42,20 +40,10 @@ namespace Tests
 		}
 		static Thing One(List<Thing> world, string name) { return world.FirstOrDefault(t => t.name == name); }
 		static List<Thing> Each(List<List<Thing>> worlds, string name) { return worlds.Select(w => One(w, name)).ToList(); }
-		static float F(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
-		static string[] Repeat(int n, params string[] commands) { return Enumerable.Repeat(commands, n).SelectMany(c => c).ToArray(); }
-		static string[] Seq(params object[] parts)
-		{
-			return parts.SelectMany(o => o is string[] ? (string[])o : new[] { (string)o }).ToArray();
-		}
 		/// <summary>A save: every property at the given level, attack at its own; Battle Fury and Earthquake active.</summary>
 		static void WriteSave(PlayerRun p, int level, int attackLevel)
 		{
-			StringBuilder b = new StringBuilder("m_isFirstTimeRunGame\tbool\tFalse\nm_lastPlayedActor\tstring\tKato\nKatom_level\tstring\tLevel_1_1\n");
-			b.Append("Katom_actorMoney\tint\t100\nKatom_actorHealthPot\tint\t0\nKatom_propertyCount\tint\t13\n");
-			for (int i = 0; i < 13; i++) b.Append("Katom_property" + i + "_Level\tint\t" + (i == 1 ? attackLevel : level) + "\n");
-			b.Append("Katom_activeSkillCount\tint\t2\nKatom_activeSkill0\tint\t6\nKatom_activeSkill1\tint\t9\n");
-			File.WriteAllText(Path.Combine(p.DataFolder, "PlayerPrefs.txt"), b.ToString());
+			p.WriteSave("Level_1_1", 100, 0, level, 6, 9, "Katom_property1_Level\tint\t" + attackLevel + "\n");
 		}
 
 		// The ladders up to the rooms: A from the main floor at x 8.5, B at x 11, C from the lower floor at x 21.

@@ -1,12 +1,11 @@
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
-using System.Text;
 using System.Text.RegularExpressions;
 
 namespace Tests
 {
 	using Xunit;
+	using static PlayerRun;
 
 	/// <summary>The final battle (Level_6_3), driven through the player: the intro, the boss's rebirth, the
 	/// defeat and awakening, and the game end.</summary>
@@ -22,11 +21,6 @@ namespace Tests
 		static Match Line(string world, string name)
 		{
 			return Regex.Match(world, "^" + Regex.Escape(name) + @" \((\S+), (\S+), (\S+)\)(?: hp (\d+)/(\d+) state (\w+))?", RegexOptions.Multiline);
-		}
-		static string[] Repeat(int n, params string[] commands) { return Enumerable.Repeat(commands, n).SelectMany(c => c).ToArray(); }
-		static string[] Seq(params object[] parts)
-		{
-			return parts.SelectMany(o => o is string[] ? (string[])o : new[] { (string)o }).ToArray();
 		}
 		/// <summary>Into the intro's zone, through the intro, then up to the boss.</summary>
 		static readonly string[] ToBoss = { "frames 2", "key D", "frames 40", "release D", "frames 300", "key D", "frames 50", "release D" };
@@ -79,11 +73,7 @@ namespace Tests
 		public void DefeatDialogueEyelidsGroundsAndAwakeningResetTheHeroWhoseGameEndSavesLevel1AndLoadsTheEnding()
 		{
 			PlayerRun p = new PlayerRun();
-			StringBuilder save = new StringBuilder("m_isFirstTimeRunGame\tbool\tFalse\nm_lastPlayedActor\tstring\tKato\nKatom_level\tstring\tLevel_6_3\n");
-			save.Append("Katom_difficulty\tint\t1\nKatom_actorMoney\tint\t500\nKatom_actorHealthPot\tint\t0\nKatom_propertyCount\tint\t13\n");
-			for (int i = 0; i < 13; i++) save.Append("Katom_property" + i + "_Level\tint\t1\n");
-			save.Append("Katom_activeSkillCount\tint\t2\nKatom_activeSkill0\tint\t6\nKatom_activeSkill1\tint\t7\n");
-			File.WriteAllText(Path.Combine(p.DataFolder, "PlayerPrefs.txt"), save.ToString());
+			p.WriteSave("Level_6_3", 500, 0, 1, 6, 7, "Katom_difficulty\tint\t1\n");
 			string output = p.Run("--scene Level_6_3", Seq(ToBoss, Repeat(60, "frames 50", "world", "screen"), "key D", "frames 60"));
 			string[] w = Worlds(output);
 			int dead = w.ToList().FindIndex(x => Line(x, "Kato(Clone)").Groups[6].Value == "Death");

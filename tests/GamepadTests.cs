@@ -73,7 +73,7 @@ namespace Tests
 		{
 			// Heavy Attack (level 9, 10000) is beyond the money; Jump Attack (level 2, 3000) is not.
 			PlayerRun p = new PlayerRun();
-			UpgradeTests.WriteSave(p.DataFolder, 3500, "Katom_property4_Level\tint\t8\n");
+			UpgradeTests.WriteSave(p, 3500, "Katom_property4_Level\tint\t8\n");
 			string output = p.Run(Android + "--scene UpgradeShop", "frames 2", "screen",
 				"axis JoystickY 1", "frames 1", "axis JoystickY 0", "frames 1", "screen",
 				"axis JoystickX 1", "frames 12", "axis JoystickX 0", "frames 1", "screen",
@@ -100,7 +100,7 @@ namespace Tests
 		{
 			// Skill page: Jump empties the cursor's active skill, the stick moves the cursor, Fire1 adds its skill.
 			PlayerRun p = new PlayerRun();
-			UpgradeTests.WriteSave(p.DataFolder, 0);
+			UpgradeTests.WriteSave(p, 0);
 			string[] s = p.Run(Android + "--scene UpgradeChooseSkill", "frames 2", "press Jump", "frames 1", "screen",
 				"axis JoystickX 1", "frames 13", "axis JoystickX 0", "frames 1", "screen", "press Fire1", "frames 1", "screen").Split("Texture \"skill background\"");
 			Assert.Contains("Label \"empty slot\" (362, 180, 100, 100)", s[1]);
@@ -110,7 +110,7 @@ namespace Tests
 			// Level HUD: Fire1 attacks and HealthPot refills, Next and Back cast the two skills, Pause with
 			// the stick left and Fire1 resumes, right and Fire1 goes to the main menu.
 			p = new PlayerRun();
-			UpgradeTests.WriteSave(p.DataFolder, 0);
+			UpgradeTests.WriteSave(p, 0);
 			string output = p.Run(Android + "--scene Level_1_1", "frames 2", "press Fire1", "frames 5", "world", "press HealthPot", "frames 1", "world", "screen",
 				"frames 30", "press Next", "frames 45", "press Back", "frames 2", "screen", "press Pause", "frames 1", "screen",
 				"axis JoystickX -1", "frames 1", "axis JoystickX 0", "press Fire1", "frames 2", "screen",

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
@@ -7,6 +6,7 @@ using System.Text.RegularExpressions;
 namespace Tests
 {
 	using Xunit;
+	using static PlayerRun;
 
 	/// <summary>The level's moving and look-only pieces (player/Scenes/LevelPieces.cs), driven through the player.</summary>
 	[Collection("engine")]
@@ -23,8 +23,6 @@ namespace Tests
 			Match m = Regex.Match(world, "^" + Regex.Escape(name) + @" \((\S+), (\S+), \S+\)", RegexOptions.Multiline);
 			return m.Success ? new[] { F(m.Groups[1].Value), F(m.Groups[2].Value) } : null;
 		}
-		static float F(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
-		static string[] Repeat(int n, params string[] commands) { return Enumerable.Repeat(commands, n).SelectMany(c => c).ToArray(); }
 
 		[Fact]
 		public void TheLiftCarriesTheHeroAndTheCrateAndOffItTheHeroComesDownWithoutGatheredFallingSpeed()

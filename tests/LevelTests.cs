@@ -1,13 +1,12 @@
 using System.Collections.Generic;
-using System.Globalization;
 using System.IO;
 using System.Linq;
-using System.Text;
 using System.Text.RegularExpressions;
 
 namespace Tests
 {
 	using Xunit;
+	using static PlayerRun;
 
 	/// <summary>The gameplay scene (every Level_* name), driven through the player: the hero, input, HUD, camera, exit.</summary>
 	[Collection("engine")]
@@ -33,24 +32,11 @@ namespace Tests
 		{
 			return Regex.Matches(output, @"^Main Camera \((\S+), \S+, \S+\)", RegexOptions.Multiline).Cast<Match>().Select(m => F(m.Groups[1].Value)).ToList();
 		}
-		static float F(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
 
 		/// <summary>A saved game: money, pots, every property at level 1 (skills unlocked), Battle Cry and Earthquake active.</summary>
 		static void WriteSave(PlayerRun p, string extra = "")
 		{
-			StringBuilder b = new StringBuilder("m_isFirstTimeRunGame\tbool\tFalse\nm_lastPlayedActor\tstring\tKato\nKatom_level\tstring\tLevel_1_1\n");
-			b.Append("Katom_actorMoney\tint\t1234567\nKatom_actorHealthPot\tint\t3\nKatom_propertyCount\tint\t13\n");
-			for (int i = 0; i < 13; i++) b.Append("Katom_property" + i + "_Level\tint\t1\n");
-			b.Append("Katom_activeSkillCount\tint\t2\nKatom_activeSkill0\tint\t5\nKatom_activeSkill1\tint\t9\n").Append(extra);
-			File.WriteAllText(Path.Combine(p.DataFolder, "PlayerPrefs.txt"), b.ToString());
-		}
-		static string[] Repeat(int n, params string[] commands)
-		{
-			return Enumerable.Repeat(commands, n).SelectMany(c => c).ToArray();
-		}
-		static string[] Seq(params object[] parts)
-		{
-			return parts.SelectMany(o => o is string[] ? (string[])o : new[] { (string)o }).ToArray();
+			p.WriteSave("Level_1_1", 1234567, 3, 1, 5, 9, extra);
 		}
 		static string[] Press(string key) { return new[] { "key " + key, "frames 1", "release " + key }; }
 

@@ -1,6 +1,4 @@
-using System.IO;
 using System.Linq;
-using System.Text;
 using UnityEngine;
 
 namespace Tests
@@ -13,13 +11,9 @@ namespace Tests
 	{
 		/// <summary>A saved game at Level_1_2: the money, 3 pots, every property at level 1 (changes may
 		/// override lines), Battle Cry and Earthquake active.</summary>
-		internal static void WriteSave(string folder, int money, string changes = "")
+		internal static void WriteSave(PlayerRun p, int money, string changes = "")
 		{
-			StringBuilder b = new StringBuilder("m_isFirstTimeRunGame\tbool\tFalse\nm_lastPlayedActor\tstring\tKato\nKatom_level\tstring\tLevel_1_2\n");
-			b.Append("Katom_actorMoney\tint\t" + money + "\nKatom_actorHealthPot\tint\t3\nKatom_propertyCount\tint\t13\n");
-			for (int i = 0; i < 13; i++) b.Append("Katom_property" + i + "_Level\tint\t1\n");
-			b.Append("Katom_activeSkillCount\tint\t2\nKatom_activeSkill0\tint\t5\nKatom_activeSkill1\tint\t9\n").Append(changes);
-			File.WriteAllText(Path.Combine(folder, "PlayerPrefs.txt"), b.ToString());
+			p.WriteSave("Level_1_2", money, 3, 1, 5, 9, changes);
 		}
 		static string[] Screens(string output) { return output.Split("Texture \"shop background\""); }
 		static string Level(int property, int level) { return "Katom_property" + property + "_Level\tint\t" + level + "\n"; }
@@ -28,7 +22,7 @@ namespace Tests
 		public void HubStartContinuesAtTheSavedLevelAndUpgradeOpensTheShop()
 		{
 			PlayerRun p = new PlayerRun();
-			WriteSave(p.DataFolder, 1234);
+			WriteSave(p, 1234);
 			string[] toHub = { "frames 151", "click Continue", "click Play", "frames 2" };
 			string start = p.Run("--scene MainMenu", toHub.Concat(new[] { "click Start", "frames 3", "world" }).ToArray());
 			Assert.Contains("Level loaded: Level_1_2", start);
@@ -40,7 +34,7 @@ namespace Tests
 		public void ShopSwitchesListsScrollsShowsThePopupBuysOrSaysNotEnoughAndShowsTheMoney()
 		{
 			PlayerRun p = new PlayerRun();
-			WriteSave(p.DataFolder, 15000, Level(0, 8) + Level(1, 8));
+			WriteSave(p, 15000, Level(0, 8) + Level(1, 8));
 			string[] s = Screens(p.Run("--scene UpgradeShop", "frames 2", "screen", "click Upgrade", "screen", "click Buy", "frames 1", "screen",
 				"click Upgrade", "frames 1", "screen", "click Back", "frames 1", "screen", "click Feats", "screen", "click Skills", "screen", "click Items", "screen"));
 			Assert.Contains("Label \"000 015 000 \" (780, 20, 200, 32)", s[1]);
@@ -73,7 +67,7 @@ namespace Tests
 		public void ShopContinueAndBackSaveAndGoToTheSkillPageAndTheHub()
 		{
 			PlayerRun p = new PlayerRun();
-			WriteSave(p.DataFolder, 6000);
+			WriteSave(p, 6000);
 			Assert.Contains("Level loaded: UpgradeChooseSkill", p.Run("--scene UpgradeShop", "frames 2", "click Upgrade", "click Buy", "frames 1", "click Continue", "frames 2"));
 			Assert.Contains("Katom_actorMoney\tint\t3000", p.Prefs);
 			Assert.Contains(Level(0, 2), p.Prefs);
@@ -96,7 +90,7 @@ namespace Tests
 
 			Engine.Reset();
 			PlayerRun p = new PlayerRun();
-			WriteSave(p.DataFolder, 1234);
+			WriteSave(p, 1234);
 			Application.persistentDataPath = p.DataFolder;
 			Player.Scenes.RegisterAll();
 			Engine.LoadLevelNow("UpgradeShop");
@@ -110,7 +104,7 @@ namespace Tests
 		public void SkillPageClickFillsTheFirstFreeSlotOrEmptiesOneBackGoesToTheShopContinueToTheHub()
 		{
 			PlayerRun p = new PlayerRun();
-			WriteSave(p.DataFolder, 0);
+			WriteSave(p, 0);
 			string output = p.Run("--scene UpgradeChooseSkill", "frames 2", "screen", "click ActiveBattleCry", "frames 1", "screen",
 				"click PickableBattleFury", "frames 1", "screen", "click Back", "frames 2");
 			string[] s = output.Split("Texture \"skill background\"");
@@ -127,7 +121,7 @@ namespace Tests
 		public void BoughtHpAndChosenSkillsReachTheNextLevelAndARestartedPlayerRestoresTheSave()
 		{
 			PlayerRun p = new PlayerRun();
-			WriteSave(p.DataFolder, 6000);
+			WriteSave(p, 6000);
 			string first = p.Run("--scene UpgradeShop", "frames 2", "click Upgrade", "click Buy", "frames 1", "click Continue", "frames 2",
 				"click ActiveBattleCry", "click ActiveEarthQuake", "click PickableEarthQuake", "click PickableBattleCry", "click Continue", "frames 2",
 				"click Start", "frames 3", "world", "screen");
