@@ -57,6 +57,14 @@ namespace Player
 		}
 
 		// ---- building blocks ----
+		/// <summary>A page on an object of its own name; only the first page of a scene is enabled at first.</summary>
+		public static T Page<T>(string name, bool enabledAtFirst = false) where T : Page
+		{
+			T page = Obj(name).AddComponent<T>();
+			page.m_pageName = name;
+			page.m_enabledAtFirst = enabledAtFirst;
+			return page;
+		}
 		public static GameObject Obj(string name, Transform parent = null)
 		{
 			GameObject go = new GameObject(name);

@@ -11,15 +11,12 @@ namespace Player
 			{
 				Persistent("ending music");
 
-				GameEnd_EndingPicture picture = Obj("EndingPicture").AddComponent<GameEnd_EndingPicture>();
-				picture.m_pageName = "EndingPicture";
-				picture.m_enabledAtFirst = true;
+				GameEnd_EndingPicture picture = Page<GameEnd_EndingPicture>("EndingPicture", true);
 				picture.m_background = Tex("ending picture", 1024, 768);
 				picture.m_useNextPage = true;
 				picture.m_nextPage = "EndingText";
 
-				GameEnd_Text text = Obj("EndingText").AddComponent<GameEnd_Text>();
-				text.m_pageName = "EndingText";
+				GameEnd_Text text = Page<GameEnd_Text>("EndingText");
 				text.m_customSkin = Skin(1);
 				text.m_background = Tex("ending text background", 1024, 768);
 				text.m_textInfo = Hud("", 200, 300);
@@ -28,8 +25,7 @@ namespace Player
 				text.m_useNextPage = true;
 				text.m_nextPage = "EndingCredits";
 
-				GameEnd_Credits credits = Obj("EndingCredits").AddComponent<GameEnd_Credits>();
-				credits.m_pageName = "EndingCredits";
+				GameEnd_Credits credits = Page<GameEnd_Credits>("EndingCredits");
 				credits.m_background = Tex("credits background", 1024, 768);
 				credits.m_title = Tex("credits title", 400, 600);
 				credits.m_titlePosition = new Vector2(312, 84);

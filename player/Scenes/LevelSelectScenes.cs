@@ -10,9 +10,7 @@ namespace Player
 			Engine.RegisterScene("LevelList", () =>
 			{
 				Persistent("menu music");
-				LevelList list = Obj("LevelList").AddComponent<LevelList>();
-				list.m_pageName = "LevelList";
-				list.m_enabledAtFirst = true;
+				LevelList list = Page<LevelList>("LevelList", true);
 				list.m_customSkin = Skin(1);
 				list.m_levelButtonInfos = new[] { LevelButton("Level 1-1", "Level_1_1", 200, 200), LevelButton("Level 1-2", "Level_1_2", 400, 200) };
 				list.m_backButtonInfo = Hud("Back", 40, 680);
@@ -22,9 +20,7 @@ namespace Player
 			Engine.RegisterScene("CharacterSelect", () =>
 			{
 				Persistent("menu music");
-				CharacterSelectPage page = Obj("CharacterSelect").AddComponent<CharacterSelectPage>();
-				page.m_pageName = "CharacterSelect";
-				page.m_enabledAtFirst = true;
+				CharacterSelectPage page = Page<CharacterSelectPage>("CharacterSelect", true);
 				page.m_customSkin = Skin(1);
 				page.m_background = Tex("character select background", 1024, 768);
 				page.m_title = Tex("character select title", 400, 80);

@@ -12,23 +12,19 @@ namespace Player
 			{
 				Persistent("menu music");
 
-				CompanyPage company = Obj("CompanyPage").AddComponent<CompanyPage>();
-				company.m_pageName = "CompanyPage";
-				company.m_enabledAtFirst = true;
+				CompanyPage company = Page<CompanyPage>("CompanyPage", true);
 				company.m_background = Tex("company logo", 1024, 768);
 				company.m_useNextPage = true;
 				company.m_nextPage = "IntroPage";
 
-				IntroPage intro = Obj("IntroPage").AddComponent<IntroPage>();
-				intro.m_pageName = "IntroPage";
+				IntroPage intro = Page<IntroPage>("IntroPage");
 				intro.m_customSkin = Skin(1);
 				intro.m_background = Tex("intro", 1024, 768);
 				intro.m_continueButtonInfo = Hud("Continue", 820, 690);
 				intro.m_useNextPage = true;
 				intro.m_nextPage = "MainMenu";
 
-				MainMenu menu = Obj("MainMenu").AddComponent<MainMenu>();
-				menu.m_pageName = "MainMenu";
+				MainMenu menu = Page<MainMenu>("MainMenu");
 				// Style 10 sizes the gamepad highlight (the finger icon), drawn on Android.
 				menu.m_customSkin = Skin(11);
 				menu.m_fingerIcon = Tex("finger icon");

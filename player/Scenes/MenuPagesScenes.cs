@@ -10,8 +10,7 @@ namespace Player
 			Engine.RegisterScene("Options", () =>
 			{
 				Persistent("menu music");
-				OptionsPage page = Obj("Options").AddComponent<OptionsPage>();
-				page.m_pageName = "Options";
+				OptionsPage page = Page<OptionsPage>("Options");
 				// Style 0 for the buttons; 1-3 for the three toggles, which draw no text: their background names them;
 				// 10 sizes the gamepad highlight (the finger icon), drawn on Android.
 				page.m_customSkin = Skin(11);
@@ -38,9 +37,7 @@ namespace Player
 			Engine.RegisterScene("Credits", () =>
 			{
 				Persistent("menu music");
-				CreditsPage page = Obj("Credits").AddComponent<CreditsPage>();
-				page.m_pageName = "Credits";
-				page.m_enabledAtFirst = true;
+				CreditsPage page = Page<CreditsPage>("Credits", true);
 				page.m_customSkin = Skin(1);
 				page.m_background = Tex("credits background", 1024, 768);
 				page.m_title = Tex("credits title", 400, 80);
@@ -52,9 +49,7 @@ namespace Player
 			Engine.RegisterScene("Tutorial", () =>
 			{
 				Persistent("menu music");
-				Toturial page = Obj("Tutorial").AddComponent<Toturial>();
-				page.m_pageName = "Tutorial";
-				page.m_enabledAtFirst = true;
+				Toturial page = Page<Toturial>("Tutorial", true);
 				page.m_customSkin = Skin(2);
 				page.m_customSkin.customStyles[1].normal.background = Tex("arrow", 64, 64);
 				page.m_background = Tex("tutorial background", 1024, 768);

@@ -11,9 +11,7 @@ namespace Player
 			Engine.RegisterScene("Upgrade", () =>
 			{
 				Persistent("menu music");
-				UpgradePage hub = Obj("UpgradePage").AddComponent<UpgradePage>();
-				hub.m_pageName = "UpgradePage";
-				hub.m_enabledAtFirst = true;
+				UpgradePage hub = Page<UpgradePage>("UpgradePage", true);
 				hub.m_customSkin = Skin(1);
 				hub.m_background = Tex("upgrade background", 1024, 768);
 				hub.m_startButtonInfo = Hud("Start", 600, 500);
