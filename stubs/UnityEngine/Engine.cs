@@ -115,6 +115,7 @@ namespace UnityEngine
 		/// <summary>Animations, audio and renderer visibility advance once a frame.</summary>
 		static void AdvanceEngineParts()
 		{
+			Camera cam = Camera.main;
 			foreach (GameObject go in SceneObjects())
 			{
 				if (!go.m_active) continue;
@@ -126,7 +127,7 @@ namespace UnityEngine
 					else if (c is Renderer)
 					{
 						Renderer r = (Renderer)c;
-						bool visible = r.isVisible;
+						bool visible = r.IsVisibleTo(cam);
 						if (visible != r.m_wasVisible) SendMessage(go, visible ? "OnBecameVisible" : "OnBecameInvisible", null);
 						r.m_wasVisible = visible;
 					}

@@ -58,7 +58,8 @@ namespace UnityEngine
 		public Material[] sharedMaterials { get { return new[] { m_shared }; } set { if (value.Length > 0) sharedMaterial = value[0]; } }
 		public Bounds bounds { get { return new Bounds(transform.position, transform.lossyScale); } }
 		/// <summary>True while the main camera's view holds the object.</summary>
-		public bool isVisible { get { return m_enabled && gameObject.active && Camera.Sees(transform.position); } }
+		public bool isVisible { get { return IsVisibleTo(Camera.main); } }
+		internal bool IsVisibleTo(Camera cam) { return m_enabled && gameObject.active && cam != null && cam.Sees(transform.position); }
 		internal override void CopyTo(Component clone, Func<object, object> remap)
 		{
 			Renderer r = (Renderer)clone;
@@ -218,11 +219,9 @@ namespace UnityEngine
 			return ViewportToWorldPoint(new Vector3(s.x / Screen.width, s.y / Screen.height, s.z));
 		}
 		public Vector3 ScreenToViewportPoint(Vector3 s) { return new Vector3(s.x / Screen.width, s.y / Screen.height, s.z); }
-		internal static bool Sees(Vector3 p)
+		internal bool Sees(Vector3 p)
 		{
-			Camera cam = main;
-			if (cam == null) return false;
-			Vector3 v = cam.WorldToViewportPoint(p);
+			Vector3 v = WorldToViewportPoint(p);
 			return v.z > 0 && v.x >= 0 && v.x <= 1 && v.y >= 0 && v.y <= 1;
 		}
 		internal override void CopyTo(Component clone, Func<object, object> remap)
