@@ -67,16 +67,11 @@ namespace PreviewLabs
 			File.WriteAllText(FilePath, b.ToString(), Encoding.UTF8);
 		}
 		public static bool HasKey(string key) { return Values.ContainsKey(key); }
-		public static void DeleteKey(string key) { Values.Remove(key); }
-		public static void DeleteAll() { Values.Clear(); }
 		public static void SetInt(string key, int value) { Values[key] = value; }
-		public static void SetFloat(string key, float value) { Values[key] = value; }
 		public static void SetBool(string key, bool value) { Values[key] = value; }
 		public static void SetString(string key, string value) { Values[key] = value ?? ""; }
 		public static int GetInt(string key) { return GetInt(key, 0); }
 		public static int GetInt(string key, int defaultValue) { object v; return Values.TryGetValue(key, out v) && v is int ? (int)v : defaultValue; }
-		public static float GetFloat(string key) { return GetFloat(key, 0f); }
-		public static float GetFloat(string key, float defaultValue) { object v; return Values.TryGetValue(key, out v) && v is float ? (float)v : defaultValue; }
 		public static bool GetBool(string key) { return GetBool(key, false); }
 		public static bool GetBool(string key, bool defaultValue) { object v; return Values.TryGetValue(key, out v) && v is bool ? (bool)v : defaultValue; }
 		public static string GetString(string key) { return GetString(key, ""); }

@@ -17,7 +17,6 @@ namespace UnityEngine
 			if (typeof(T) == typeof(AndroidJavaObject)) return (T)(object)new AndroidJavaObject(m_className + "." + fieldName);
 			return default(T);
 		}
-		public void CallStatic(string methodName, params object[] args) { Call(methodName, args); }
 		public override string ToString() { return m_className; }
 	}
 

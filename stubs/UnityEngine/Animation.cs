@@ -45,7 +45,6 @@ namespace UnityEngine
 		public AnimationBlendMode blendMode;
 		public bool enabled { get { return m_playing; } set { m_playing = value; } }
 		public float length { get { return clip.length; } }
-		public float normalizedTime { get { return length > 0 ? time / length : 0; } set { time = value * length; } }
 		internal WrapMode Wrap { get { return wrapMode != WrapMode.Default ? wrapMode : clip.wrapMode != WrapMode.Default ? clip.wrapMode : m_owner.wrapMode; } }
 	}
 
@@ -60,8 +59,6 @@ namespace UnityEngine
 
 		public AnimationState this[string name] { get { return m_states.Find(s => s.name == name); } }
 		public IEnumerator GetEnumerator() { return m_states.ToArray().GetEnumerator(); }
-		public int GetClipCount() { return m_states.Count; }
-		public AnimationClip GetClip(string name) { AnimationState s = this[name]; return s != null ? s.clip : null; }
 		public void AddClip(AnimationClip clip, string newName)
 		{
 			AnimationState s = this[newName];
@@ -104,9 +101,6 @@ namespace UnityEngine
 		public void Stop() { foreach (AnimationState s in m_states) Stop(s); m_queue.Clear(); }
 		public void Stop(string name) { AnimationState s = this[name]; if (s != null) Stop(s); }
 		static void Stop(AnimationState s) { s.m_playing = false; s.time = 0; }
-		public void Rewind() { foreach (AnimationState s in m_states) s.time = 0; }
-		public void Rewind(string name) { AnimationState s = this[name]; if (s != null) s.time = 0; }
-		public void Sample() { }
 
 		/// <summary>Advances the playing states by a frame, firing the events crossed.</summary>
 		internal void Tick(float dt)

@@ -14,7 +14,6 @@ namespace UnityEngine
 		public static float fixedDeltaTime = Step;
 		public static float maximumDeltaTime = 0.3333333f;
 		public static float realtimeSinceStartup { get; private set; }
-		public static int frameCount { get { return Engine.frameCount; } }
 		internal static void Advance()
 		{
 			deltaTime = Step * timeScale;
@@ -73,7 +72,6 @@ namespace UnityEngine
 	{
 		public static bool isDebugBuild { get { return false; } }
 		public static void Log(object message) { Engine.Out.WriteLine(message); }
-		public static void LogWarning(object message) { Engine.Out.WriteLine("Warning: " + message); }
 		public static void LogError(object message) { Engine.Out.WriteLine("Error: " + message); }
 	}
 

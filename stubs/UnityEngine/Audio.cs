@@ -24,8 +24,6 @@ namespace UnityEngine
 		public void Play(ulong delay) { Play(); }
 		public void Stop() { m_playing = false; m_paused = false; m_time = 0; }
 		public void Pause() { if (m_playing) m_paused = true; }
-		public void PlayOneShot(AudioClip clip) { }
-		public void PlayOneShot(AudioClip clip, float volumeScale) { }
 		internal void Tick(float dt)
 		{
 			if (!m_begun) { m_begun = true; if (playOnAwake && enabled && !m_playing) Play(); }

@@ -31,7 +31,6 @@ namespace UnityEngine
 			if (!s_scenes.ContainsKey(name)) s_sceneOrder.Add(name);
 			s_scenes[name] = builder;
 		}
-		public static bool HasScene(string name) { return s_scenes.ContainsKey(name); }
 		/// <summary>Marks a GameObject as an asset (a prefab): in no scene until instantiated.</summary>
 		public static GameObject MakeAsset(GameObject go) { go.m_isAsset = true; return go; }
 		public static IEnumerable<GameObject> SceneObjects()
@@ -75,7 +74,6 @@ namespace UnityEngine
 			DrawGuiTexts();
 			GUI.EndFrame();
 			ProcessDestroys();
-			Input.EndFrame();
 		}
 
 		// ---- level loads ----
@@ -403,25 +401,10 @@ namespace UnityEngine
 			foreach (Coroutine co in s_coroutines.ToArray())
 				if (co.m_owner == owner) { co.m_done = true; s_coroutines.Remove(co); }
 		}
-		internal static IEnumerator InvokeLater(MonoBehaviour mb, string name, float delay, float repeat)
+		internal static IEnumerator InvokeLater(MonoBehaviour mb, string name, float delay)
 		{
 			yield return new WaitForSeconds(delay);
-			do
-			{
-				Call(mb, name, null, false);
-				if (repeat >= 0) yield return new WaitForSeconds(repeat);
-			} while (repeat >= 0);
-		}
-		internal static void CancelInvoke(MonoBehaviour mb, string name)
-		{
-			foreach (Coroutine co in s_coroutines.ToArray())
-				if (co.m_owner == mb && co.m_routine.GetType().Name.Contains("InvokeLater"))
-					if (name == null || InvokeName(co) == name) { co.m_done = true; s_coroutines.Remove(co); }
-		}
-		static string InvokeName(Coroutine co)
-		{
-			FieldInfo f = co.m_routine.GetType().GetField("name");
-			return f == null ? null : (string)f.GetValue(co.m_routine);
+			Call(mb, name, null, false);
 		}
 
 		// ---- Instantiate ----

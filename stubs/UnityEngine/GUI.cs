@@ -8,17 +8,12 @@ using System.Collections.Generic;
 namespace UnityEngine
 {
 	public enum ScaleMode { StretchToFill, ScaleAndCrop, ScaleToFit }
-	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
-	public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
 
 	public class Texture : Object
 	{
 		public virtual int width { get; set; }
 		public virtual int height { get; set; }
-		public TextureWrapMode wrapMode;
 	}
-	public enum TextureWrapMode { Repeat, Clamp }
-	public enum TextureFormat { Alpha8 = 1, ARGB4444, RGB24, RGBA32, ARGB32 }
 
 	public class Texture2D : Texture
 	{
@@ -29,9 +24,7 @@ namespace UnityEngine
 			this.height = height;
 			m_pixels = new Color[Math.Max(0, width * height)];
 		}
-		public Texture2D(int width, int height, TextureFormat format, bool mipmap) : this(width, height) { }
 		public void SetPixel(int x, int y, Color color) { if (x >= 0 && y >= 0 && x < width && y < height) m_pixels[y * width + x] = color; }
-		public Color GetPixel(int x, int y) { return x >= 0 && y >= 0 && x < width && y < height ? m_pixels[y * width + x] : Color.clear; }
 		public void Apply() { }
 	}
 
@@ -54,55 +47,21 @@ namespace UnityEngine
 	public class GUIStyleState
 	{
 		public Texture2D background;
-		public Color textColor = Color.black;
-	}
-
-	[Serializable]
-	public class RectOffset
-	{
-		public int left, right, top, bottom;
 	}
 
 	[Serializable]
 	public class GUIStyle
 	{
 		public string name = "";
-		public GUIStyleState normal = new GUIStyleState(), hover = new GUIStyleState(), active = new GUIStyleState(), focused = new GUIStyleState();
-		public GUIStyleState onNormal = new GUIStyleState(), onHover = new GUIStyleState(), onActive = new GUIStyleState(), onFocused = new GUIStyleState();
-		public RectOffset border = new RectOffset(), margin = new RectOffset(), padding = new RectOffset(), overflow = new RectOffset();
+		public GUIStyleState normal = new GUIStyleState();
 		public Font font;
-		public int fontSize;
-		public FontStyle fontStyle;
-		public TextAnchor alignment;
-		public bool wordWrap;
 		public float fixedWidth, fixedHeight;
-		public GUIStyle() { }
-		public GUIStyle(GUIStyle other)
-		{
-			if (other == null) return;
-			name = other.name; normal = other.normal; hover = other.hover; active = other.active; focused = other.focused;
-			onNormal = other.onNormal; onHover = other.onHover; onActive = other.onActive; onFocused = other.onFocused;
-			font = other.font; fontSize = other.fontSize; fontStyle = other.fontStyle; alignment = other.alignment;
-			wordWrap = other.wordWrap; fixedWidth = other.fixedWidth; fixedHeight = other.fixedHeight;
-		}
-		public static GUIStyle none { get { return new GUIStyle(); } }
-		public static implicit operator GUIStyle(string name) { return GUI.skin.FindStyle(name) ?? new GUIStyle { name = name }; }
 	}
 
 	public class GUISkin : Object
 	{
-		public Font font;
-		public GUIStyle box = new GUIStyle { name = "box" }, label = new GUIStyle { name = "label" }, button = new GUIStyle { name = "button" };
-		public GUIStyle toggle = new GUIStyle { name = "toggle" }, window = new GUIStyle { name = "window" };
-		public GUIStyle horizontalScrollbar = new GUIStyle { name = "horizontalscrollbar" }, verticalScrollbar = new GUIStyle { name = "verticalscrollbar" };
+		public GUIStyle horizontalScrollbar = new GUIStyle(), verticalScrollbar = new GUIStyle();
 		public GUIStyle[] customStyles = new GUIStyle[0];
-		public GUIStyle FindStyle(string styleName)
-		{
-			foreach (GUIStyle s in new[] { box, label, button, toggle, window, horizontalScrollbar, verticalScrollbar })
-				if (string.Equals(s.name, styleName, StringComparison.OrdinalIgnoreCase)) return s;
-			foreach (GUIStyle s in customStyles) if (s != null && s.name == styleName) return s;
-			return null;
-		}
 	}
 
 	/// <summary>One control drawn in a frame.</summary>
@@ -124,8 +83,6 @@ namespace UnityEngine
 	public static class GUIUtility
 	{
 		public static int hotControl;
-		public static Vector2 GUIToScreenPoint(Vector2 p) { return p + GUI.Offset; }
-		public static Vector2 ScreenToGUIPoint(Vector2 p) { return p - GUI.Offset; }
 		public static void RotateAroundPivot(float angle, Vector2 pivot) { }
 	}
 
@@ -143,7 +100,6 @@ namespace UnityEngine
 
 		public static GUISkin skin;
 		public static Color color = Color.white;
-		public static Color backgroundColor = Color.white, contentColor = Color.white;
 		public static bool enabled = true;
 		public static int depth;
 		public static Matrix4x4 matrix = Matrix4x4.identity;
@@ -152,7 +108,6 @@ namespace UnityEngine
 		public static List<DrawItem> lastFrame { get; private set; }
 		/// <summary>Feeds a click (GUI coordinates, origin top-left) to the next frame's OnGUI.</summary>
 		public static void Click(Vector2 point) { s_click = point; }
-		public static bool clickPending { get { return s_click.HasValue; } }
 
 		internal static Vector2 Offset { get { return s_offsets.Count > 0 ? s_offsets.Peek() : Vector2.zero; } }
 
@@ -313,6 +268,5 @@ namespace UnityEngine
 	public struct Matrix4x4
 	{
 		public static Matrix4x4 identity { get { return new Matrix4x4(); } }
-		public static Matrix4x4 TRS(Vector3 pos, Quaternion q, Vector3 s) { return new Matrix4x4(); }
 	}
 }

@@ -66,21 +66,17 @@ namespace UnityEngine
 				s_fed.RemoveAt(i);
 			}
 		}
-		internal static void EndFrame() { }
 		internal static void Reset()
 		{
 			s_held.Clear(); s_down.Clear(); s_newDown.Clear(); s_buttons.Clear(); s_newButtons.Clear(); s_axes.Clear();
 			s_touches.Clear(); s_fed.Clear(); Array.Clear(s_mouse, 0, 3);
 			mousePosition = Vector3.zero; acceleration = Vector3.zero;
 		}
-		public static bool HasPendingTouches { get { return s_fed.Count > 0; } }
 
 		// ---- the scripts' side ----
 		public static bool GetKey(KeyCode key) { return s_held.Contains(key); }
 		public static bool GetKeyDown(KeyCode key) { return s_down.Contains(key); }
-		public static bool GetKeyUp(KeyCode key) { return false; }
 		public static bool GetButtonDown(string name) { return s_buttons.Contains(name); }
-		public static bool GetButton(string name) { return s_buttons.Contains(name); }
 		public static float GetAxis(string name) { float v; return s_axes.TryGetValue(name, out v) ? v : 0f; }
 		public static bool GetMouseButton(int button) { return s_mouse[button]; }
 		public static bool anyKey { get { return s_held.Count > 0 || s_buttons.Count > 0 || s_mouse[0] || s_mouse[1]; } }

@@ -41,27 +41,9 @@ namespace UnityEngine
 		{
 			return Engine.Instantiate(original, position, rotation);
 		}
-		public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
-		public static Object FindObjectOfType(Type type)
-		{
-			Object[] all = FindObjectsOfType(type);
-			return all.Length > 0 ? all[0] : null;
-		}
-		public static Object[] FindObjectsOfType(Type type)
-		{
-			List<Object> found = new List<Object>();
-			foreach (GameObject go in Engine.SceneObjects())
-			{
-				if (!go.active) continue;
-				if (type.IsAssignableFrom(typeof(GameObject))) found.Add(go);
-				foreach (Component c in go.m_components) if (type.IsInstanceOfType(c)) found.Add(c);
-			}
-			return found.ToArray();
-		}
 	}
 
 	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
-	public enum PrimitiveType { Sphere, Capsule, Cylinder, Cube, Plane }
 
 	public sealed class GameObject : Object
 	{
@@ -111,7 +93,6 @@ namespace UnityEngine
 			if (m_active != state) { m_active = state; changed.Add(this); }
 			foreach (Transform child in transform.m_children.ToArray()) child.gameObject.SetActiveFlags(state, changed);
 		}
-		public bool CompareTag(string t) { return m_tag == t; }
 
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 		public Component AddComponent(Type type)
@@ -162,11 +143,6 @@ namespace UnityEngine
 			list.AddRange(GetComponents(type));
 			foreach (Transform child in transform.m_children) child.gameObject.CollectInChildren(type, list);
 		}
-		public Component GetComponentInChildren(Type type)
-		{
-			Component[] all = GetComponentsInChildren(type);
-			return all.Length > 0 ? all[0] : null;
-		}
 
 		public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
 		public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
@@ -175,12 +151,6 @@ namespace UnityEngine
 		{
 			if (!Engine.SendMessage(this, methodName, value) && options == SendMessageOptions.RequireReceiver)
 				Debug.LogError("SendMessage " + methodName + " has no receiver!");
-		}
-		public void BroadcastMessage(string methodName, object value, SendMessageOptions options)
-		{
-			SendMessage(methodName, value, SendMessageOptions.DontRequireReceiver);
-			foreach (Transform child in transform.m_children.ToArray())
-				child.gameObject.BroadcastMessage(methodName, value, options);
 		}
 
 		public static GameObject Find(string name)
@@ -194,13 +164,6 @@ namespace UnityEngine
 			foreach (GameObject go in Engine.SceneObjects())
 				if (go.m_active && go.m_tag == tag) return go;
 			return null;
-		}
-		public static GameObject[] FindGameObjectsWithTag(string tag)
-		{
-			List<GameObject> list = new List<GameObject>();
-			foreach (GameObject go in Engine.SceneObjects())
-				if (go.m_active && go.m_tag == tag) list.Add(go);
-			return list.ToArray();
 		}
 
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
@@ -221,7 +184,6 @@ namespace UnityEngine
 		public Transform transform { get { return m_gameObject.transform; } }
 		public override string name { get { return m_gameObject.name; } set { m_gameObject.name = value; } }
 		public string tag { get { return m_gameObject.tag; } set { m_gameObject.tag = value; } }
-		public bool CompareTag(string t) { return m_gameObject.CompareTag(t); }
 		/// <summary>Unity 3's shortcut for gameObject.active.</summary>
 		public bool active { get { return m_gameObject.active; } set { m_gameObject.active = value; } }
 		public T GetComponent<T>() where T : Component { return m_gameObject.GetComponent<T>(); }
@@ -231,7 +193,6 @@ namespace UnityEngine
 		public Component[] GetComponents(Type type) { return m_gameObject.GetComponents(type); }
 		public Component[] GetComponentsInChildren(Type type) { return m_gameObject.GetComponentsInChildren(type); }
 		public T[] GetComponentsInChildren<T>() where T : Component { return m_gameObject.GetComponentsInChildren<T>(); }
-		public Component GetComponentInChildren(Type type) { return m_gameObject.GetComponentInChildren(type); }
 		public void SendMessage(string methodName) { m_gameObject.SendMessage(methodName); }
 		public void SendMessage(string methodName, object value) { m_gameObject.SendMessage(methodName, value); }
 		public void SendMessage(string methodName, object value, SendMessageOptions options) { m_gameObject.SendMessage(methodName, value, options); }
@@ -268,7 +229,6 @@ namespace UnityEngine
 	public class MonoBehaviour : Behaviour
 	{
 		internal bool m_awoken, m_started, m_onEnabled;
-		public bool useGUILayout = true;
 
 		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
 		public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
@@ -277,14 +237,7 @@ namespace UnityEngine
 			object r = Engine.Call(this, methodName, value, value != null);
 			return r is IEnumerator ? (Coroutine)r : null;
 		}
-		public void StopAllCoroutines() { Engine.StopCoroutines(this); }
-		public void Invoke(string methodName, float time) { Engine.StartCoroutine(this, Engine.InvokeLater(this, methodName, time, -1)); }
-		public void InvokeRepeating(string methodName, float time, float repeatRate)
-		{
-			Engine.StartCoroutine(this, Engine.InvokeLater(this, methodName, time, repeatRate));
-		}
-		public void CancelInvoke() { Engine.CancelInvoke(this, null); }
-		public void CancelInvoke(string methodName) { Engine.CancelInvoke(this, methodName); }
+		public void Invoke(string methodName, float time) { Engine.StartCoroutine(this, Engine.InvokeLater(this, methodName, time)); }
 		public static void print(object message) { Debug.Log(message); }
 	}
 

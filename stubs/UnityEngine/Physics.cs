@@ -17,10 +17,6 @@ namespace UnityEngine
 		{
 			return p.x >= min.x && p.x <= max.x && p.y >= min.y && p.y <= max.y && p.z >= min.z && p.z <= max.z;
 		}
-		public bool Intersects(Bounds b)
-		{
-			return min.x <= b.max.x && max.x >= b.min.x && min.y <= b.max.y && max.y >= b.min.y && min.z <= b.max.z && max.z >= b.min.z;
-		}
 		internal bool Overlaps(Bounds b)
 		{
 			const float e = 1e-4f;
@@ -90,7 +86,6 @@ namespace UnityEngine
 		public bool isGrounded { get; private set; }
 		public CollisionFlags collisionFlags { get; private set; }
 		public Vector3 velocity { get; private set; }
-		public bool detectCollisions = true;
 
 		public override Bounds bounds
 		{
@@ -155,7 +150,6 @@ namespace UnityEngine
 			}
 			return true;
 		}
-		public bool SimpleMove(Vector3 speed) { Move(speed * Time.deltaTime + Physics.gravity * Time.deltaTime); return isGrounded; }
 		internal override void CopyTo(Component clone, Func<object, object> remap)
 		{
 			base.CopyTo(clone, remap);
@@ -168,7 +162,7 @@ namespace UnityEngine
 	{
 		public bool isKinematic, useGravity = true, freezeRotation;
 		public float mass = 1f, drag, angularDrag = 0.05f;
-		public Vector3 velocity, angularVelocity;
+		public Vector3 velocity;
 		public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }
 		public void AddForce(Vector3 force, ForceMode mode)
 		{
@@ -180,7 +174,6 @@ namespace UnityEngine
 				default: velocity += force; break;
 			}
 		}
-		public void MovePosition(Vector3 position) { transform.position = position; }
 		internal override void CopyTo(Component clone, Func<object, object> remap)
 		{
 			Rigidbody r = (Rigidbody)clone;
@@ -232,13 +225,6 @@ namespace UnityEngine
 		public Rigidbody rigidbody { get { return collider != null ? collider.attachedRigidbody : null; } }
 	}
 
-	public struct Ray
-	{
-		public Vector3 origin, direction;
-		public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction.normalized; }
-		public Vector3 GetPoint(float d) { return origin + direction * d; }
-	}
-
 	public static class Physics
 	{
 		public static Vector3 gravity = new Vector3(0, -9.81f, 0);
@@ -249,7 +235,6 @@ namespace UnityEngine
 
 		public static void IgnoreLayerCollision(int layer1, int layer2) { IgnoreLayerCollision(layer1, layer2, true); }
 		public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore) { s_ignore[layer1, layer2] = s_ignore[layer2, layer1] = ignore; }
-		public static bool GetIgnoreLayerCollision(int layer1, int layer2) { return s_ignore[layer1, layer2]; }
 		internal static void Reset()
 		{
 			Array.Clear(s_ignore, 0, s_ignore.Length);

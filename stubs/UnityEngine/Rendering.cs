@@ -17,21 +17,14 @@ namespace UnityEngine
 		public Texture mainTexture;
 		public Color color = Color.white;
 		public Vector2 mainTextureOffset, mainTextureScale = new Vector2(1, 1);
-		readonly Dictionary<string, object> m_values = new Dictionary<string, object>();
 		public Material(Shader shader) { this.shader = shader; }
 		public Material(Material source)
 		{
 			name = source.name; shader = source.shader; mainTexture = source.mainTexture; color = source.color;
 			mainTextureOffset = source.mainTextureOffset; mainTextureScale = source.mainTextureScale;
-			foreach (KeyValuePair<string, object> kv in source.m_values) m_values[kv.Key] = kv.Value;
 		}
 		public Material(string contents) { }
-		public void SetColor(string prop, Color c) { if (prop == "_Color") color = c; else m_values[prop] = c; }
-		public Color GetColor(string prop) { object v; return prop == "_Color" ? color : m_values.TryGetValue(prop, out v) ? (Color)v : Color.clear; }
-		public void SetFloat(string prop, float f) { m_values[prop] = f; }
-		public float GetFloat(string prop) { object v; return m_values.TryGetValue(prop, out v) ? (float)v : 0f; }
-		public void SetTextureOffset(string prop, Vector2 offset) { if (prop == "_MainTex") mainTextureOffset = offset; else m_values[prop + "_ST"] = offset; }
-		public Vector2 GetTextureOffset(string prop) { object v; return prop == "_MainTex" ? mainTextureOffset : m_values.TryGetValue(prop + "_ST", out v) ? (Vector2)v : Vector2.zero; }
+		public void SetTextureOffset(string prop, Vector2 offset) { if (prop == "_MainTex") mainTextureOffset = offset; }
 		public void SetTextureScale(string prop, Vector2 scale) { if (prop == "_MainTex") mainTextureScale = scale; }
 	}
 
@@ -41,7 +34,6 @@ namespace UnityEngine
 		Material m_shared;
 		bool m_instanced;
 		internal bool m_wasVisible;
-		public bool castShadows, receiveShadows;
 		public bool enabled { get { return m_enabled; } set { m_enabled = value; } }
 		public Material sharedMaterial { get { return m_shared; } set { m_shared = value; m_instanced = false; } }
 		/// <summary>As in Unity: the first read gives this renderer its own copy of the shared material.</summary>
@@ -54,8 +46,6 @@ namespace UnityEngine
 			}
 			set { m_shared = value; m_instanced = true; }
 		}
-		public Material[] materials { get { return new[] { material }; } set { if (value.Length > 0) material = value[0]; } }
-		public Material[] sharedMaterials { get { return new[] { m_shared }; } set { if (value.Length > 0) sharedMaterial = value[0]; } }
 		public Bounds bounds { get { return new Bounds(transform.position, transform.lossyScale); } }
 		/// <summary>True while the main camera's view holds the object.</summary>
 		public bool isVisible { get { return IsVisibleTo(Camera.main); } }
@@ -65,7 +55,6 @@ namespace UnityEngine
 			Renderer r = (Renderer)clone;
 			r.m_enabled = m_enabled;
 			r.m_shared = m_shared;
-			r.castShadows = castShadows; r.receiveShadows = receiveShadows;
 		}
 	}
 	public class MeshRenderer : Renderer { }
@@ -77,8 +66,6 @@ namespace UnityEngine
 		public Color[] colors = new Color[0];
 		public int[] triangles = new int[0];
 		public void Clear() { vertices = new Vector3[0]; uv = new Vector2[0]; colors = new Color[0]; triangles = new int[0]; }
-		public void RecalculateBounds() { }
-		public void RecalculateNormals() { }
 	}
 	public class MeshFilter : Component
 	{
@@ -104,7 +91,6 @@ namespace UnityEngine
 		public bool useWorldSpace = true;
 		public float startWidth, endWidth;
 		public Color startColor, endColor;
-		public void SetVertexCount(int count) { Array.Resize(ref m_positions, count); }
 		public void SetPosition(int index, Vector3 position) { if (index >= 0 && index < m_positions.Length) m_positions[index] = position; }
 		public void SetWidth(float start, float end) { startWidth = start; endWidth = end; }
 		public void SetColors(Color start, Color end) { startColor = start; endColor = end; }
@@ -116,10 +102,7 @@ namespace UnityEngine
 		public bool emit = true, enabled = true, useWorldSpace;
 		public float minSize = 0.1f, maxSize = 0.1f, minEnergy = 3f, maxEnergy = 3f, minEmission = 50f, maxEmission = 50f;
 		public Vector3 localVelocity, worldVelocity, rndVelocity;
-		public int particleCount { get; private set; }
-		public void ClearParticles() { particleCount = 0; }
-		public void Emit() { particleCount++; }
-		public void Emit(int count) { particleCount += count; }
+		public void ClearParticles() { }
 		internal override void CopyTo(Component clone, Func<object, object> remap)
 		{
 			ParticleEmitter p = (ParticleEmitter)clone;
@@ -130,18 +113,18 @@ namespace UnityEngine
 	}
 	public class ParticleRenderer : Renderer
 	{
-		public float lengthScale = 2f, velocityScale, maxParticleSize = 0.25f;
+		public float maxParticleSize = 0.25f;
 	}
 
 	public sealed class Light : Behaviour
 	{
 		public Color color = Color.white;
-		public float intensity = 1f, range = 10f;
+		public float range = 10f;
 		internal override void CopyTo(Component clone, Func<object, object> remap)
 		{
 			base.CopyTo(clone, remap);
 			Light l = (Light)clone;
-			l.color = color; l.intensity = intensity; l.range = range;
+			l.color = color; l.range = range;
 		}
 	}
 
@@ -153,12 +136,11 @@ namespace UnityEngine
 		public Font font;
 		public int fontSize;
 		public Vector2 pixelOffset;
-		public TextAnchor anchor;
 		internal override void CopyTo(Component clone, Func<object, object> remap)
 		{
 			base.CopyTo(clone, remap);
 			GUIText g = (GUIText)clone;
-			g.text = text; g.material = new Material(material); g.font = font; g.fontSize = fontSize; g.pixelOffset = pixelOffset; g.anchor = anchor;
+			g.text = text; g.material = new Material(material); g.font = font; g.fontSize = fontSize; g.pixelOffset = pixelOffset;
 		}
 	}
 
@@ -167,15 +149,12 @@ namespace UnityEngine
 		public static Color color;
 		public static void DrawLine(Vector3 from, Vector3 to) { }
 		public static void DrawIcon(Vector3 center, string name) { }
-		public static void DrawWireCube(Vector3 center, Vector3 size) { }
 	}
 
 	public sealed class Camera : Behaviour
 	{
 		public float fieldOfView = 60f, nearClipPlane = 0.3f, farClipPlane = 1000f, depth, orthographicSize = 5f;
 		public bool orthographic;
-		public int cullingMask = -1;
-		public Color backgroundColor;
 
 		/// <summary>The first enabled camera on an active object tagged MainCamera.</summary>
 		public static Camera main
@@ -218,7 +197,6 @@ namespace UnityEngine
 		{
 			return ViewportToWorldPoint(new Vector3(s.x / Screen.width, s.y / Screen.height, s.z));
 		}
-		public Vector3 ScreenToViewportPoint(Vector3 s) { return new Vector3(s.x / Screen.width, s.y / Screen.height, s.z); }
 		internal bool Sees(Vector3 p)
 		{
 			Vector3 v = WorldToViewportPoint(p);
@@ -229,7 +207,7 @@ namespace UnityEngine
 			base.CopyTo(clone, remap);
 			Camera c = (Camera)clone;
 			c.fieldOfView = fieldOfView; c.nearClipPlane = nearClipPlane; c.farClipPlane = farClipPlane; c.depth = depth;
-			c.orthographic = orthographic; c.orthographicSize = orthographicSize; c.cullingMask = cullingMask;
+			c.orthographic = orthographic; c.orthographicSize = orthographicSize;
 		}
 	}
 }

@@ -8,7 +8,7 @@ using System.Threading.Tasks;
 
 namespace UnityEngine
 {
-	public sealed class WWW : IDisposable
+	public sealed class WWW
 	{
 		readonly Task<string> m_task;
 		public string url { get; private set; }
@@ -42,7 +42,5 @@ namespace UnityEngine
 			}
 		}
 		public string text { get { return isDone && !m_task.IsFaulted ? m_task.Result : ""; } }
-		public byte[] bytes { get { return System.Text.Encoding.UTF8.GetBytes(text); } }
-		public void Dispose() { }
 	}
 }

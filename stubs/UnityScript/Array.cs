@@ -23,18 +23,11 @@ namespace UnityScript.Lang
 		public int Push(object value) { m_items.Add(value); return m_items.Count; }
 		public int Add(object value) { return Push(value); }
 		public object Pop() { object v = m_items[m_items.Count - 1]; m_items.RemoveAt(m_items.Count - 1); return v; }
-		public object Shift() { object v = m_items[0]; m_items.RemoveAt(0); return v; }
 		public void RemoveAt(int index) { m_items.RemoveAt(index); }
 		public void Remove(object value) { m_items.Remove(value); }
 		public void Clear() { m_items.Clear(); }
 		public bool Contains(object value) { return m_items.Contains(value); }
 		public IEnumerator GetEnumerator() { return m_items.GetEnumerator(); }
-		public System.Array ToBuiltin(System.Type type)
-		{
-			System.Array a = System.Array.CreateInstance(type, m_items.Count);
-			for (int i = 0; i < m_items.Count; i++) a.SetValue(m_items[i], i);
-			return a;
-		}
 	}
 
 	public static class UnityBuiltins
