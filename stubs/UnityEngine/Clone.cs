@@ -112,17 +112,5 @@ namespace UnityEngine
 			}
 			return v;
 		}
-
-		internal static Object Shallow(Object original)
-		{
-			Object copy = (Object)Activator.CreateInstance(original.GetType(), true);
-			foreach (Type t in new[] { original.GetType() })
-				for (Type b = t; b != null && b != typeof(object); b = b.BaseType)
-					foreach (FieldInfo f in b.GetFields(Fields))
-						if (!f.IsStatic && !f.IsInitOnly && f.Name != "m_id") f.SetValue(copy, f.GetValue(original));
-			copy.m_destroyed = false;
-			copy.name = original.name + "(Clone)";
-			return copy;
-		}
 	}
 }

@@ -56,7 +56,6 @@ namespace UnityEngine
 		{
 			frameCount++;
 			DoPendingLoad(true);
-			FlushPending();
 			Time.Advance();
 			Input.BeginFrame();
 			CallStarts();
@@ -410,8 +409,7 @@ namespace UnityEngine
 		// ---- Instantiate ----
 		internal static Object Instantiate(Object original, Vector3? position, Quaternion? rotation)
 		{
-			GameObject src = original as GameObject ?? (original is Component ? ((Component)original).gameObject : null);
-			if (src == null) return Clone.Shallow(original);
+			GameObject src = original as GameObject ?? ((Component)original).gameObject;
 			Dictionary<object, object> map = new Dictionary<object, object>();
 			s_deferDepth++;
 			GameObject clone;
