@@ -72,7 +72,6 @@ namespace UnityEngine
 		public string caption;
 		public float alpha;
 		public bool enabled;
-		public bool clicked;
 		internal long window = -1;
 		public override string ToString()
 		{
@@ -155,7 +154,6 @@ namespace UnityEngine
 			s_controlId++;
 			if (!item.enabled || !s_click.HasValue || !item.rect.Contains(s_click.Value)) return false;
 			s_click = null;
-			item.clicked = true;
 			GUIUtility.hotControl = s_controlId;
 			return true;
 		}
