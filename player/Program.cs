@@ -121,8 +121,8 @@ namespace Player
 		static float Float(List<string> w, int i) { return i < w.Count ? float.Parse(w[i], CultureInfo.InvariantCulture) : throw new FormatException(); }
 		static KeyCode Key(string name) { return (KeyCode)Enum.Parse(typeof(KeyCode), name, true); }
 
-		/// <summary>click "Caption" clicks the middle of the first enabled control with that caption drawn
-		/// in the last frame; click X Y clicks a GUI point (origin top-left). Either runs one frame.</summary>
+		/// <summary>click "Caption" clicks the middle of the first enabled control with that caption seen
+		/// in the last frame (not clipped away); click X Y clicks a GUI point (origin top-left). Either runs one frame.</summary>
 		static void Click(List<string> words)
 		{
 			Vector2 point;
@@ -130,7 +130,7 @@ namespace Player
 				point.y = Float(words, 2);
 			else
 			{
-				DrawItem item = GUI.lastFrame.FirstOrDefault(d => d.caption == words[1] && d.enabled
+				DrawItem item = GUI.lastFrame.FirstOrDefault(d => d.caption == words[1] && d.enabled && d.rect.width > 0 && d.rect.height > 0
 					&& (d.kind == "Button" || d.kind.StartsWith("Toggle") || d.kind.StartsWith("Grid")));
 				if (item == null) { Out.WriteLine("no control \"" + words[1] + "\""); return; }
 				point = item.rect.center;

@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// The hit-combo indicator: InGameHud opens it while a combo shows, pulses it for each new combo
-/// count and closes and resets it when the combo text fades.
+/// The hit-combo indicator, the main hero's hit count on a point: InGameHud opens it while a combo
+/// shows, pulses it for each new combo count and closes and resets it when the combo text fades.
 /// </summary>
 [System.Serializable]
 public class help : MonoBehaviour
@@ -76,6 +76,8 @@ public class help : MonoBehaviour
 			return;
 		float width = m_pointRect.width * m_scale;
 		float height = m_pointRect.height * m_scale;
-		GUI.DrawTexture(new Rect(m_pointRect.x - (width - m_pointRect.width) / 2, m_pointRect.y - (height - m_pointRect.height) / 2, width, height), m_pointTexture);
+		Rect rect = new Rect(m_pointRect.x - (width - m_pointRect.width) / 2, m_pointRect.y - (height - m_pointRect.height) / 2, width, height);
+		GUI.DrawTexture(rect, m_pointTexture);
+		GUI.Label(rect, ControllableActor.Singleton().GetHitsCombo().ToString());
 	}
 }

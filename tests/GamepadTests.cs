@@ -121,6 +121,7 @@ namespace Tests
 			Assert.Contains("Texture \"cooldown mask\" (820, 600", s[2]);
 			Assert.Contains("Texture \"cooldown mask\" (920, 600", s[2]);
 			Assert.Contains("Label \"pause title\"", s[3]);
+			Assert.Contains("Texture \"finger\" (362, 437, 80, 50)", s[3]);
 			Assert.DoesNotContain("Label \"pause title\"", s[4]);
 			Assert.Contains("Level loaded: MainMenu", s[4]);
 

@@ -176,6 +176,10 @@ namespace Tests
 			Assert.DoesNotContain("Label \"GO!\"", screens[2]);
 			// Two hits on the arrow show the combo text at full alpha.
 			Assert.Matches("Text \"Hits\" \\(\\d+, \\d+, 0, 0\\)\r?\n", screens[3]);
+			// The combo point carries the hit count; the stamina bar shows only its filled part.
+			Match point = Regex.Match(screens[3], "Texture \"combo point\" (\\(.*\\))\r?\nLabel \"(\\d+)\" \\1");
+			Assert.True(point.Success && int.Parse(point.Groups[2].Value) > 1, screens[3]);
+			Assert.Contains("Texture \"stamina bar\" (80, 44, " + 200 * hero[0].stamina / 120 + ", 10)", screens[3]);
 			Assert.True(hero[1].stamina < 120 && hero[2].stamina == 120 && hero[2].hp == 130);
 		}
 

@@ -58,9 +58,12 @@ namespace Tests
 			Assert.DoesNotContain("Label \"Heavy Attack\"", s[7]);
 			Assert.Contains("Label \"gold pack icon\"", s[8]);
 
-			// A one-finger drag up over the list (screen y 100 to 180 is GUI y 668 to 588, inside it) scrolls it by 80.
-			string drag = new PlayerRun().Run("--platform IPhonePlayer --scene UpgradeShop", "frames 2", "swipe 600 100 600 180", "screen");
-			Assert.Contains("Label \"item background\" (340, 120, 560, 110)", drag);
+			// A one-finger drag up over the five skills (screen y 100 to 180 is GUI y 668 to 588, inside the list) scrolls
+			// them by 80, the view (GUI y 200 to 680) clipping the first row; a longer drag stops at the last row.
+			string drag = new PlayerRun().Run("--platform IPhonePlayer --scene UpgradeShop", "frames 2", "click Skills", "swipe 600 100 600 180", "screen",
+				"swipe 600 100 600 350", "screen");
+			Assert.Contains("Label \"item background\" (340, 200, 560, 30)", drag);
+			Assert.Contains("Label \"item background\" (340, 570, 560, 110)", drag.Substring(drag.LastIndexOf("shop background")));
 		}
 
 		[Fact]

@@ -50,11 +50,15 @@ namespace Player
 			hud.m_pauseButtonInfo = Hud("", 950, 80, 2);
 			hud.m_itemButtonInfo = Hud("", 20, 650, 3);
 			hud.m_textInfo = Hud("", 362, 200, 4);
-			hud.m_backButtonInfo = Hud("Back", 412, 320, 5);
-			hud.m_mainMenuButtonInfo = Hud("Main Menu", 412, 400, 6);
+			// The pause and death menus' two buttons side by side; on the gamepad the finger sits under the
+			// chosen one (its x is scaled from a 763-wide screen, plus 60).
+			hud.m_backButtonInfo = Hud("Back", 302, 360, 5);
+			hud.m_mainMenuButtonInfo = Hud("Main Menu", 522, 360, 6);
 			hud.m_deathInfo = Hud("", 362, 200, 7);
-			hud.m_retryButtonInfo = Hud("Retry", 412, 320, 8);
-			hud.m_deathQuitButtonInfo = Hud("Quit", 412, 400, 9);
+			hud.m_retryButtonInfo = Hud("Retry", 302, 360, 8);
+			hud.m_deathQuitButtonInfo = Hud("Quit", 522, 360, 9);
+			hud.m_pFingerLeftPos = new Vector3((362 - 60) * 763f / Screen.width, 0, 0);
+			hud.m_pFingerRightPos = new Vector3((582 - 60) * 763f / Screen.width, 0, 0);
 			hud.m_hitsComboInfo = Hud("Hits", 0, 0, 10);
 			hud.m_hitsComboInfo.fonts = new[] { new Font { name = "combo font", material = new Material((Shader)null) } };
 			hud.m_levelNameInfo = Hud(levelName.Replace("Level_", "Level ").Replace('_', '-'), 412, 150, 10);

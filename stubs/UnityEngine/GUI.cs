@@ -1,7 +1,8 @@
 // Stand-in for the Unity engine's immediate-mode GUI. It draws nothing: each control a script draws in
-// OnGUI is recorded in the frame's draw list (kind, screen rect after group/window/scroll offsets,
-// caption or texture name, colour alpha, enabled). A click fed by the start program (GUI coordinates,
-// origin top-left) goes to the first enabled button, toggle or grid cell drawn that frame that holds it.
+// OnGUI is recorded in the frame's draw list (kind, screen rect after group/window/scroll offsets and
+// clipped by the groups and scroll views around it, caption or texture name, colour alpha, enabled). A
+// click fed by the start program (GUI coordinates, origin top-left) goes to the first enabled button,
+// toggle or grid cell drawn that frame whose visible rect holds it.
 using System;
 using System.Collections.Generic;
 
@@ -90,7 +91,8 @@ namespace UnityEngine
 		public delegate void WindowFunction(int id);
 
 		static GUISkin s_defaultSkin;
-		static readonly Stack<Vector2> s_offsets = new Stack<Vector2>();
+		/// <summary>Each open group, scroll view or window: where its content starts and the screen rect it clips to.</summary>
+		static readonly Stack<KeyValuePair<Vector2, Rect>> s_offsets = new Stack<KeyValuePair<Vector2, Rect>>();
 		static List<DrawItem> s_items = new List<DrawItem>();
 		static Vector2? s_click;
 		static int s_controlId;
@@ -108,7 +110,17 @@ namespace UnityEngine
 		/// <summary>Feeds a click (GUI coordinates, origin top-left) to the next frame's OnGUI.</summary>
 		public static void Click(Vector2 point) { s_click = point; }
 
-		internal static Vector2 Offset { get { return s_offsets.Count > 0 ? s_offsets.Peek() : Vector2.zero; } }
+		internal static Vector2 Offset { get { return s_offsets.Count > 0 ? s_offsets.Peek().Key : Vector2.zero; } }
+		/// <summary>The part of a screen rect inside the innermost group's clip rect.</summary>
+		static Rect Clip(Rect r)
+		{
+			if (s_offsets.Count == 0) return r;
+			Rect c = s_offsets.Peek().Value;
+			if (r.x >= c.x && r.y >= c.y && r.xMax <= c.xMax && r.yMax <= c.yMax) return r;
+			float x = Math.Min(Math.Max(r.x, c.x), c.xMax), y = Math.Min(Math.Max(r.y, c.y), c.yMax);
+			return new Rect(x, y, Math.Max(0, Math.Min(r.xMax, c.xMax) - x), Math.Max(0, Math.Min(r.yMax, c.yMax) - y));
+		}
+		static void Push(Vector2 offset, Rect clip) { s_offsets.Push(new KeyValuePair<Vector2, Rect>(offset, clip)); }
 
 		internal static void Reset()
 		{
@@ -141,7 +153,7 @@ namespace UnityEngine
 		static DrawItem Record(string kind, Rect r, string caption)
 		{
 			Vector2 o = Offset;
-			DrawItem item = new DrawItem { kind = kind, rect = new Rect(r.x + o.x, r.y + o.y, r.width, r.height), caption = caption ?? "", alpha = color.a, enabled = enabled, window = s_window };
+			DrawItem item = new DrawItem { kind = kind, rect = Clip(new Rect(r.x + o.x, r.y + o.y, r.width, r.height)), caption = caption ?? "", alpha = color.a, enabled = enabled, window = s_window };
 			s_items.Add(item);
 			return item;
 		}
@@ -220,14 +232,18 @@ namespace UnityEngine
 		public static void BeginGroup(Rect position, GUIStyle style)
 		{
 			Vector2 o = Offset;
-			s_offsets.Push(new Vector2(o.x + position.x, o.y + position.y));
+			Push(new Vector2(o.x + position.x, o.y + position.y), Clip(new Rect(o.x + position.x, o.y + position.y, position.width, position.height)));
 		}
 		public static void EndGroup() { if (s_offsets.Count > 0) s_offsets.Pop(); }
 
 		public static Vector2 BeginScrollView(Rect position, Vector2 scrollPosition, Rect viewRect)
 		{
+			// The scroll position stays inside the content: at most the content's size less the view's.
+			scrollPosition.x = Mathf.Clamp(scrollPosition.x, 0, Math.Max(0, viewRect.width - position.width));
+			scrollPosition.y = Mathf.Clamp(scrollPosition.y, 0, Math.Max(0, viewRect.height - position.height));
 			Vector2 o = Offset;
-			s_offsets.Push(new Vector2(o.x + position.x - scrollPosition.x + viewRect.x, o.y + position.y - scrollPosition.y + viewRect.y));
+			Push(new Vector2(o.x + position.x - scrollPosition.x + viewRect.x, o.y + position.y - scrollPosition.y + viewRect.y),
+				Clip(new Rect(o.x + position.x, o.y + position.y, position.width, position.height)));
 			return scrollPosition;
 		}
 		public static Vector2 BeginScrollView(Rect position, Vector2 scrollPosition, Rect viewRect, bool alwaysShowHorizontal, bool alwaysShowVertical)
@@ -250,7 +266,7 @@ namespace UnityEngine
 			s_window = key;
 			Record("Window", clientRect, text);
 			Vector2 o = Offset;
-			s_offsets.Push(new Vector2(o.x + clientRect.x, o.y + clientRect.y));
+			Push(new Vector2(o.x + clientRect.x, o.y + clientRect.y), s_offsets.Count > 0 ? s_offsets.Peek().Value : new Rect(-1e9f, -1e9f, 2e9f, 2e9f));
 			try { func(id); }
 			finally { s_offsets.Pop(); s_window = outer; }
 			return clientRect;
