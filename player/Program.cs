@@ -14,7 +14,7 @@ namespace Player
 		public static int Main(string[] args)
 		{
 			string commandFile = null;
-			string scene = "MainMenu";
+			string scene = "Intro";
 			Application.persistentDataPath = Path.GetFullPath("data");
 			for (int i = 0; i < args.Length; i++)
 			{
@@ -77,7 +77,7 @@ namespace Player
 						if (words.Count > 3) Input.SetMouseButton(0, words[3] == "down");
 						break;
 					case "touch":
-						Input.FeedTouch(words.Count > 4 ? Int(words, 4) : 0, new Vector2(Float(words, 1), Float(words, 2)), Vector2.zero,
+						Input.FeedTouch(words.Count > 4 ? Int(words, 4) : 0, new Vector2(Float(words, 1), Float(words, 2)),
 							(TouchPhase)Enum.Parse(typeof(TouchPhase), words[3], true), 1);
 						Frames(1);
 						break;
@@ -141,8 +141,8 @@ namespace Player
 
 		static void Tap(float x, float y, int count)
 		{
-			Input.FeedTouch(0, new Vector2(x, y), Vector2.zero, TouchPhase.Began, count);
-			Input.FeedTouch(0, new Vector2(x, y), Vector2.zero, TouchPhase.Ended, count);
+			Input.FeedTouch(0, new Vector2(x, y), TouchPhase.Began, count);
+			Input.FeedTouch(0, new Vector2(x, y), TouchPhase.Ended, count);
 			Frames(2);
 		}
 
@@ -151,13 +151,13 @@ namespace Player
 		{
 			const int steps = 10;
 			Vector2 from = new Vector2(x1, y1), step = (new Vector2(x2, y2) - from) / steps;
-			Input.FeedTouch(0, from, Vector2.zero, TouchPhase.Began, 1);
-			for (int i = 1; i <= steps; i++) Input.FeedTouch(0, from + step * i, step, TouchPhase.Moved, 1);
-			Input.FeedTouch(0, new Vector2(x2, y2), Vector2.zero, TouchPhase.Ended, 1);
+			Input.FeedTouch(0, from, TouchPhase.Began, 1);
+			for (int i = 1; i <= steps; i++) Input.FeedTouch(0, from + step * i, TouchPhase.Moved, 1);
+			Input.FeedTouch(0, new Vector2(x2, y2), TouchPhase.Ended, 1);
 			Frames(steps + 2);
 		}
 
-		/// <summary>Every active object that carries a script, with its position; actors with hp, state and money.</summary>
+		/// <summary>Every active object that carries a script, with its position; actors with hp, state and money; the sound it plays.</summary>
 		static void World()
 		{
 			foreach (GameObject go in Engine.SceneObjects())
@@ -178,6 +178,8 @@ namespace Player
 				if (m != null) line += string.Format(CultureInfo.InvariantCulture, " offset ({0:F3}, {1:F3})", m.mainTextureOffset.x, m.mainTextureOffset.y);
 				if (go.light != null) line += go.light.enabled ? " light on" : " light off";
 				if (go.renderer != null && !go.renderer.enabled) line += " hidden";
+				AudioSource sound = go.GetComponent<AudioSource>();
+				if (sound != null && sound.isPlaying) line += string.Format(CultureInfo.InvariantCulture, " playing {0} at {1:F2}", sound.clip.name, sound.time);
 				Out.WriteLine(line);
 			}
 		}

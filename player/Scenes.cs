@@ -1,7 +1,9 @@
 // The scene builders: in code, the few objects each scene's jobs need (Unity loaded these from scene
-// files, which are not rebuilt). Text comes from HudInfo captions (English, index 0); art is blank
-// placeholder textures named after what they stand for.
+// files, which are not rebuilt). Text comes from HudInfo captions, English in every language's slot; art
+// is blank placeholder textures named after what they stand for.
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 namespace Player
@@ -84,8 +86,10 @@ namespace Player
 		}
 		public static HudInfo Hud(string text, float x, float y, int style = 0)
 		{
-			return new HudInfo { text = new[] { text }, position = new Vector2(x, y), customStyleIndex = style, fonts = new Font[0] };
+			return new HudInfo { text = Languages(text), position = new Vector2(x, y), customStyleIndex = style, fonts = new Font[0] };
 		}
+		/// <summary>An entry for every ELanguage language: with no translations, the English one stands in each slot.</summary>
+		public static T[] Languages<T>(T english) { return Enumerable.Repeat(english, (int)ELanguage.Count).ToArray(); }
 		/// <summary>A skin whose custom styles each have a blank background of the given size.</summary>
 		public static GUISkin Skin(int styles, int width = 160, int height = 48)
 		{
@@ -95,7 +99,14 @@ namespace Player
 				skin.customStyles[i] = new GUIStyle { name = "style" + i, normal = new GUIStyleState { background = Tex("style" + i, width, height) } };
 			return skin;
 		}
-		public static AudioClip Clip(string name, float length = 1f) { return new AudioClip(name, length); }
+		/// <summary>A clip is one asset that every scene shares: the same name gives the same clip.</summary>
+		static readonly Dictionary<string, AudioClip> s_clips = new Dictionary<string, AudioClip>();
+		public static AudioClip Clip(string name, float length = 1f)
+		{
+			AudioClip clip;
+			if (!s_clips.TryGetValue(name, out clip)) s_clips[name] = clip = new AudioClip(name, length);
+			return clip;
+		}
 		public static AudioSource Audio(GameObject go, string clip, float length = 1f)
 		{
 			AudioSource source = go.AddComponent<AudioSource>();

@@ -23,13 +23,13 @@ namespace Tests
 			return Regex.Match(world, "^" + Regex.Escape(name) + @" \((\S+), (\S+), (\S+)\)(?: hp (\d+)/(\d+) state (\w+))?", RegexOptions.Multiline);
 		}
 		/// <summary>Into the intro's zone, through the intro, then up to the boss.</summary>
-		static readonly string[] ToBoss = { "frames 2", "key D", "frames 40", "release D", "frames 300", "key D", "frames 50", "release D" };
+		static readonly string[] ToBoss = { "frames 2", "key D", "frames 40", "release D", "frames 500", "key D", "frames 50", "release D" };
 
 		[Fact]
 		public void TheIntroFreezesHeroAndInputShowsHeroThenBossLineKeepsSkillsBlockedThenClosesTheGate()
 		{
 			string output = new PlayerRun().Run("--scene Level_6_3", "frames 2", "key D", "frames 40", "release D", "world",
-				"frames 150", "click \"battle cry skill\"", "screen", "frames 100", "screen", "frames 100", "world", "screen",
+				"frames 150", "click \"battle cry skill\"", "screen", "frames 100", "screen", "frames 300", "world", "screen",
 				"key A", "frames 40", "release A", "world", "click \"battle cry skill\"", "frames 1", "screen");
 			string[] w = Worlds(output);
 			// Frozen: the hero and the input manager are off (the hero's children stay on, as in Unity 3).

@@ -184,6 +184,14 @@ namespace Tests
 		}
 
 		[Fact]
+		public void AJapaneseSystemTakesTheThirdLanguageSlotOfEveryText()
+		{
+			string output = new PlayerRun().Run("--language Japanese --scene Level_1_1", "frames 2", "screen");
+			Assert.Contains("Label \"Normal\"", output);
+			Assert.DoesNotContain("Exception", output);
+		}
+
+		[Fact]
 		public void PauseStopsEverythingAndShowsTheAdBackResumesMainMenuSavesAndLeaves()
 		{
 			PlayerRun p = new PlayerRun();

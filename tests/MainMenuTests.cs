@@ -5,14 +5,14 @@ namespace Tests
 {
 	using Xunit;
 
-	/// <summary>The MainMenu scene: splash and intro, the main menu's buttons, the update check and the AD page.</summary>
+	/// <summary>The first scene (splash and intro) and the MainMenu scene: the main menu's buttons, the update check and the AD page.</summary>
 	[Collection("engine")]
 	public class MainMenuTests
 	{
-		/// <summary>Starts on MainMenu, waits out the splash (3 s), continues past the intro, then runs the commands.</summary>
+		/// <summary>Starts on MainMenu, then runs the commands.</summary>
 		static string FromMenu(PlayerRun p, string options, params string[] commands)
 		{
-			return p.Run("--scene MainMenu " + options, new[] { "frames 151", "click Continue" }.Concat(commands).ToArray());
+			return p.Run("--scene MainMenu " + options, new[] { "frames 1" }.Concat(commands).ToArray());
 		}
 
 		[Fact]
@@ -22,12 +22,12 @@ namespace Tests
 
 			foreach (string input in new[] { "key Space", "touch 500 400 Began" })
 			{
-				string output = new PlayerRun().Run("", "frames 20", input, "frames 1", "click Continue", "screen");
+				string output = new PlayerRun().Run("", "frames 20", input, "frames 1", "click Continue", "frames 2", "screen");
 				Assert.DoesNotContain("no control", output);
 				Assert.Contains("Button \"Play\"", output);
 			}
 
-			string timed = new PlayerRun().Run("", "frames 149", "click Continue", "frames 2", "click Continue", "screen");
+			string timed = new PlayerRun().Run("", "frames 149", "click Continue", "frames 2", "click Continue", "frames 2", "screen");
 			Assert.Equal(1, timed.Split("no control \"Continue\"").Length - 1);
 			Assert.Contains("Button \"Play\"", timed);
 		}
@@ -35,7 +35,7 @@ namespace Tests
 		[Fact]
 		public void PlayGoesToCharacterSelectOnAFirstRunAndToUpgradeWithTheLastHerosSaveAfterwards()
 		{
-			string first = FromMenu(new PlayerRun(), "", "click Play", "world", "frames 1", "world");
+			string first = FromMenu(new PlayerRun(), "", "click Play", "world", "frames 2", "world");
 			int loaded = first.IndexOf("Level loaded: CharacterSelect");
 			Assert.True(loaded > 0, first);
 			Assert.Contains("LoadingPage", first.Substring(0, loaded));
@@ -54,7 +54,7 @@ namespace Tests
 			game.SetPlayerCount(0);
 			hero.SetActor("Kato");
 
-			string returning = FromMenu(p, "", "click Play", "frames 1", "click Start", "frames 1");
+			string returning = FromMenu(p, "", "click Play", "frames 2", "click Start", "frames 2");
 			Assert.DoesNotContain("CharacterSelect", returning);
 			loaded = returning.IndexOf("Level loaded: Upgrade");
 			Assert.True(loaded > 0, returning);
@@ -70,7 +70,7 @@ namespace Tests
 		[InlineData("Quit", "Quit")]
 		public void MenuButtonsSwitchScenesOpenTheCompanyPageOrQuit(string button, string expected)
 		{
-			string output = FromMenu(new PlayerRun(), "", "click \"" + button + "\"", "frames 1");
+			string output = FromMenu(new PlayerRun(), "", "click \"" + button + "\"", "frames 2");
 			Assert.Contains(expected, output);
 		}
 

@@ -59,8 +59,9 @@ namespace Tests
 			Assert.Contains("Label \"gold pack icon\"", s[8]);
 
 			// A one-finger drag up over the five skills (screen y 100 to 180 is GUI y 668 to 588, inside the list) scrolls
-			// them by 80, the view (GUI y 200 to 680) clipping the first row; a longer drag stops at the last row.
-			string drag = new PlayerRun().Run("--platform IPhonePlayer --scene UpgradeShop", "frames 2", "click Skills", "swipe 600 100 600 180", "screen",
+			// them by 80, the view (GUI y 200 to 680) clipping the first row; a longer swipe stops at the last row.
+			string drag = new PlayerRun().Run("--platform IPhonePlayer --scene UpgradeShop", "frames 2", "click Skills",
+				"touch 600 100 Began", "touch 600 150 Moved", "touch 600 180 Moved", "touch 600 180 Ended", "screen",
 				"swipe 600 100 600 350", "screen");
 			Assert.Contains("Label \"item background\" (340, 200, 560, 30)", drag);
 			Assert.Contains("Label \"item background\" (340, 570, 560, 110)", drag.Substring(drag.LastIndexOf("shop background")));

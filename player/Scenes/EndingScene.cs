@@ -20,8 +20,8 @@ namespace Player
 				text.m_customSkin = Skin(1);
 				text.m_background = Tex("ending text background", 1024, 768);
 				text.m_textInfo = Hud("", 200, 300);
-				text.m_texts = new[] { new GameEnd_Text.LevelDifficutyText { text = new[] {
-					"Peace returns. Now try Hard.", "The hard road is walked. Now try Nightmare.", "Even the nightmare is over." } } };
+				text.m_texts = Languages(new GameEnd_Text.LevelDifficutyText { text = new[] {
+					"Peace returns. Now try Hard.", "The hard road is walked. Now try Nightmare.", "Even the nightmare is over." } });
 				text.m_useNextPage = true;
 				text.m_nextPage = "EndingCredits";
 

@@ -38,15 +38,17 @@ namespace Player
 			Box("wall2", new Vector3(25.5f, 2.5f, 0), new Vector3(1, 5, 10), layer: GroundLayer, parent: arena);
 			Obj("_All Nies", new Vector3(10, 5, 5));
 
-			// The intro, run by the camera zone past the gate (the hero's line, then the boss's); once over, the
-			// zone is switched off so it cannot start again.
+			// The intro, run by the camera zone past the gate (the hero's and the boss's lines in turn); once over,
+			// the zone is switched off so it cannot start again.
 			GameObject zone = Box("TheFinalWar", new Vector3(9.5f, 3, 0), new Vector3(5, 8, 10), true, "CameraTargetAttributesModifier");
 			zone.AddComponent<CameraTargetAttributesModifier>().m_bounds = new Rect(7, 0, 8, 2);
 			TheFinalWar intro = zone.AddComponent<TheFinalWar>();
-			intro.m_font = new[] { new Font { name = "dialogue font" } };
+			intro.m_font = Languages(new Font { name = "dialogue font" });
 			intro.windowRectPosition = new Rect(8, 1.6f, 2.5f, 5);
 			intro.windowRect_Boss_Position = new Rect(2, 5, 2.5f, 5);
-			intro.dialogueInfo = new[] { Lines("Your reign ends here, demon.", "Then come, little swordsman.") };
+			// A line each 101 steps for (languages + 1) * 100 steps: four lines.
+			intro.dialogueInfo = Languages(Lines("Your reign ends here, demon.", "Then come, little swordsman.",
+				"You will not walk this land again.", "Then show me, if you can."));
 
 			// The boss: its fire (Object003) hidden until the rebirth; knocked down only at zero hp.
 			Enemy boss = EnemyPrefab<Enemy>("Boss_Level_6", 100, 35, 1000, new Vector3(14, 3, 4));
@@ -84,10 +86,10 @@ namespace Player
 			war.windowRect_AfterPosition = new Rect(8, 1.6f, 2.5f, 5);
 			war.windowRect_Boss_AfterPosition = new Rect(2, 5, 2.5f, 5);
 			war.windowRect_Boss_Position = new Rect(2, 8, 2.5f, 6);
-			war.m_dialogueInfo_2 = new[] { Lines("I... cannot stand.", "Is this all you are?", "Master... forgive me.", "Sleep, and never wake.") };
-			war.m_BossTopic = new[] { Lines("The Demon King, Reborn") };
-			war.m_dialogueInfo_Shifu = new[] { Lines("Wake up, Kato.", "It was a dream, and a warning.", "Master? I fell to the demon.",
-				"My strength is gone.", "I remember nothing I learned.", "Then I will learn it all again.", "Go, and begin from the first road.") };
+			war.m_dialogueInfo_2 = Languages(Lines("I... cannot stand.", "Is this all you are?", "Master... forgive me.", "Sleep, and never wake."));
+			war.m_BossTopic = Languages(Lines("The Demon King, Reborn"));
+			war.m_dialogueInfo_Shifu = Languages(Lines("Wake up, Kato.", "It was a dream, and a warning.", "Master? I fell to the demon.",
+				"My strength is gone.", "I remember nothing I learned.", "Then I will learn it all again.", "Go, and begin from the first road."));
 			war.grand = grounds;
 			war.m_LabelDirection = new label { m_label_PositionX = 1.2f, m_label_PositionY = 2, m_label_BoundsX = 16, m_label_BoundsY = 12, m_label_Texture = Tex("direction arrow") };
 		}

@@ -60,10 +60,10 @@ namespace Player
 			hud.m_pFingerLeftPos = new Vector3((362 - 60) * 763f / Screen.width, 0, 0);
 			hud.m_pFingerRightPos = new Vector3((582 - 60) * 763f / Screen.width, 0, 0);
 			hud.m_hitsComboInfo = Hud("Hits", 0, 0, 10);
-			hud.m_hitsComboInfo.fonts = new[] { new Font { name = "combo font", material = new Material((Shader)null) } };
+			hud.m_hitsComboInfo.fonts = Languages(new Font { name = "combo font", material = new Material((Shader)null) });
 			hud.m_levelNameInfo = Hud(levelName.Replace("Level_", "Level ").Replace('_', '-'), 412, 150, 10);
 			hud.m_levelDifficultyInfo = Hud("", 412, 190, 10);
-			hud.m_levelDifficutyTexts = new[] { new InGameHud.LevelDifficutyText { text = new[] { "Normal", "Hard", "Nightmare" } } };
+			hud.m_levelDifficutyTexts = Languages(new InGameHud.LevelDifficutyText { text = new[] { "Normal", "Hard", "Nightmare" } });
 			hud.m_goHudInfo = Hud("GO!", 880, 360, 10);
 
 			help point = Obj("help").AddComponent<help>();

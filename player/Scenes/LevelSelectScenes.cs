@@ -27,14 +27,14 @@ namespace Player
 				page.m_titlePosition = new Vector2(312, 40);
 				page.m_backButtonInfo = Hud("Back", 40, 680);
 				page.m_backLevel = "MainMenu";
-				page.m_characterButtons = new[] { new CharacterButtonInfo { text = new[] { "Kato" }, position = new Vector2(432, 360), customStyleIndex = 0, fonts = new Font[0], enable = true, actorName = "Kato" } };
+				page.m_characterButtons = new[] { new CharacterButtonInfo { text = Languages("Kato"), position = new Vector2(432, 360), customStyleIndex = 0, fonts = new Font[0], enable = true, actorName = "Kato" } };
 				page.m_nextLevel = "Level_1_1";
 			});
 		}
 
 		static LevelButtonInfo LevelButton(string caption, string level, float x, float y)
 		{
-			return new LevelButtonInfo { text = new[] { caption }, position = new Vector2(x, y), customStyleIndex = 0, fonts = new Font[0], m_levelName = level };
+			return new LevelButtonInfo { text = Languages(caption), position = new Vector2(x, y), customStyleIndex = 0, fonts = new Font[0], m_levelName = level };
 		}
 	}
 }

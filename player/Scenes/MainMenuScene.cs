@@ -1,5 +1,6 @@
-// The MainMenu scene: the company splash, the intro and the main menu (a chain of pages), the update
-// check, the AD page and the objects the first scene carries for the whole run.
+// The first scene, Intro: the company splash and the intro (a chain of pages) leading on to MainMenu,
+// with the objects it carries for the whole run. The MainMenu scene, where every return lands: the main
+// menu, the update check and the AD page.
 using UnityEngine;
 
 namespace Player
@@ -8,7 +9,7 @@ namespace Player
 	{
 		static partial void RegisterMainMenu()
 		{
-			Engine.RegisterScene("MainMenu", () =>
+			Engine.RegisterScene("Intro", () =>
 			{
 				Persistent("menu music");
 
@@ -21,10 +22,19 @@ namespace Player
 				intro.m_customSkin = Skin(1);
 				intro.m_background = Tex("intro", 1024, 768);
 				intro.m_continueButtonInfo = Hud("Continue", 820, 690);
-				intro.m_useNextPage = true;
-				intro.m_nextPage = "MainMenu";
+				intro.m_useNextLevel = true;
+				intro.m_nextLevel = "MainMenu";
 
-				MainMenu menu = Page<MainMenu>("MainMenu");
+				Obj("IosScreenSetting").AddComponent<IosScreenSetting>();
+				Obj("Check_Quit").AddComponent<Check_Quit>();
+				Obj("Check_Motion_Input").AddComponent<Check_Motion_Input>();
+			});
+
+			Engine.RegisterScene("MainMenu", () =>
+			{
+				Persistent("menu music");
+
+				MainMenu menu = Page<MainMenu>("MainMenu", true);
 				// Style 10 sizes the gamepad highlight (the finger icon), drawn on Android.
 				menu.m_customSkin = Skin(11);
 				menu.m_fingerIcon = Tex("finger icon");
@@ -70,9 +80,6 @@ namespace Player
 
 				Obj("showAD").AddComponent<showAD>();
 				Obj("IAPResult").AddComponent<IAPResult>();
-				Obj("IosScreenSetting").AddComponent<IosScreenSetting>();
-				Obj("Check_Quit").AddComponent<Check_Quit>();
-				Obj("Check_Motion_Input").AddComponent<Check_Motion_Input>();
 			});
 		}
 	}

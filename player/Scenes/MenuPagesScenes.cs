@@ -30,8 +30,8 @@ namespace Player
 				page.m_resetButtonInfo = Hud("Reset", 432, 520);
 				page.m_backButtonInfo = Hud("Back", 40, 680);
 				page.m_backLevel = "MainMenu";
-				page.m_SelectionFont = new Font[1];
-				page.m_SelectionString = new[] { new LabelString { m_dialogue = new[] { "English" } } };
+				page.m_SelectionFont = new Font[(int)ELanguage.Count];
+				page.m_SelectionString = Languages(new LabelString { m_dialogue = new[] { "English" } });
 			});
 
 			Engine.RegisterScene("Credits", () =>

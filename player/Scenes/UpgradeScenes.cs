@@ -136,7 +136,7 @@ namespace Player
 			};
 			Obj("FindTheFinalWar").AddComponent<FindTheFinalWar>();
 			TheFinalWar_2 finalWar = Obj("TheFinalWar_2").AddComponent<TheFinalWar_2>();
-			finalWar.m_font = new[] { new Font { name = "dialogue font" } };
+			finalWar.m_font = Languages(new Font { name = "dialogue font" });
 			finalWar.m_DirectionShow = false;
 			LevelInput();
 		}

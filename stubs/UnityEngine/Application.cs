@@ -53,7 +53,7 @@ namespace UnityEngine
 		public static bool isLoadingLevel { get; internal set; }
 		public static void LoadLevel(string name) { Engine.RequestLoad(name); }
 		public static void LoadLevel(int index) { Engine.RequestLoad(index); }
-		public static AsyncOperation LoadLevelAsync(string name) { Engine.RequestLoad(name); return new AsyncOperation(); }
+		public static AsyncOperation LoadLevelAsync(string name) { Engine.RequestLoad(name, true); return new AsyncOperation(); }
 		public static void OpenURL(string url) { Engine.Out.WriteLine("OpenURL " + url); }
 		public static void Quit() { Engine.Out.WriteLine("Quit"); Engine.quitRequested = true; }
 	}

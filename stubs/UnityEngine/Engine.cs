@@ -19,6 +19,8 @@ namespace UnityEngine
 		static readonly Dictionary<string, Action> s_scenes = new Dictionary<string, Action>();
 		static readonly List<string> s_sceneOrder = new List<string>();
 		static string s_pendingLevel;
+		/// <summary>The last frame that runs before the pending load: an async load lets one whole frame run first.</summary>
+		static int s_pendingAfterFrame;
 		
 		/// <summary>Where Debug.Log, OpenURL, level loads and the like print.</summary>
 		public static TextWriter Out = Console.Out;
@@ -76,7 +78,12 @@ namespace UnityEngine
 		}
 
 		// ---- level loads ----
-		internal static void RequestLoad(string name) { s_pendingLevel = name; Application.isLoadingLevel = true; }
+		internal static void RequestLoad(string name, bool async = false)
+		{
+			s_pendingLevel = name;
+			s_pendingAfterFrame = frameCount + (async ? 1 : 0);
+			Application.isLoadingLevel = true;
+		}
 		internal static void RequestLoad(int index)
 		{
 			if (index >= 0 && index < s_sceneOrder.Count) RequestLoad(s_sceneOrder[index]);
@@ -85,7 +92,7 @@ namespace UnityEngine
 		static void DoPendingLoad(bool notify)
 		{
 			string name = s_pendingLevel;
-			if (name == null) return;
+			if (name == null || notify && frameCount <= s_pendingAfterFrame) return;
 			s_pendingLevel = null;
 			Application.isLoadingLevel = false;
 			Action builder;

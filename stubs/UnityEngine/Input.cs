@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine's Input: state fed by the start program (player/) between frames.
 // Keys are held until released (GetKeyDown on the first frame), buttons are down for one frame, touches
-// carry phases; mouse and touch coordinates have their origin bottom-left, as in Unity.
+// carry phases and their movement since the finger's last frame; mouse and touch coordinates have their
+// origin bottom-left, as in Unity.
 using System;
 using System.Collections.Generic;
 
@@ -37,6 +38,8 @@ namespace UnityEngine
 		static readonly bool[] s_mouse = new bool[3];
 		static List<Touch> s_touches = new List<Touch>();
 		static readonly List<Touch> s_fed = new List<Touch>();
+		/// <summary>Where each finger down was in its last frame.</summary>
+		static readonly Dictionary<int, Vector2> s_lastTouch = new Dictionary<int, Vector2>();
 
 		public static Vector3 mousePosition;
 		public static Vector3 acceleration;
@@ -48,10 +51,10 @@ namespace UnityEngine
 		public static void PressButton(string name) { s_newButtons.Add(name); }
 		public static void SetAxis(string name, float value) { s_axes[name] = value; }
 		public static void SetMouseButton(int button, bool down) { s_mouse[button] = down; }
-		/// <summary>Queues a touch for the next frame (position origin bottom-left).</summary>
-		public static void FeedTouch(int fingerId, Vector2 position, Vector2 delta, TouchPhase phase, int tapCount)
+		/// <summary>Queues a touch for the next frame (position origin bottom-left); its delta is from the finger's last position.</summary>
+		public static void FeedTouch(int fingerId, Vector2 position, TouchPhase phase, int tapCount)
 		{
-			s_fed.Add(new Touch { fingerId = fingerId, position = position, deltaPosition = delta, phase = phase, tapCount = tapCount, deltaTime = Time.Step });
+			s_fed.Add(new Touch { fingerId = fingerId, position = position, phase = phase, tapCount = tapCount, deltaTime = Time.Step });
 		}
 		internal static void BeginFrame()
 		{
@@ -62,6 +65,10 @@ namespace UnityEngine
 			{
 				Touch t = s_fed[i];
 				if (s_touches.Exists(x => x.fingerId == t.fingerId)) { i++; continue; }
+				Vector2 last;
+				if (t.phase != TouchPhase.Began && s_lastTouch.TryGetValue(t.fingerId, out last)) t.deltaPosition = t.position - last;
+				if (t.phase == TouchPhase.Ended || t.phase == TouchPhase.Canceled) s_lastTouch.Remove(t.fingerId);
+				else s_lastTouch[t.fingerId] = t.position;
 				s_touches.Add(t);
 				s_fed.RemoveAt(i);
 			}
@@ -69,7 +76,7 @@ namespace UnityEngine
 		internal static void Reset()
 		{
 			s_held.Clear(); s_down.Clear(); s_newDown.Clear(); s_buttons.Clear(); s_newButtons.Clear(); s_axes.Clear();
-			s_touches.Clear(); s_fed.Clear(); Array.Clear(s_mouse, 0, 3);
+			s_touches.Clear(); s_fed.Clear(); s_lastTouch.Clear(); Array.Clear(s_mouse, 0, 3);
 			mousePosition = Vector3.zero; acceleration = Vector3.zero;
 		}
 
