@@ -111,9 +111,11 @@ namespace UnityEngine
 		public static void Click(Vector2 point) { s_click = point; }
 
 		internal static Vector2 Offset { get { return s_offsets.Count > 0 ? s_offsets.Peek().Key : Vector2.zero; } }
-		/// <summary>The part of a screen rect inside the innermost group's clip rect.</summary>
-		static Rect Clip(Rect r)
+		/// <summary>A rect in the innermost group's coordinates as it shows on screen: offset, then clipped to the group.</summary>
+		static Rect Visible(Rect r)
 		{
+			Vector2 o = Offset;
+			r = new Rect(r.x + o.x, r.y + o.y, r.width, r.height);
 			if (s_offsets.Count == 0) return r;
 			Rect c = s_offsets.Peek().Value;
 			if (r.x >= c.x && r.y >= c.y && r.xMax <= c.xMax && r.yMax <= c.yMax) return r;
@@ -152,8 +154,7 @@ namespace UnityEngine
 
 		static DrawItem Record(string kind, Rect r, string caption)
 		{
-			Vector2 o = Offset;
-			DrawItem item = new DrawItem { kind = kind, rect = Clip(new Rect(r.x + o.x, r.y + o.y, r.width, r.height)), caption = caption ?? "", alpha = color.a, enabled = enabled, window = s_window };
+			DrawItem item = new DrawItem { kind = kind, rect = Visible(r), caption = caption ?? "", alpha = color.a, enabled = enabled, window = s_window };
 			s_items.Add(item);
 			return item;
 		}
@@ -232,7 +233,7 @@ namespace UnityEngine
 		public static void BeginGroup(Rect position, GUIStyle style)
 		{
 			Vector2 o = Offset;
-			Push(new Vector2(o.x + position.x, o.y + position.y), Clip(new Rect(o.x + position.x, o.y + position.y, position.width, position.height)));
+			Push(new Vector2(o.x + position.x, o.y + position.y), Visible(position));
 		}
 		public static void EndGroup() { if (s_offsets.Count > 0) s_offsets.Pop(); }
 
@@ -242,8 +243,7 @@ namespace UnityEngine
 			scrollPosition.x = Mathf.Clamp(scrollPosition.x, 0, Math.Max(0, viewRect.width - position.width));
 			scrollPosition.y = Mathf.Clamp(scrollPosition.y, 0, Math.Max(0, viewRect.height - position.height));
 			Vector2 o = Offset;
-			Push(new Vector2(o.x + position.x - scrollPosition.x + viewRect.x, o.y + position.y - scrollPosition.y + viewRect.y),
-				Clip(new Rect(o.x + position.x, o.y + position.y, position.width, position.height)));
+			Push(new Vector2(o.x + position.x - scrollPosition.x + viewRect.x, o.y + position.y - scrollPosition.y + viewRect.y), Visible(position));
 			return scrollPosition;
 		}
 		public static Vector2 BeginScrollView(Rect position, Vector2 scrollPosition, Rect viewRect, bool alwaysShowHorizontal, bool alwaysShowVertical)
