@@ -401,7 +401,7 @@ public class Actor : ActorBase
 	{
 		// A negative attackSucceedAudio means the skill has no hit sound. The sound always plays
 		// on the first audio source.
-		if(m_currentSkill >= 0 && m_skillList[m_currentSkill] != null && m_skillList[m_currentSkill].attackSucceedAudio >= 0)
+		if(m_currentSkill >= 0 && m_skillList[m_currentSkill] != null && m_skillList[m_currentSkill].attackSucceedAudio >= 0 && HaveSound(0, m_skillList[m_currentSkill].attackSucceedAudio))
 			PlaySound(0, m_skillList[m_currentSkill].attackSucceedAudio, false);
 	}
 

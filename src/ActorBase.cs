@@ -77,6 +77,8 @@ public class ActorBase : MonoBehaviour
 	{
 		if(actorBase != null)
 		{
+			if(m_father != null)
+				m_father.Unregister(this);
 			m_father = actorBase;
 			m_father.Register(this);
 		}

@@ -27,10 +27,10 @@ public class AnimatedTextureExtendedUVTest : MonoBehaviour
 	{
         // Each axis reverses once it leaves 0 to 1, so it can overshoot by one frame's step.
         if (offset.x > 1 || offset.x < 0)
-            m_moveSpeed.x = -m_moveSpeed.x;
+            m_moveSpeed.x = offset.x > 1 ? -Mathf.Abs(m_moveSpeed.x) : Mathf.Abs(m_moveSpeed.x);
 
         if (offset.y > 1 || offset.y < 0)
-            m_moveSpeed.y = -m_moveSpeed.y;
+            m_moveSpeed.y = offset.y > 1 ? -Mathf.Abs(m_moveSpeed.y) : Mathf.Abs(m_moveSpeed.y);
 
         // Example: 0.002 per second over 60 s moves 0.12.
         offset = new Vector2(offset.x + m_moveSpeed.x * Time.deltaTime, offset.y + m_moveSpeed.y * Time.deltaTime);

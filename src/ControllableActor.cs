@@ -1295,6 +1295,7 @@ public class ControllableActor : AiActor
                 return;
             }
             ChangeStateTo(EFsmState.Idle);
+            return;
         }
         else 
         {

@@ -547,6 +547,7 @@ public class Enemy : AiActor
                 // Finishing an attack clears the hurt count used for the counterattack trigger.
                 m_currentHurtCount = 0 ;
                 ChangeStateTo(EFsmState.Idle);
+                return;
             }
         }
         else
@@ -556,6 +557,7 @@ public class Enemy : AiActor
             {
                 m_currentHurtCount = 0; 
                 ChangeStateTo(EFsmState.Idle);
+                return;
             }
         }
 
@@ -794,9 +796,8 @@ public class Enemy : AiActor
                 }
             }
 
-            // Without a renderer, only the flicker timer gates destruction, and it only counts
-            // down in the renderer branch.
-            if (m_deathFlickeringTimer <= 0)
+            // Without a renderer, the enemy goes once the lay down time is over.
+            if (m_deathFlickeringTimer <= 0 || (m_renderer == null && m_deathLayDownTimer <= 0))
             {
                 DestorySelf();
             }

@@ -19,13 +19,14 @@ public class MoveActor : MonoBehaviour {
 	
         if (moveDirectionY > 0)
         {
-            // Falls at Gravity units per second while moveDirectionY stays positive.
-            transform.position = new Vector3(transform.position.x, transform.position.y - (Gravity * Time.deltaTime), transform.position.z);
+            // Falls at Gravity units per second while moveDirectionY stays positive; moved by the
+            // controller, so that landing on a floor sends OnControllerColliderHit.
+            GetComponent<CharacterController>().Move(new Vector3(0, -(Gravity * Time.deltaTime), 0));
         }
         else
         {
             Debug.Log("moveDirectionY : " + moveDirectionY);
-            transform.position = new Vector3(transform.position.x , transform.position.y - (moveDirectionY), transform.position.z);
+            GetComponent<CharacterController>().Move(new Vector3(0 , moveDirectionY * Time.deltaTime, 0));
         }
 	}
     void OnControllerColliderHit(ControllerColliderHit hit)

@@ -59,10 +59,10 @@ public class PlatformSupportAction : MonoBehaviour {
 		{
 			PlatformSupportData item = e.Value as PlatformSupportData;
 			
-			if(!item.t.gameObject.active)
+			if(item.t == null || !item.t.gameObject.active)
 			{
-				// Removing ends the enumeration, so the loop breaks. At most one inactive rider is
-				// dropped per frame.
+				// Removing ends the enumeration, so the loop breaks. At most one destroyed or inactive
+				// rider is dropped per frame.
 				onPlatform.Remove(item.t);
 				break;
 			}

@@ -49,7 +49,7 @@ public class PlatformerController : MonoBehaviour
 
     public virtual void UpdateSmoothedMovementDirection()
     {
-        float h = 0;
+        float h = Input.GetAxis("Horizontal");
 
         if (!canControl) h = 0;
         movement.isMoving = Mathf.Abs(h) > 0.1f;
@@ -99,7 +99,7 @@ public class PlatformerController : MonoBehaviour
 
     public virtual void ApplyGravity()
     {
-        bool flag = false;
+        bool flag = Input.GetButton("Jump");
 
         if (!canControl) flag = false;
 
@@ -159,7 +159,10 @@ public class PlatformerController : MonoBehaviour
     public virtual void Update()
     {
         UpdateSmoothedMovementDirection();
+        // A press is recorded here; ApplyJumping uses it within jump.timeout seconds.
+        if (Input.GetButtonDown("Jump") && canControl) jump.lastButtonTime = Time.time;
         ApplyGravity();
+        ApplyJumping();
         // Carries the character by the platform's movement since last frame before its own move.
         if (activePlatform != null)
         {

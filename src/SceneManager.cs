@@ -257,16 +257,16 @@ public class SceneManager : MonoBehaviour
 	
 	/// <summary>
 	/// Rebuilds the active list every frame from the enemies whose component is enabled. Entries
-	/// are read as Actor.
+	/// are the registered GameObjects; their Actor component is read.
 	/// </summary>
 	public virtual void Update()
 	{
 		m_activeEnemyArray.Clear();
 		for (int iterator = 0; iterator < m_enemyArray.length; iterator++)
 		{
-            Actor _enemy = m_enemyArray[iterator] as Actor;
+            GameObject _enemy = m_enemyArray[iterator] as GameObject;
 
-            if (_enemy.enabled)
+            if ((_enemy.GetComponent(typeof(Actor)) as Actor).enabled)
                 m_activeEnemyArray.Push(_enemy);
 		}
 	}

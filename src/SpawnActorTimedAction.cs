@@ -24,9 +24,9 @@ public class SpawnActorTimedAction : MonoActionBase {
 	// Update is called once per frame
 	void Update () 
 	{
-		// m_timeDelay must be above zero, because the else branch reads the list that only the
-		// spawn step creates.
-		if(m_timer>0)
+		// Until the spawn step creates the list (again after each Reset) the delay counts down; a
+		// zero delay spawns at once.
+		if(m_gameObjects == null)
 		{
 			m_timer -= Time.deltaTime;
 			if(m_timer<=0)
@@ -68,5 +68,6 @@ public class SpawnActorTimedAction : MonoActionBase {
 	public virtual void Reset()
 	{
 		m_timer = m_timeDelay;
+		m_gameObjects = null;
 	}
 }

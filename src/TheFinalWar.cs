@@ -150,7 +150,8 @@ public class TheFinalWar : AiActor
 				// firing again after the scene.
 				m_targetTrigger.GetComponent<CameraTargetAttributesModifier>().collider.enabled = false;
 				m_targetTrigger.transform.position = new Vector3(m_targetTrigger.transform.position.x,m_targetTrigger.transform.position.y,5000);
-				m_targetWall.collider.enabled = true;
+				if(m_targetWall)
+					m_targetWall.collider.enabled = true;
 				
 				// This removes only the component, not the GameObject. The code above this point
 				// still finishes the current step.

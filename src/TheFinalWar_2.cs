@@ -358,8 +358,7 @@ public class TheFinalWar_2 : AiActor
 				eye_Up.renderer.enabled = true;
 				eye_Down.renderer.enabled = true;
 				
-				// The lids move by Screen.height/400 per second. This is integer division, so
-				// screens under 400 px tall give zero speed.
+				// The lids move by Screen.height/400 per second.
 				distance1 = eye_Up.transform.position.y - eye_Down.transform.position.y;
 				
 				if(m_timecontrol >= 801 && m_timecontrol <= 1100){
@@ -370,8 +369,8 @@ public class TheFinalWar_2 : AiActor
 				// m_controlEye latches false once the lids meet, so the closing step never runs
 				// again.
 				if(!(distance1 <= m_bouzeSizeY) && m_controlEye == s){
-					eye_Up.transform.Translate((Vector3.down)*Time.deltaTime*(Screen.height/400));
-					eye_Down.transform.Translate((Vector3.up)*Time.deltaTime*(Screen.height/400));
+					eye_Up.transform.Translate((Vector3.down)*Time.deltaTime*(Screen.height/400f));
+					eye_Down.transform.Translate((Vector3.up)*Time.deltaTime*(Screen.height/400f));
 				}
 				if(!(distance1 > m_bouzeSizeY)){
 					Debug.Log("false");
@@ -379,8 +378,8 @@ public class TheFinalWar_2 : AiActor
 				}
 				
 				if(m_timecontrol >= 1800){
-					eye_Up.transform.Translate((Vector3.up)*Time.deltaTime*(Screen.height/400));
-					eye_Down.transform.Translate((Vector3.down)*Time.deltaTime*(Screen.height/400));
+					eye_Up.transform.Translate((Vector3.up)*Time.deltaTime*(Screen.height/400f));
+					eye_Down.transform.Translate((Vector3.down)*Time.deltaTime*(Screen.height/400f));
 				}
 				
 				
@@ -434,8 +433,8 @@ public class TheFinalWar_2 : AiActor
 				
 				if(!m_controlEye)
 				{
-					eye_Up.transform.Translate((Vector3.up)*Time.deltaTime*(Screen.height/300));
-					eye_Down.transform.Translate((Vector3.down)*Time.deltaTime*(Screen.height/300));
+					eye_Up.transform.Translate((Vector3.up)*Time.deltaTime*(Screen.height/300f));
+					eye_Down.transform.Translate((Vector3.down)*Time.deltaTime*(Screen.height/300f));
 				}
 			
 			}
@@ -455,9 +454,8 @@ public class TheFinalWar_2 : AiActor
 			}
 			
 			
-			// A new random value in 3–6 is drawn each step, so lines 3–6 open only on a step whose
-			// draw matches.
-			if(m_showWindow_Awake>0&&m_showWindow_Awake==UnityEngine.Random.Range(3,7))
+			// Lines 3–6 belong to the hero's window.
+			if(m_showWindow_Awake>0&&m_showWindow_Awake>=3&&m_showWindow_Awake<7)
 			{
 				windowshow_Awake = true;
 				windowshow_Awake_Shifu = false;

@@ -113,7 +113,7 @@ public class PointArray
     public virtual int RelativeToAbsoluteIndex(int relInx)
     {
         // Negative indices count back from the newest: -1 is the tail.
-        return relInx < 0 ? this.tail + relInx + 1 : (this.head + relInx) % this.arr.Length;
+        return relInx < 0 ? (this.tail + relInx + 1 + this.arr.Length) % this.arr.Length : (this.head + relInx) % this.arr.Length;
     }
     
     /// <summary>

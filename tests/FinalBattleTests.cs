@@ -85,6 +85,8 @@ namespace Tests
 			foreach (string s in order)
 				Assert.True((at = output.IndexOf(s, at + 1)) > 0, s);
 			Assert.True(output.LastIndexOf("\nfalse") < output.IndexOf(" Go, and begin from the first road. "), "open again");
+			// On a screen under 400 px tall they shut too.
+			Assert.Contains("\nfalse", new PlayerRun().Run("--screen 640x360 --scene Level_6_3", Seq(ToBoss, Repeat(25, "frames 50"))));
 			// The old level, the boss and the HUD are gone; the hero lies on the grounds, then is sent back to Idle.
 			string last = w.Last();
 			Assert.False(Line(last, "Boss_Level_6").Success);

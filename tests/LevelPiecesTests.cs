@@ -47,6 +47,13 @@ namespace Tests
 			// Gravity was off on the lift: off it he comes down over frames onto the upper platform, not at once.
 			List<float[]> off = w.Skip(3).Select(x => At(x, "Kato(Clone)")).Where(h => h[0] < -5.5f).ToList();
 			Assert.True(off[0][1] > 4.5f && off[1][1] > 4.5f && off.Last()[1] == 4, string.Join(" ", off.Select(h => h[1])));
+
+			// The crate is a platformer character: the Horizontal axis walks it along the lift, Jump throws it up.
+			w = Worlds(new PlayerRun().Run("--scene Level_1_1", "frames 60", "world", "axis Horizontal 1", "frames 10", "world",
+				"axis Horizontal 0", "press Jump", "frames 5", "world"));
+			float[] ride = At(w[0], "LiftCrate"), walked = At(w[1], "LiftCrate"), jumped = At(w[2], "LiftCrate");
+			Assert.True(walked[0] - At(w[1], "Lift")[0] > ride[0] - At(w[0], "Lift")[0] + 0.15f, "walked " + walked[0]);
+			Assert.True(jumped[1] - At(w[2], "Lift")[1] > 0.8f, "jumped " + jumped[1]);
 		}
 
 		[Fact]
@@ -61,6 +68,8 @@ namespace Tests
 			Assert.Equal(new[] { 76, 9.6f }, At(w[0], "FallingStone"));
 			Assert.Equal(new[] { 76, 7.6f }, At(w[1], "FallingStone"));
 			Assert.Equal(new[] { 76, 0.1f }, At(w[1], "StoneShadow"));
+			// Landed, it rests on the floor.
+			Assert.Equal(new[] { 76, 0f }, At(w[3], "FallingStone"));
 			// The hero's shadow stays under him on the floor while he jumps.
 			float[] hero = At(w[1], "Kato(Clone)");
 			Assert.True(hero[1] > 1);

@@ -64,9 +64,8 @@ namespace Player
 			gateA.m_effectiveTag = "Player";
 			gateA.m_objs = new[] { orc, orcWatch };
 
-			// Room B: a health pot dropped once at the ladder's top, the ambush, and spikes that hurt whoever walks in them.
+			// Room B: a health pot dropped once at the ladder's top (no delay), the ambush, and spikes that hurt whoever walks in them.
 			SpawnActorTimedAction potDrop = Obj("PotDrop").AddComponent<SpawnActorTimedAction>();
-			potDrop.m_timeDelay = 1;
 			potDrop.m_respawnWhenAllDead = false;
 			potDrop.m_spawnActorList = new[] { Spawn(EGamePool.HealthPot, new Vector3(11, 4.5f, 0)) };
 			Box("Spikes", new Vector3(15.75f, 4.25f, 0), new Vector3(1.5f, 0.5f, 2), true, "DeathTrigger");

@@ -73,6 +73,9 @@ namespace Player
 
 			// A stone falling with its shadow on the ground.
 			GameObject stone = Obj("FallingStone", new Vector3(76, 10, 0));
+			CharacterController stoneBody = stone.AddComponent<CharacterController>();
+			stoneBody.center = new Vector3(0, 0.5f, 0);
+			stoneBody.height = 1;
 			stone.AddComponent<MoveActor>();
 			GameObject stoneShadow = Obj("StoneShadow");
 			stoneShadow.AddComponent<MeshRenderer>();

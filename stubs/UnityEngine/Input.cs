@@ -84,6 +84,7 @@ namespace UnityEngine
 		public static bool GetKey(KeyCode key) { return s_held.Contains(key); }
 		public static bool GetKeyDown(KeyCode key) { return s_down.Contains(key); }
 		public static bool GetButtonDown(string name) { return s_buttons.Contains(name); }
+		public static bool GetButton(string name) { return s_buttons.Contains(name); }
 		public static float GetAxis(string name) { float v; return s_axes.TryGetValue(name, out v) ? v : 0f; }
 		public static bool GetMouseButton(int button) { return s_mouse[button]; }
 		public static bool anyKey { get { return s_held.Count > 0 || s_buttons.Count > 0 || s_mouse[0] || s_mouse[1]; } }
