@@ -71,7 +71,8 @@ public class GamePoolManager  : MonoBehaviour{
 		
 		public virtual void  OnDestroy (){
 				// After this, GetInstance logs an error and returns null until another manager
-				// wakes.
-				m_instance = null;
+				// wakes. A duplicate that Awake rejected leaves the first manager in place.
+				if (m_instance == this)
+						m_instance = null;
 		}
 }

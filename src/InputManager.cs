@@ -135,9 +135,9 @@ public class InputManager : InputBase
 
     public virtual void OnDestroy()
     {
-        // Any instance being destroyed clears the static reference, even if it was a duplicate
-        // rejected in Awake.
-        m_instance = null;
+        // Only the instance Awake took clears the static reference, not a duplicate it rejected.
+        if (m_instance == this)
+            m_instance = null;
     }
 
     public virtual void Start()
@@ -697,7 +697,7 @@ public class InputManager : InputBase
     {
         int inputType = 0;
         
-		if (Input.GetKey(KeyCode.K) || Input.GetButtonDown(EInputStringName.Jump.ToString()))
+		if (Input.GetKeyDown(KeyCode.K) || Input.GetButtonDown(EInputStringName.Jump.ToString()))
 		{
 			inputType = (int)ETouchEnum.TouchDoubleTap;
 		}
@@ -767,8 +767,8 @@ public class InputManager : InputBase
     {
         int inputType = 0;
 
-        // When climbing up or down, the attack button sends the climb action and then also falls
-        // through to a normal attack in the block below it.
+        // When climbing up or down, the attack button sends the climb action instead of a normal
+        // attack.
         if (m_attackButton.IsFingerJustDown()) {
 
             if (IsTriggerClimbUp()) {
@@ -796,7 +796,7 @@ public class InputManager : InputBase
                 for (int i = 0; i < m_registers.length; ++i)
                     (m_registers[i] as ControllableActor).ApplyInput(inputInfo);
             }
-
+            else
             {
                 inputType = (int)ETouchEnum.TouchSwipeRight;
                 InputInfo inputInfo = new InputInfo();
@@ -847,8 +847,10 @@ public class InputManager : InputBase
     public virtual void Update()
     {
         m_asdasdasda++;
-        // Keyboard input is read every frame in all modes. On desktop without a gamepad it runs a
-        // second time below, so GetKey-based actions such as K can dispatch twice in one frame.
+        // The UI delay runs down once a frame, however often GetInputCount is called.
+        if (m_touchInputUiDelayTimer > 0)
+            m_touchInputUiDelayTimer -= Time.deltaTime;
+        // Keyboard input is read once every frame in all modes.
         UpdateKeyInput();
         if (GameOptionsManager.Singleton().IsUseGamePad())
         {
@@ -863,11 +865,7 @@ public class InputManager : InputBase
                 ClearInput();
             }
 
-            if (!IsOnIPhone())
-            {
-                UpdateKeyInput();
-            }
-            else
+            if (IsOnIPhone())
             {
                 UpdateTouchInput();
             }
@@ -888,9 +886,6 @@ public class InputManager : InputBase
         {
             if (IsOnIPhone())
             {
-                if (m_touchInputUiDelayTimer > 0)
-                    m_touchInputUiDelayTimer -= Time.deltaTime;
-
                 return m_touchInputUiDelayTimer > 0 ? 0 : Input.touchCount;
             }
             else

@@ -107,6 +107,13 @@ namespace Tests
 			Assert.True(hero[4].state == "Idle" && hero[4].stamina == 100);
 			Assert.True(hero[5].state == "Idle", "heavy attack is locked on a fresh game");
 
+			// With the gamepad option off, one J press is one attack, not a combo of two.
+			PlayerRun off = new PlayerRun();
+			File.WriteAllText(Path.Combine(off.DataFolder, "PlayerPrefs.txt"), "m_enableSliceBlade\tbool\tFalse\n");
+			output = off.Run("--scene Level_1_1", Seq("frames 2", Press("J"), Repeat(6, "frames 5", "world")));
+			Assert.Contains("Attack1 Hitbox", output);
+			Assert.DoesNotContain("Attack2 Hitbox", output);
+
 			PlayerRun saved = new PlayerRun();
 			WriteSave(saved);
 			output = saved.Run("--scene Level_1_1", Seq("frames 2", Press("I"), "frames 8", "world", "frames 40", Press("U"), "frames 8", "world",
