@@ -81,6 +81,8 @@ public class GameManager
             m_gameData[i].SetActor(m_actorName[i]);
             m_gameData[i].Load();
         }
+        // The next GetDifficulty reads the loaded difficulty, not one cached before the load.
+        m_gameDifficulty = -1;
         return true;
 	}
 	

@@ -44,7 +44,7 @@ public class GameOptionsManager
 				ms_language = (int)ELanguage.English;
 		            break;
 			case SystemLanguage.Chinese:
-				ms_language = (int)ELanguage.English;
+				ms_language = (int)ELanguage.Chinese;
 		            break;
 			default:
 				    ms_language = (int)ELanguage.English;

@@ -65,6 +65,15 @@ namespace Tests
 			manager.Reset();
 			manager.CheckFirstRunGame();
 			Assert.True(manager.IsFirstTimeRunGame());
+
+			// A difficulty held from before Load gives way to the one Load reads.
+			manager.SetPlayerCount(1);
+			manager.SetActor("Kato", 0);
+			manager.SetDifficulty(EGameDifficulty.Normal);
+			PreviewLabs.PlayerPrefs.SetInt("Katom_difficulty", (int)EGameDifficulty.Hard);
+			manager.Load();
+			Assert.Equal(EGameDifficulty.Hard, manager.GetDifficulty());
+			manager.SetDifficulty(EGameDifficulty.Normal);
 		}
 
 		[Fact]
@@ -84,6 +93,14 @@ namespace Tests
 			Assert.False(options.IsBgmEnabled());
 			Assert.True(options.IsSoundEnabled());
 			Assert.True(options.IsSliceBladeEnabled());
+
+			// The language comes from the system language when the options are first built.
+			System.Reflection.FieldInfo instance = typeof(GameOptionsManager).GetField("m_instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+			instance.SetValue(null, null);
+			UnityEngine.Application.systemLanguage = UnityEngine.SystemLanguage.Chinese;
+			Assert.Equal(ELanguage.Chinese, GameOptionsManager.Singleton().GetLanguage());
+			UnityEngine.Application.systemLanguage = UnityEngine.SystemLanguage.English;
+			instance.SetValue(null, null);
 		}
 	}
 }
