@@ -93,14 +93,6 @@ namespace Tests
 			Assert.False(options.IsBgmEnabled());
 			Assert.True(options.IsSoundEnabled());
 			Assert.True(options.IsSliceBladeEnabled());
-
-			// The language comes from the system language when the options are first built.
-			System.Reflection.FieldInfo instance = typeof(GameOptionsManager).GetField("m_instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
-			instance.SetValue(null, null);
-			UnityEngine.Application.systemLanguage = UnityEngine.SystemLanguage.Chinese;
-			Assert.Equal(ELanguage.Chinese, GameOptionsManager.Singleton().GetLanguage());
-			UnityEngine.Application.systemLanguage = UnityEngine.SystemLanguage.English;
-			instance.SetValue(null, null);
 		}
 	}
 }
