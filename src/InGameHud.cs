@@ -362,15 +362,16 @@ public class InGameHud : Page
 // Renderer Butten CD Mask
 	public virtual void OnCoolDownMask(Vector2 pos, float totalTime, float[] timeList, int index)
 	{
-		// The timer list is counted down here in the draw call, so cooldowns only advance while
-		// this mask is drawn.
+		// The timer list is counted down here in the draw call, once a frame (the repaint event), so
+		// cooldowns only advance while this mask is drawn.
 		if(timeList[index] <= 0) // <= CoolDown is over
 			return; // <= return
 		// A skill with zero total cooldown would divide by zero, so it draws no mask.
 		if(totalTime <= 0) // <= nonsupport totaltime == 0
 			return; // <= return
 			
-		timeList[index] -= Time.deltaTime; // <= Continuous CoolDown
+		if(Event.current.type == EventType.Repaint)
+			timeList[index] -= Time.deltaTime; // <= Continuous CoolDown
 		// The mask height shrinks from the full texture height to zero as the remaining time runs
 		// out.
 		var scale = Mathf.Lerp(0, m_coolDownMaskTexture.height, timeList[index] / totalTime);
@@ -446,7 +447,7 @@ public class InGameHud : Page
 		if( GUI.Button(
 		               GetRect(m_pauseButtonInfo, m_customSkin),
 				       string.Empty,
-					   m_customSkin.customStyles[m_pauseButtonInfo.customStyleIndex]) || m_joyStickPause && (m_controlSkillActive == null || m_controlSkillActive != null && TheFinalWar.idle == false ) )
+					   m_customSkin.customStyles[m_pauseButtonInfo.customStyleIndex]) || m_joyStickPause && !SceneManager.Singleton().IsGamePaused() && (m_controlSkillActive == null || m_controlSkillActive != null && TheFinalWar.idle == false ) )
 					   // <= Condition: Mouse Click --> Swith Pause Scene UI
 			{
 				// Pausing also opens the ad window, and both back paths close it again.
@@ -466,7 +467,7 @@ public class InGameHud : Page
 							m_customSkin.customStyles[m_itemButtonInfo.customStyleIndex].normal.background.width,
 							m_customSkin.customStyles[m_itemButtonInfo.customStyleIndex].normal.background.height),
 							 		"x "+ GetActor().GetHealthPot(), 
-							 		m_customSkin.customStyles[m_itemButtonInfo.customStyleIndex]) || m_joyStickHealthPot) 	// <= Condition: The Mouse Click -->Use UpHp
+							 		m_customSkin.customStyles[m_itemButtonInfo.customStyleIndex]) || m_joyStickHealthPot && GUI.enabled && Event.current.type == EventType.Repaint) 	// <= Condition: The Mouse Click -->Use UpHp
 		GetActor().UseHealthPot();
 		
 	}
@@ -557,7 +558,7 @@ public class InGameHud : Page
 		    pointUp = true;
 		    currentHitsCombo = m_lastHitsCombo;
 		}
-		if(pointUp)
+		if(pointUp && Event.current.type == EventType.Repaint)
 		{
 		    time++;
 		    if(time < 42)
@@ -591,7 +592,8 @@ public class InGameHud : Page
 	    // by default.
 	    if(m_levelNameDisplayTimer <= m_levelNameDisplayTime)
 	    {
-	    	m_levelNameDisplayTimer += Time.deltaTime;
+	    	if(Event.current.type == EventType.Repaint)
+	    		m_levelNameDisplayTimer += Time.deltaTime;
 		    PageText(m_levelNameInfo);
 		    PageText(m_levelDifficultyInfo, 
 			m_levelDifficutyTexts[(int)GameOptionsManager.Singleton().GetLanguage()]
@@ -603,14 +605,16 @@ public class InGameHud : Page
 	{
 		if(m_goHudDisplayTimer <= m_goHudDisplayTime)
 		{
-			m_goHudDisplayTimer += Time.deltaTime;
+			if(Event.current.type == EventType.Repaint)
+				m_goHudDisplayTimer += Time.deltaTime;
 			// A negative timer is the hidden half of the flicker: the text shows for 0.15 s, hides
 			// for 0.15 s, and repeats for about 12 s.
 			if(m_goHudFlickeringDeltaTimer >= 0)
 			{
 				if(m_goHudFlickeringDeltaTimer <= m_goHudFlickeringDeltaTime)
 				{
-					m_goHudFlickeringDeltaTimer += Time.deltaTime;
+					if(Event.current.type == EventType.Repaint)
+						m_goHudFlickeringDeltaTimer += Time.deltaTime;
 					PageText(m_goHudInfo);
 				}
 				else
@@ -620,7 +624,7 @@ public class InGameHud : Page
 					m_goHudFlickeringDeltaTimer = -m_goHudFlickeringDeltaTime;
 				}
 			}
-			else
+			else if(Event.current.type == EventType.Repaint)
 			{
 				m_goHudFlickeringDeltaTimer += Time.deltaTime;
 			}
@@ -754,7 +758,7 @@ public class InGameHud : Page
       	}
       	
       	// PRESS ESC
-		if(Input.GetKey(KeyCode.Escape))
+		if(Input.GetKeyDown(KeyCode.Escape) && !SceneManager.Singleton().IsGamePaused())
 		{
 			SceneManager.Singleton().StopGame(true); // <= Pause Scene
 			AudioManager.Singleton().PlayButtonAudio(); // <= Play Sound Effect

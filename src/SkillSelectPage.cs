@@ -290,12 +290,12 @@ public class SkillSelectPage : Page {
 				t = GetActiveSkillTexture(GetActor().GetActiveSkillList()[i]);
                 // Skill identity is compared later by substrings of these texture strings. This
                 // depends on the texture naming, and Substring throws if a name is too short.
-                textName = GetActiveSkillTexture(GetActor().GetActiveSkillList()[i]).ToString();
-
-				names.Add(textName);
+                if (t != null)
+                    names.Add(t.ToString());
 				if (t != null && GUI.Button(new Rect(m_activeSkillPosList[i].x, m_activeSkillPosList[i].y, t.width, t.height), t))
 				{
 					GetActor().SetActiveSkill(i,ESkillType.Invalid);
+					m_joyStickTexName = string.Empty;
 					AudioManager.Singleton().PlayButtonAudio();
 				}
             }
@@ -332,15 +332,17 @@ public class SkillSelectPage : Page {
 					                              ,datas[i].skillType);
 					    AudioManager.Singleton().PlayButtonAudio();
 				    }
-                    GUI.Label(new Rect(m_skillPosList[m_joyStickNum].x, m_skillPosList[m_joyStickNum].y,
-                                    t.width, t.height), m_fingerIcon);
+                    if (t != null)
+                        GUI.Label(new Rect(m_skillPosList[m_joyStickNum].x, m_skillPosList[m_joyStickNum].y,
+                                        t.width, t.height), m_fingerIcon);
 
                    n = GetNormalSkillTexture(datas[m_textNum2].skillType);
                 
 
-                m_joyStickTexOldName = n.ToString();
+                // A cursor skill without a texture has no name, so it matches no active slot.
+                m_joyStickTexOldName = n != null ? n.ToString() : null;
 
-                for (int j = 0; j < names.Count; j++)
+                for (int j = 0; m_joyStickTexOldName != null && j < names.Count; j++)
                 {
                     textName = names[j];
                     // If the cursor's skill already sits in an active slot, n is set to null. That
@@ -355,7 +357,7 @@ public class SkillSelectPage : Page {
 
                  if (m_joyStickButtonDown)
                 {
-                    if (n != null && m_joyStickIndex < 1 && m_joyStickTexName != m_joyStickTexOldName)
+                    if (n != null && m_joyStickIndex < 1 && m_joyStickTexName != m_joyStickTexOldName && datas[m_textNum2].chooseable && !datas[m_textNum2].IsLocked())
                     {
                         m_joyStickTexName = n.ToString();
                         if (index1 >= 0)
@@ -375,7 +377,7 @@ public class SkillSelectPage : Page {
 		}
 		
             bool flag1 = false;
-            for (int i = 0; i < GetActor().GetActiveSkillList().Count + 1 && i < m_activeSkillPosList.Length; i++)
+            for (int i = 0; m_joyStickTexOldName != null && i < GetActor().GetActiveSkillList().Count + 1 && i < m_activeSkillPosList.Length; i++)
 			{
                 if (GetActor().GetActiveSkillList()[i] != ESkillType.Invalid)
                 {

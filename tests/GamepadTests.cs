@@ -106,13 +106,18 @@ namespace Tests
 			Assert.Contains("Label \"empty slot\" (362, 180, 100, 100)", s[1]);
 			Assert.Contains("Label \"finger icon\" (462, 400, 100, 100)", s[2]);
 			Assert.Contains("Button \"ActiveBattleFury\" (362, 180, 100, 100)", s[3]);
+			// A locked skill under the cursor is not added.
+			p = new PlayerRun();
+			UpgradeTests.WriteSave(p, 0, "Katom_property10_Level\tint\t-1\n");
+			Assert.DoesNotContain("ActiveBattleFury", p.Run(Android + "--scene UpgradeChooseSkill", "frames 2", "press Jump",
+				"axis JoystickX 1", "frames 13", "axis JoystickX 0", "press Fire1", "frames 1", "screen"));
 
 			// Level HUD: Fire1 attacks and HealthPot refills, Next and Back cast the two skills, Pause with
 			// the stick left and Fire1 resumes, right and Fire1 goes to the main menu.
 			p = new PlayerRun();
 			UpgradeTests.WriteSave(p, 0);
 			string output = p.Run(Android + "--scene Level_1_1", "frames 2", "press Fire1", "frames 5", "world", "press HealthPot", "frames 1", "world", "screen",
-				"frames 30", "press Next", "frames 45", "press Back", "frames 2", "screen", "press Pause", "frames 1", "screen",
+				"frames 30", "press Next", "frames 45", "press Back", "frames 2", "screen", "frames 40", "press Fire1", "press Pause", "press HealthPot", "frames 4", "screen", "world",
 				"axis JoystickX -1", "frames 1", "axis JoystickX 0", "press Fire1", "frames 2", "screen",
 				"press Pause", "axis JoystickX 1", "frames 1", "axis JoystickX 0", "press Fire1", "frames 2");
 			s = output.Split("Texture \"hp bar\"");
@@ -122,6 +127,9 @@ namespace Tests
 			Assert.Contains("Texture \"cooldown mask\" (920, 600", s[2]);
 			Assert.Contains("Label \"pause title\"", s[3]);
 			Assert.Contains("Texture \"finger\" (362, 437, 80, 50)", s[3]);
+			// Paused by Pause, the click is not started again every frame and HealthPot uses no pot.
+			Assert.DoesNotContain("click at 0.00", s[3]);
+			Assert.Contains("Button \"x 2\" (20, 650, 96, 64) disabled", s[3]);
 			Assert.DoesNotContain("Label \"pause title\"", s[4]);
 			Assert.Contains("Level loaded: MainMenu", s[4]);
 

@@ -196,12 +196,14 @@ namespace Tests
 		{
 			PlayerRun p = new PlayerRun();
 			string output = p.Run("--scene Level_1_1", "frames 2", "click \"pause button\"", "key D", "frames 20", "world", "screen",
-				"click \"Back\"", "frames 10", "world", "release D", "key Escape", "frames 1", "release Escape", "frames 3", "screen", "click \"Main Menu\"", "frames 2");
+				"click \"Back\"", "frames 10", "world", "release D", "key Escape", "frames 5", "world", "release Escape", "frames 3", "screen", "click \"Main Menu\"", "frames 2");
 			List<Hero> hero = Heroes(output);
 			Assert.True(hero[0].x == 0 && hero[0].state == "Idle");
 			Assert.Contains("Button \"pause button\" (950, 80, 64, 64) disabled", output);
 			Assert.Contains("Label \"ad logo 1\"", output);
 			Assert.True(hero[1].x > 1 && hero[1].state == "Run");
+			// Escape held for five frames pauses once: its click is not started again every frame.
+			Assert.DoesNotContain("click at 0.00", output.Substring(output.LastIndexOf("AudioManager")));
 			Assert.Contains("Level loaded: MainMenu", output);
 			Assert.Contains("Katom_level\tstring\tLevel_1_1", p.Prefs);
 		}

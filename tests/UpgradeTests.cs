@@ -119,6 +119,17 @@ namespace Tests
 			Assert.Contains("Level loaded: UpgradeShop", output);
 			Assert.Contains("Katom_activeSkill0\tint\t6", p.Prefs);
 			Assert.Contains("Level loaded: Upgrade", p.Run("--scene UpgradeChooseSkill", "frames 2", "click Continue", "frames 2"));
+
+			// Battle Cry (active, pickable and under the gamepad cursor) without textures: the page still draws.
+			Engine.Reset();
+			WriteSave(p, 0);
+			Application.persistentDataPath = p.DataFolder;
+			Player.Scenes.RegisterAll();
+			Engine.LoadLevelNow("UpgradeChooseSkill");
+			SkillSelectPage page = GameObject.Find("SkillSelectPage").GetComponent<SkillSelectPage>();
+			page.m_skillTypeTextures = page.m_skillTypeTextures.Skip(1).ToArray();
+			Engine.Step();
+			Assert.Contains(GUI.lastFrame, d => d.caption == "Continue");
 		}
 
 		[Fact]

@@ -45,7 +45,7 @@ namespace UnityEngine
 		/// <summary>Clears every object, scene and queue: a fresh engine (tests run several games in one process).</summary>
 		public static void Reset()
 		{
-			foreach (GameObject go in s_objects.ToArray()) go.m_destroyed = true;
+			foreach (GameObject go in s_objects.ToArray()) { go.m_destroyed = true; foreach (Component c in go.m_components) c.m_destroyed = true; }
 			s_objects.Clear(); s_pending.Clear(); s_destroyQueue.Clear(); s_coroutines.Clear();
 			s_scenes.Clear(); s_sceneOrder.Clear();
 			s_pendingLevel = null; s_deferDepth = 0; quitRequested = false; frameCount = 0;

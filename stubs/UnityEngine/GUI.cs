@@ -80,6 +80,14 @@ namespace UnityEngine
 		}
 	}
 
+	public enum EventType { Repaint }
+	/// <summary>The GUI event OnGUI runs for. The stand-in calls OnGUI once a frame, as its repaint.</summary>
+	public class Event
+	{
+		public static Event current = new Event();
+		public EventType type = EventType.Repaint;
+	}
+
 	public static class GUIUtility
 	{
 		public static int hotControl;
