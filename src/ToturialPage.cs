@@ -49,6 +49,7 @@ public class Toturial : Page {
 	
 	bool m_turnLeft;
 	bool m_turnRight;
+	bool m_touchTurned;
 	bool m_JoyStickShopPageBack;
 	bool m_joyStrickPageNext;
 	public ButtenPressTime m_buttenPressTime;
@@ -125,14 +126,17 @@ public class Toturial : Page {
 			return;
 		}
 		Touch touch = Input.touches[0];
+		if (touch.phase == TouchPhase.Began)
+			m_touchTurned = false;
 		if (!IsInValidBoundary(new Vector2(touch.position.x, Screen.height - touch.position.y)))
 		{
 			return;
 		}
 		// A swipe is ignored while the strip is still moving, so one drag advances only one slide.
 		// A drag to the right goes back a slide; any other drag goes forward.
-		if (touch.phase == TouchPhase.Moved && m_targetStartPosition == m_currentStartPosition)
+		if (touch.phase == TouchPhase.Moved && !m_touchTurned && m_targetStartPosition == m_currentStartPosition)
 		{
+			m_touchTurned = true;
 			if (touch.deltaPosition.x >= 0)
 			{
 				ChangeTutorial(-1);
@@ -309,19 +313,19 @@ public class Toturial : Page {
 			                         m_currentStartPosition.y+i*m_toturialsOffset.y,
 			                         m_toturials[i].m_texture.width*UiManager.Singleton().GetScreenSizeFactor().x, 
 			                         m_toturials[i].m_texture.height*UiManager.Singleton().GetScreenSizeFactor().y),m_toturials[i].m_texture);
-			OnToturialTexts(m_toturials[i].m_texts);
+			OnToturialTexts(m_toturials[i].m_texts, m_currentStartPosition + i*m_toturialsOffset);
 		}
 		GUI.EndGroup();
 	}
 
-	public virtual void OnToturialTexts(HudInfo[] texts)
+	public virtual void OnToturialTexts(HudInfo[] texts, Vector2 slidePosition)
 	{
 		// Texts are drawn black. The color is restored to white afterward so later GUI drawing is
 		// not tinted.
 		GUI.color = Color.black;
 		for (int i = 0; i < texts.Length; i++)
 		{
-			PageText(texts[i], m_currentStartPosition + texts[i].position);
+			PageText(texts[i], slidePosition + texts[i].position);
 
 		}
 		GUI.color = Color.white;

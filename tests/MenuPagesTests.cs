@@ -64,6 +64,7 @@ namespace Tests
 			Assert.Contains("Texture \"slide 1\" (112, 100, 800, 500)", screens[1]);
 			Assert.DoesNotContain("\"Left\"", screens[1]);
 			Assert.Contains("Texture \"slide 2\" (112, 100, 800, 500)", screens[2]);
+			Assert.Contains("Label \"slide 2 tip\" (132, 120, 0, 0)", screens[2]);
 			Assert.Contains("Button \"Left\"", screens[2]);
 			Assert.DoesNotContain("\"Continue\"", screens[2]);
 			Assert.Contains("Texture \"slide 3\" (112, 100, 800, 500)", screens[3]);

@@ -74,7 +74,7 @@ namespace Player
 
 		static ToturialInfo Slide(string name)
 		{
-			return new ToturialInfo { m_texture = Tex(name, 800, 500), m_texts = new HudInfo[0] };
+			return new ToturialInfo { m_texture = Tex(name, 800, 500), m_texts = new[] { Hud(name + " tip", 20, 20) } };
 		}
 	}
 }
