@@ -67,6 +67,7 @@ public class UpadateGame : MonoBehaviour {
             {
 				promptLabel.m_label_show = true;
 				Debug.Log("2222");
+				return true;
             }
 			else
 				Debug.Log("111");
@@ -85,8 +86,7 @@ public class UpadateGame : MonoBehaviour {
 		{
 			GUI.Label(new Rect(Screen.width/promptLabel.m_label_PositionX, Screen.height/promptLabel.m_label_PositionY, Screen.width/promptLabel.m_label_BoundsX, Screen.height/promptLabel.m_label_BoundsY), promptLabel.m_label_String , promptLStyle);
 			
-			// The button height divides Screen.width, not Screen.height.
-			if(GUI.Button(new Rect(Screen.width/promptButton.m_button_PositionX, Screen.height/promptButton.m_button_PositionY, Screen.width/promptButton.m_button_BoundsX, Screen.width/promptButton.m_button_BoundsY),
+			if(GUI.Button(new Rect(Screen.width/promptButton.m_button_PositionX, Screen.height/promptButton.m_button_PositionY, Screen.width/promptButton.m_button_BoundsX, Screen.height/promptButton.m_button_BoundsY),
 			promptButton.m_button_String[0],promptButton.m_button_Style))
 			
 				Application.OpenURL(UpadateUrl);
