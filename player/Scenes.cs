@@ -79,6 +79,14 @@ namespace Player
 			go.transform.position = position;
 			return go;
 		}
+		/// <summary>A CharacterController body of that height standing on the object's pivot (radius 0.5).</summary>
+		public static CharacterController StandingBody(GameObject go, float height)
+		{
+			CharacterController body = go.AddComponent<CharacterController>();
+			body.center = new Vector3(0, height / 2, 0);
+			body.height = height;
+			return body;
+		}
 		/// <summary>A blank placeholder texture.</summary>
 		public static Texture2D Tex(string name, int width = 64, int height = 32)
 		{

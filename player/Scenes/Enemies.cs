@@ -130,10 +130,7 @@ namespace Player
 		{
 			GameObject root = Engine.MakeAsset(new GameObject(name));
 			root.layer = EnemyLayer;
-			CharacterController controller = root.AddComponent<CharacterController>();
-			controller.center = new Vector3(0, 1, 0);
-			controller.height = 2;
-			controller.radius = 0.5f;
+			StandingBody(root, 2);
 			root.AddComponent<ActorPhysics>();
 			BoxCollider detection = root.AddComponent<BoxCollider>();
 			detection.isTrigger = true;

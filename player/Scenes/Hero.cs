@@ -81,10 +81,7 @@ namespace Player
 			GameObject root = Engine.MakeAsset(new GameObject("Kato"));
 			root.tag = "Player";
 			root.layer = HeroLayer;
-			CharacterController controller = root.AddComponent<CharacterController>();
-			controller.center = new Vector3(0, 1, 0);
-			controller.height = 2;
-			controller.radius = 0.5f;
+			CharacterController controller = StandingBody(root, 2);
 			root.AddComponent<ActorPhysics>();
 			root.AddComponent<CameraTargetAttributes>();
 			root.AddComponent<CameraTargetAttributesTrigger>();

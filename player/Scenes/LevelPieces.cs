@@ -35,9 +35,7 @@ namespace Player
 			move.speed = 0.125f;
 			lift.AddComponent<PlatformSupportAction>();
 			GameObject crate = Obj("LiftCrate");
-			CharacterController crateBody = crate.AddComponent<CharacterController>();
-			crateBody.center = new Vector3(0, 0.5f, 0);
-			crateBody.height = 1;
+			StandingBody(crate, 1);
 			crate.AddComponent<PlatformerController>().spawnPoint = Obj("LiftCrateSpawn", new Vector3(-2, 7.2f, 0)).transform;
 
 			// The blade trail: two swords facing the camera and a finger particle, pooled.
@@ -73,9 +71,7 @@ namespace Player
 
 			// A stone falling with its shadow on the ground.
 			GameObject stone = Obj("FallingStone", new Vector3(76, 10, 0));
-			CharacterController stoneBody = stone.AddComponent<CharacterController>();
-			stoneBody.center = new Vector3(0, 0.5f, 0);
-			stoneBody.height = 1;
+			StandingBody(stone, 1);
 			stone.AddComponent<MoveActor>();
 			GameObject stoneShadow = Obj("StoneShadow");
 			stoneShadow.AddComponent<MeshRenderer>();
