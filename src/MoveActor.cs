@@ -4,6 +4,7 @@ public class MoveActor : MonoBehaviour {
 
     public float Gravity = 9.8f;
     private float moveDirectionY;
+    private CharacterController controller;
 
 	// Use this for initialization
 	void Start () {
@@ -12,6 +13,7 @@ public class MoveActor : MonoBehaviour {
 	}
     private void Awake()
     {
+        controller = GetComponent<CharacterController>();
     }
 
 	// Update is called once per frame
@@ -21,12 +23,12 @@ public class MoveActor : MonoBehaviour {
         {
             // Falls at Gravity units per second while moveDirectionY stays positive; moved by the
             // controller, so that landing on a floor sends OnControllerColliderHit.
-            GetComponent<CharacterController>().Move(new Vector3(0, -(Gravity * Time.deltaTime), 0));
+            controller.Move(new Vector3(0, -(Gravity * Time.deltaTime), 0));
         }
         else
         {
             Debug.Log("moveDirectionY : " + moveDirectionY);
-            GetComponent<CharacterController>().Move(new Vector3(0 , moveDirectionY * Time.deltaTime, 0));
+            controller.Move(new Vector3(0 , moveDirectionY * Time.deltaTime, 0));
         }
 	}
     void OnControllerColliderHit(ControllerColliderHit hit)

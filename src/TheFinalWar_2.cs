@@ -455,7 +455,7 @@ public class TheFinalWar_2 : AiActor
 			
 			
 			// Lines 3–6 belong to the hero's window.
-			if(m_showWindow_Awake>0&&m_showWindow_Awake>=3&&m_showWindow_Awake<7)
+			if(m_showWindow_Awake>=3&&m_showWindow_Awake<7)
 			{
 				windowshow_Awake = true;
 				windowshow_Awake_Shifu = false;
