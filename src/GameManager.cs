@@ -15,6 +15,7 @@ public class GameManager
 	private String[] m_actorName;
 	private int[] m_actorController;
 	private int m_gameDifficulty;
+	private bool m_difficultySet;
     private bool m_isFirstTimeRunGame;
     private float m_oriTimeScale;
 	
@@ -81,8 +82,10 @@ public class GameManager
             m_gameData[i].SetActor(m_actorName[i]);
             m_gameData[i].Load();
         }
-        // The next GetDifficulty reads the loaded difficulty, not one cached before the load.
-        m_gameDifficulty = -1;
+        // A difficulty set through SetDifficulty stands; one GetDifficulty only cached gives way to
+        // the loaded one.
+        if (!m_difficultySet)
+            m_gameDifficulty = -1;
         return true;
 	}
 	
@@ -162,6 +165,7 @@ public class GameManager
     public void SetDifficulty(EGameDifficulty difficulty)
     {
         m_gameDifficulty = Mathf.Min((int)difficulty, (int)EGameDifficulty.Count - 1);
+        m_difficultySet = true;
         // Stored in the main actor's GameData so it is saved with that actor.
         m_gameData[GetMainActorId()].m_difficulty = m_gameDifficulty;
     }

@@ -23,6 +23,11 @@ namespace Tests
 			PlayerRun p = new PlayerRun();
 			Assert.Matches("(Level loaded: |No scene named )Level_1_1", p.Run("--scene CharacterSelect", "frames 2", "click \"Kato\"", "frames 2"));
 			Assert.Matches("(Level loaded: |No scene named )MainMenu", p.Run("--scene CharacterSelect", "frames 2", "click \"Back\"", "frames 2"));
+
+			// A returning save at Hard: the chosen hero's game starts at Normal.
+			p.WriteSave("Level_2_1", 777, 0, 0, 0, 1, "Katom_difficulty\tint\t1\n");
+			string level = p.Run("--scene CharacterSelect", "frames 2", "click \"Kato\"", "frames 5", "screen");
+			Assert.Contains("Label \"Normal\" (412, 190", level);
 		}
 
 		[Fact]

@@ -66,14 +66,14 @@ namespace Tests
 			manager.CheckFirstRunGame();
 			Assert.True(manager.IsFirstTimeRunGame());
 
-			// A difficulty held from before Load gives way to the one Load reads.
-			manager.SetPlayerCount(1);
-			manager.SetActor("Kato", 0);
-			manager.SetDifficulty(EGameDifficulty.Normal);
-			PreviewLabs.PlayerPrefs.SetInt("Katom_difficulty", (int)EGameDifficulty.Hard);
-			manager.Load();
-			Assert.Equal(EGameDifficulty.Hard, manager.GetDifficulty());
-			manager.SetDifficulty(EGameDifficulty.Normal);
+			// A difficulty GetDifficulty read before Load gives way to the one Load reads: the ending's
+			// text reads Normal before any load, then the level loads the save at Hard. In its own
+			// process, as no earlier SetDifficulty there makes the difficulty one that stands.
+			PlayerRun p = new PlayerRun();
+			p.WriteSave("Level_2_1", 777, 0, 0, 0, 1, "Katom_difficulty\tint\t1\n");
+			string output = p.Run("--scene Ending", "frames 225", "screen", "load Level_1_1", "frames 5", "screen");
+			Assert.Contains("Label \"Peace returns. Now try Hard.\"", output);
+			Assert.Contains("Label \"Hard\" (412, 190", output);
 		}
 
 		[Fact]
