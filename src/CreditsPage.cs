@@ -12,7 +12,7 @@ public class CreditsPage : Page {
 	/// <summary>
 	/// Set by the Back button and never cleared.
 	/// </summary>
-	private bool		m_JoyStickShopPageBack;
+	private bool		m_joyStickBack;
 	
 	/// <summary>
 	/// Positions are converted to device pixels once, at Awake.
@@ -24,7 +24,7 @@ public class CreditsPage : Page {
 
 	public virtual void Update(){
 		if(Input.GetButtonDown(EInputStringName.Back.ToString()))
-			 m_JoyStickShopPageBack= true;
+			 m_joyStickBack= true;
 	}
 	
 	public override void OnGUI(){
@@ -34,7 +34,7 @@ public class CreditsPage : Page {
 	}
 
 	public override void OnBackButton () {
-		if(PageButton(m_backButtonInfo) || m_JoyStickShopPageBack){
+		if(PageButton(m_backButtonInfo) || m_joyStickBack){
 			SetEnabled(false);
 			SwitchLevelTrigger.SwitchLevel(m_backLevel, string.Empty, true, 0, false);
 		}

@@ -45,7 +45,7 @@ public class MainMenu:Page
     /// </summary>
     public ECurrentButtenID                 NowButtenID;
     bool m_joyStickButtonDown = false;
-    bool m_JoyStickShopPageBack = false;
+    bool m_joyStickBack = false;
     public ButtenPressTime                  m_buttenPressTime;
 
     /// <summary>

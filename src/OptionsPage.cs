@@ -52,7 +52,7 @@ public class OptionsPage:Page
     /// </summary>
     public ECurrentButtenID                 NowButtenID;
     bool m_joyStickButtonDown = false;
-    bool m_JoyStickShopPageBack = false;
+    bool m_joyStickBack = false;
     public ButtenPressTime                  m_buttenPressTime;
     public int								selGridInt;
     public int                          m_joyNum=0;
@@ -95,10 +95,10 @@ public class OptionsPage:Page
 
 				// The Back button and Escape both request leaving the page. Escape is read while
 				// held, not only on the frame it is pressed.
-				if(Input.GetButtonDown(EInputStringName.Back.ToString())){m_JoyStickShopPageBack = true;
-				}else{m_JoyStickShopPageBack = false;}
+				if(Input.GetButtonDown(EInputStringName.Back.ToString())){m_joyStickBack = true;
+				}else{m_joyStickBack = false;}
 
-            if(Input.GetKey(KeyCode.Escape)){m_JoyStickShopPageBack = true;
+            if(Input.GetKey(KeyCode.Escape)){m_joyStickBack = true;
             }
     }
     
@@ -147,7 +147,7 @@ public class OptionsPage:Page
     public override void OnBackButton()
     {
         // Touch/mouse Back or a joystick/keyboard back request both leave the page.
-        if(PageButton(m_backButtonInfo)||m_JoyStickShopPageBack)
+        if(PageButton(m_backButtonInfo)||m_joyStickBack)
         {
             GameOptionsManager.Singleton().Save();
             SetEnabled(false);

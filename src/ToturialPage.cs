@@ -50,8 +50,8 @@ public class Toturial : Page {
 	bool m_turnLeft;
 	bool m_turnRight;
 	bool m_touchTurned;
-	bool m_JoyStickShopPageBack;
-	bool m_joyStrickPageNext;
+	bool m_joyStickBack;
+	bool m_joyStickNext;
 	public ButtenPressTime m_buttenPressTime;
 	public virtual void Awake()
 	{
@@ -86,14 +86,14 @@ public class Toturial : Page {
 		UpdateStartPosition();
 
 		if (Input.GetButtonDown(EInputStringName.Back.ToString()))
-			m_JoyStickShopPageBack = true;
+			m_joyStickBack = true;
 		else
-			m_JoyStickShopPageBack = false;
+			m_joyStickBack = false;
 			
 		if (Input.GetButtonDown(EInputStringName.Next.ToString()))
-			m_joyStrickPageNext = true;
+			m_joyStickNext = true;
 		else
-			m_joyStrickPageNext = false;
+			m_joyStickNext = false;
 		
 	}
 	
@@ -191,9 +191,9 @@ public class Toturial : Page {
 		{
 			return;
 		}
-		if (PageButton(m_backButtonInfo) || m_JoyStickShopPageBack )
+		if (PageButton(m_backButtonInfo) || m_joyStickBack )
 		{
-            Debug.Log(m_JoyStickShopPageBack);
+            Debug.Log(m_joyStickBack);
 			SetEnabled(false);
 			SwitchLevelTrigger.SwitchLevel(m_backLevel,string.Empty,true,0,false);
 		}
@@ -204,7 +204,7 @@ public class Toturial : Page {
 		{
 			return;
 		}
-		if (PageButton(m_continueButtonInfo) || m_joyStrickPageNext)
+		if (PageButton(m_continueButtonInfo) || m_joyStickNext)
 		{
 			SetEnabled(false);
 			SwitchLevelTrigger.SwitchLevel(m_continueLevel,string.Empty,true,0,false);
