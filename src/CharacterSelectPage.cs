@@ -76,9 +76,8 @@ public class CharacterSelectPage : Page {
 	}
 	
 	public virtual void OnCharacterButtons () {
-		bool enable= true;
 		for(i=0; i<m_characterButtons.Length; i++){
-			if(	m_characterButtons[i].enable==enable){
+			if(	m_characterButtons[i].enable){
 				GUI.enabled= true;
 				// The joystick press selects whichever enabled button comes first in the array.
 				if(PageButton(m_characterButtons[i]) ||

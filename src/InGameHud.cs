@@ -728,9 +728,8 @@ public class InGameHud : Page
 		guiText.material = m_hitsComboInfo.fonts[(int)GameOptionsManager.Singleton().GetLanguage()].material;
 		// The combo text starts fully transparent and only appears after OnHitsCombo sets its
 		// alpha to 1.
-		var a = 0;
 		var color = guiText.material.color;
-		color.a = a;
+		color.a = 0;
 		guiText.material.color = color;
 		// When this scene object exists, skills and joystick pause also depend on
 		// TheFinalWar.idle.
@@ -795,10 +794,9 @@ public class InGameHud : Page
 	        OnRetryButton(); // <= Retry UI
 	        OnRenderJoyStickFinger();
         }
-        var ifOrNot = true;
         // The special death path only runs while FindTheFinalWar has a control object;
         // ControllableActor.m_firsteTimeForGame must be true.
-        if((FindTheFinalWar.Singleton().control() != null) && SceneManager.Singleton().IsGameOver() && ControllableActor.m_firsteTimeForGame == ifOrNot)
+        if((FindTheFinalWar.Singleton().control() != null) && SceneManager.Singleton().IsGameOver() && ControllableActor.m_firsteTimeForGame)
         {
 			OnDeath();
 			TheFinalWar_2.Singleton().controlTheActorWindow();

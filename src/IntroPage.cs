@@ -46,9 +46,8 @@ public class IntroPage : Page
 		
 		// Alpha is reset to 1 so that the continue button is always drawn opaque, even during the
 		// fade.
-		var alpha2 = 1;
 		var color2 = GUI.color;
-		color2.a = alpha2;
+		color2.a = 1;
 		GUI.color = color2;
 		
 		OnContinueButton();

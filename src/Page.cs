@@ -148,8 +148,7 @@ public class Page : InputBase {
 
 	public virtual bool			PageButton(HudInfo buttonInfo, Rect rect){
 		bool flag;
-		// The ternary adds nothing; flag equals the GUI.Button result.
-		flag= GUI.Button( rect, buttonInfo.text[(int)GameOptionsManager.Singleton().GetLanguage()], GetGUIStyle(buttonInfo, m_customSkin)) ? (true) : (false);
+		flag= GUI.Button( rect, buttonInfo.text[(int)GameOptionsManager.Singleton().GetLanguage()], GetGUIStyle(buttonInfo, m_customSkin));
 		if(flag){
 			AudioManager.Singleton().PlayButtonAudio();
 		}

@@ -101,7 +101,7 @@ public class ShoppingPage : Page
     {
          // This pairs with StopGame(true) in Start so the game resumes when the shop closes. The
          // check guards against the scene manager already being destroyed.
-         if ((bool)SceneManager.Singleton())
+         if (SceneManager.Singleton())
               SceneManager.Singleton().StopGame(false);
     }
     public virtual bool showMopay() { return m_controlMopay; }
@@ -419,9 +419,8 @@ public class ShoppingPage : Page
 		if(m_buyItemHudEnabled)
 		{
 			// When the popup is open the list background and title are drawn at half opacity.
-			float a = 0.5f;
 			var c = GUI.color;
-			c.a = a;
+			c.a = 0.5f;
 			GUI.color = c;
 		}
 		// background
@@ -435,9 +434,8 @@ public class ShoppingPage : Page
                                  m_shopTitle.height * UiManager.Singleton().GetScreenSizeFactor().y), m_shopTitle);
 		{
 			// Alpha is reset to 1 so later drawing is not dimmed.
-			float a = 1;
 			var c = GUI.color;
-			c.a = a;
+			c.a = 1;
 			GUI.color = c;
 		}
     }

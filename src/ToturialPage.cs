@@ -169,8 +169,6 @@ public class Toturial : Page {
 	}
 	public override void OnGUI()
 	{
-		bool show = true;
-
 		JoyStickTurn();
 		OnBackground();
 
@@ -182,7 +180,7 @@ public class Toturial : Page {
 		OnToturials();
 		// Once the last slide has been reached, m_showContinueButton stays true, so Continue keeps
 		// showing even after moving back.
-		if (m_showContinueButton == show)
+		if (m_showContinueButton)
 			OnContinueButton();
 	}
 	public override void OnBackButton()
@@ -217,17 +215,14 @@ public class Toturial : Page {
 	/// </summary>
 	public virtual void JoyStickTurn()
 	{
-		bool flag = false;
-		bool flag1 = false;
-		m_turnLeft = flag;
-		m_turnRight = flag1;
+		m_turnLeft = false;
+		m_turnRight = false;
 
 		if (DelayTime(m_buttenPressTime,0.4f))
 		{
 			if (GetInputJoystickNameNegative(EInputStringName.JoystickX.ToString(), 0))
 			{
-				flag = true;
-				m_turnLeft = flag;
+				m_turnLeft = true;
 			}
 			else
 			{
@@ -237,8 +232,7 @@ public class Toturial : Page {
 				}
 				if (GetInputJoystickNamePositive(EInputStringName.JoystickX.ToString(), 0))
 				{
-					flag1 = true;
-					m_turnRight = flag1;
+					m_turnRight = true;
 				}
 				else if (GetInputJoystickNamePositive(EInputStringName.JoystickY.ToString(), 0))
 				{
