@@ -42,7 +42,7 @@ public class AD : Page{
     public override void Start() {
         target_position = GameObject.Find("IdPosition");
 
-        // WorldToScreenPoint measures y from the bottom of the screen. Line 55 flips it, because
+        // WorldToScreenPoint measures y from the bottom of the screen. OnGUI flips it, because
         // GUI rects measure y from the top.
         if (target_position)
             windowPosition = camera.WorldToScreenPoint(target_position.transform.position);
@@ -56,13 +56,13 @@ public class AD : Page{
             bounsX = Screen.width / m_X;
             bounsY = Screen.height / m_Y;
             window = new Rect(windowPosition.x, Screen.height - windowPosition.y, bounsX, bounsY);
-            // A clear colour hides the window frame. Mywindow switches back to white so its
+            // A clear colour hides the window frame. LogoWindow switches back to white so its
             // contents still draw.
             GUI.color = Color.clear;
 
             window = GUI.Window(0,
                                window,
-                               Mywindow,
+                               LogoWindow,
                                "");
         }
 
@@ -74,17 +74,17 @@ public class AD : Page{
 			
 			yanshiWindow.m_window = GUI.Window(2,
                                              yanshiWindow.m_window,
-                                             Mywindow1,
+                                             YanshiWindow,
                                              "");
 		}
     }
 
-    public virtual void Mywindow1(int windowID) {
+    public virtual void YanshiWindow(int windowID) {
         GUI.depth = 4;
         GUI.color = Color.white;
     }
 
-    public virtual void Mywindow(int windowID) {
+    public virtual void LogoWindow(int windowID) {
 
         // This counts window-function calls, not frames. OnGUI can run several times per frame.
         i++;
