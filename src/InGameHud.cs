@@ -131,8 +131,8 @@ public class InGameHud : Page
 
 	private int							currentHitsCombo			= 0;
 	
-	private int 						time						= 0;
-	private bool						pointUp						= false;
+	private int 						m_pointFrame				= 0;
+	private bool						m_pointPulsing				= false;
 	
 	public string[]						m_text						= null;// <= Control Pause UI Language
 	private Vector2						m_scale						= new Vector2();
@@ -555,18 +555,18 @@ public class InGameHud : Page
 		// A new combo count starts a 42-frame point animation; this counts frames, not seconds.
 		if(currentHitsCombo != m_lastHitsCombo)
 		{
-		    pointUp = true;
+		    m_pointPulsing = true;
 		    currentHitsCombo = m_lastHitsCombo;
 		}
-		if(pointUp && Event.current.type == EventType.Repaint)
+		if(m_pointPulsing && Event.current.type == EventType.Repaint)
 		{
-		    time++;
-		    if(time < 42)
+		    m_pointFrame++;
+		    if(m_pointFrame < 42)
 		        help.Singleton().ChangeThePoint();
 		    else
 		    {
-		        time = 0;
-		        pointUp = false;
+		        m_pointFrame = 0;
+		        m_pointPulsing = false;
 		    }
 		}
 		guiText.text = m_hitsComboInfo.text[(int)GameOptionsManager.Singleton().GetLanguage()];

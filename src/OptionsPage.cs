@@ -39,7 +39,7 @@ public class OptionsPage:Page
     /// Labels for the two-column language grid. The grid index is cast straight to ELanguage, so
     /// the label order must match the enum order.
     /// </summary>
-    private string[] selStringss = {"English", "Chinese"};
+    private string[] m_languageLabels = {"English", "Chinese"};
     public GUIStyle 							m_SelectionGridStyle;
     public Rect 								m_SelectionPosition;
     public LabelString[] 						m_SelectionString;
@@ -83,7 +83,7 @@ public class OptionsPage:Page
 			// Copies every dialogue entry except the last into the two label slots. A language
 			// needs at least one more entry than there are slots filled.
 			for (int i = 0; i < m_SelectionString[(int)GameOptionsManager.Singleton().GetLanguage()].m_dialogue.Length-1; i++) {
-			selStringss[i] = m_SelectionString[(int)GameOptionsManager.Singleton().GetLanguage()].m_dialogue[i];
+			m_languageLabels[i] = m_SelectionString[(int)GameOptionsManager.Singleton().GetLanguage()].m_dialogue[i];
 			}
     }
 
@@ -129,7 +129,7 @@ public class OptionsPage:Page
 
 		m_SelectionGridStyle.font = m_SelectionFont[(int)GameOptionsManager.Singleton().GetLanguage()];
 			for (int i = 0; i < m_SelectionString[(int)GameOptionsManager.Singleton().GetLanguage()].m_dialogue.Length-1; i++) {
-			selStringss[i] = m_SelectionString[(int)GameOptionsManager.Singleton().GetLanguage()].m_dialogue[i];
+			m_languageLabels[i] = m_SelectionString[(int)GameOptionsManager.Singleton().GetLanguage()].m_dialogue[i];
 			}
 
 		// The grid position and size are screen dimensions divided by the rect fields. For
@@ -138,7 +138,7 @@ public class OptionsPage:Page
 			new Rect (Screen.width / m_SelectionPosition.x, 
 	         Screen.height / m_SelectionPosition.y, 
 		  Screen.width/m_SelectionPosition.width,
-	      Screen.height/m_SelectionPosition.height),(int)GameOptionsManager.Singleton().GetLanguage(),	selStringss,2, m_SelectionGridStyle));
+	      Screen.height/m_SelectionPosition.height),(int)GameOptionsManager.Singleton().GetLanguage(),	m_languageLabels,2, m_SelectionGridStyle));
 	}
 
     /// <summary>

@@ -84,8 +84,8 @@ public class Page : InputBase {
 	}
 
 	
-	public virtual Rect			GetRect(HudInfo info, GUISkin custonSkin){
-		return new Rect(info.position.x, info.position.y, custonSkin.customStyles[info.customStyleIndex].normal.background.width, custonSkin.customStyles[info.customStyleIndex].normal.background.height);
+	public virtual Rect			GetRect(HudInfo info, GUISkin customSkin){
+		return new Rect(info.position.x, info.position.y, customSkin.customStyles[info.customStyleIndex].normal.background.width, customSkin.customStyles[info.customStyleIndex].normal.background.height);
 	}
 
 	/// <summary>

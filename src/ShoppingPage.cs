@@ -394,13 +394,13 @@ public class ShoppingPage : Page
         m_scoreNum = this.GetActor().GetMoney();
         // The money is always written as nine digits in groups of three. 1234567 becomes "001 234
         // 567 ", with a trailing space after each group.
-        int digitList = 100000000;
+        int divisor = 100000000;
         this.m_scoreStr = string.Empty;
         for (int i = 1; i <= 9; i++)
         {
-            m_scoreStr += (m_scoreNum / digitList).ToString();
-            m_scoreNum = m_scoreNum % digitList;
-            digitList /= 10;
+            m_scoreStr += (m_scoreNum / divisor).ToString();
+            m_scoreNum = m_scoreNum % divisor;
+            divisor /= 10;
             // A space is added after every third digit.
             if (i % 3 == 0)
             {

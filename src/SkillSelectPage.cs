@@ -322,13 +322,13 @@ public class SkillSelectPage : Page {
                 else
                     GUI.enabled = true;
                     t = GetNormalSkillTexture(datas[i].skillType);
-                    int index1 = FindFirstInvalidIndexInlist(GetActor().GetActiveSkillList());
+                    int freeSlot = FindFirstInvalidIndexInlist(GetActor().GetActiveSkillList());
 				    // The button is drawn even when no slot is free; the click only takes effect
-				    // when index1 is 0 or greater.
+				    // when freeSlot is 0 or greater.
 				    if (t != null && GUI.Button(new Rect(m_skillPosList[index].x, m_skillPosList[index].y, t.width, t.height), t)
-                        && index1 >= 0)
+                        && freeSlot >= 0)
 				    {
-					    GetActor().SetActiveSkill(index1
+					    GetActor().SetActiveSkill(freeSlot
 					                              ,datas[i].skillType);
 					    AudioManager.Singleton().PlayButtonAudio();
 				    }
@@ -360,11 +360,11 @@ public class SkillSelectPage : Page {
                     if (n != null && m_joyStickIndex < 1 && m_joyStickTexName != m_joyStickTexOldName && datas[m_textNum2].chooseable && !datas[m_textNum2].IsLocked())
                     {
                         m_joyStickTexName = n.ToString();
-                        if (index1 >= 0)
+                        if (freeSlot >= 0)
                         {
                             m_joyStickIndex++;
                             m_joyStickIsActiveName = m_joyStickTexName;
-                            GetActor().SetActiveSkill(index1, datas[m_textNum2].skillType);
+                            GetActor().SetActiveSkill(freeSlot, datas[m_textNum2].skillType);
 
                         }
                     }
@@ -376,7 +376,7 @@ public class SkillSelectPage : Page {
 
 		}
 		
-            bool flag1 = false;
+            bool cursorSkillInSlot = false;
             for (int i = 0; m_joyStickTexOldName != null && i < GetActor().GetActiveSkillList().Count + 1 && i < m_activeSkillPosList.Length; i++)
 			{
                 if (GetActor().GetActiveSkillList()[i] != ESkillType.Invalid)
@@ -389,11 +389,11 @@ public class SkillSelectPage : Page {
                         textSkill = textName.Substring(6, 7);
                         if (GetActor().GetActiveSkillList()[i].ToString().Substring(0, 7) == m_joyStickTexOldName.Substring(8, 7))
                         {
-                            flag1 = true;
+                            cursorSkillInSlot = true;
                         }
                         if ((n == null && textSkillOld == textSkill && m_joyStrickButtonSkillBackList && m_joyStickIndex <1))
                         {
-                            if (flag1 )
+                            if (cursorSkillInSlot )
                             {
                                 m_joyStickIndex++;
                                 m_joyStickTexName = string.Empty;

@@ -158,11 +158,11 @@ public class Toturial : Page {
 		{
 			return;
 		}
-		Vector2 vector = (m_targetStartPosition - m_currentStartPosition);
-		Vector2 vector1 = vector.normalized * m_toturialMoveSpeed * Time.deltaTime;
-		if (Mathf.Abs(vector1.magnitude) <= Mathf.Abs(vector.magnitude))
+		Vector2 toTarget = (m_targetStartPosition - m_currentStartPosition);
+		Vector2 step = toTarget.normalized * m_toturialMoveSpeed * Time.deltaTime;
+		if (Mathf.Abs(step.magnitude) <= Mathf.Abs(toTarget.magnitude))
 		{
-			m_currentStartPosition = m_currentStartPosition + vector1;
+			m_currentStartPosition = m_currentStartPosition + step;
 			return;
 		}
 		m_currentStartPosition = m_targetStartPosition;
