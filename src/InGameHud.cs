@@ -131,8 +131,8 @@ public class InGameHud : Page
 
 	private int							currentHitsCombo			= 0;
 	
-	private int 						time						= 0;
-	private bool						pointUp						= false;
+	private int 						m_pointFrame				= 0;
+	private bool						m_pointPulsing				= false;
 	
 	public string[]						m_text						= null;// <= Control Pause UI Language
 	private Vector2						m_scale						= new Vector2();
@@ -555,18 +555,18 @@ public class InGameHud : Page
 		// A new combo count starts a 42-frame point animation; this counts frames, not seconds.
 		if(currentHitsCombo != m_lastHitsCombo)
 		{
-		    pointUp = true;
+		    m_pointPulsing = true;
 		    currentHitsCombo = m_lastHitsCombo;
 		}
-		if(pointUp && Event.current.type == EventType.Repaint)
+		if(m_pointPulsing && Event.current.type == EventType.Repaint)
 		{
-		    time++;
-		    if(time < 42)
+		    m_pointFrame++;
+		    if(m_pointFrame < 42)
 		        help.Singleton().ChangeThePoint();
 		    else
 		    {
-		        time = 0;
-		        pointUp = false;
+		        m_pointFrame = 0;
+		        m_pointPulsing = false;
 		    }
 		}
 		guiText.text = m_hitsComboInfo.text[(int)GameOptionsManager.Singleton().GetLanguage()];
@@ -728,9 +728,8 @@ public class InGameHud : Page
 		guiText.material = m_hitsComboInfo.fonts[(int)GameOptionsManager.Singleton().GetLanguage()].material;
 		// The combo text starts fully transparent and only appears after OnHitsCombo sets its
 		// alpha to 1.
-		var a = 0;
 		var color = guiText.material.color;
-		color.a = a;
+		color.a = 0;
 		guiText.material.color = color;
 		// When this scene object exists, skills and joystick pause also depend on
 		// TheFinalWar.idle.
@@ -795,10 +794,9 @@ public class InGameHud : Page
 	        OnRetryButton(); // <= Retry UI
 	        OnRenderJoyStickFinger();
         }
-        var ifOrNot = true;
         // The special death path only runs while FindTheFinalWar has a control object;
         // ControllableActor.m_firsteTimeForGame must be true.
-        if((FindTheFinalWar.Singleton().control() != null) && SceneManager.Singleton().IsGameOver() && ControllableActor.m_firsteTimeForGame == ifOrNot)
+        if((FindTheFinalWar.Singleton().control() != null) && SceneManager.Singleton().IsGameOver() && ControllableActor.m_firsteTimeForGame)
         {
 			OnDeath();
 			TheFinalWar_2.Singleton().controlTheActorWindow();

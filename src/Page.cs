@@ -84,8 +84,8 @@ public class Page : InputBase {
 	}
 
 	
-	public virtual Rect			GetRect(HudInfo info, GUISkin custonSkin){
-		return new Rect(info.position.x, info.position.y, custonSkin.customStyles[info.customStyleIndex].normal.background.width, custonSkin.customStyles[info.customStyleIndex].normal.background.height);
+	public virtual Rect			GetRect(HudInfo info, GUISkin customSkin){
+		return new Rect(info.position.x, info.position.y, customSkin.customStyles[info.customStyleIndex].normal.background.width, customSkin.customStyles[info.customStyleIndex].normal.background.height);
 	}
 
 	/// <summary>
@@ -148,8 +148,7 @@ public class Page : InputBase {
 
 	public virtual bool			PageButton(HudInfo buttonInfo, Rect rect){
 		bool flag;
-		// The ternary adds nothing; flag equals the GUI.Button result.
-		flag= GUI.Button( rect, buttonInfo.text[(int)GameOptionsManager.Singleton().GetLanguage()], GetGUIStyle(buttonInfo, m_customSkin)) ? (true) : (false);
+		flag= GUI.Button( rect, buttonInfo.text[(int)GameOptionsManager.Singleton().GetLanguage()], GetGUIStyle(buttonInfo, m_customSkin));
 		if(flag){
 			AudioManager.Singleton().PlayButtonAudio();
 		}

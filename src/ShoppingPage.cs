@@ -101,7 +101,7 @@ public class ShoppingPage : Page
     {
          // This pairs with StopGame(true) in Start so the game resumes when the shop closes. The
          // check guards against the scene manager already being destroyed.
-         if ((bool)SceneManager.Singleton())
+         if (SceneManager.Singleton())
               SceneManager.Singleton().StopGame(false);
     }
     public virtual bool showMopay() { return m_controlMopay; }
@@ -394,13 +394,13 @@ public class ShoppingPage : Page
         m_scoreNum = this.GetActor().GetMoney();
         // The money is always written as nine digits in groups of three. 1234567 becomes "001 234
         // 567 ", with a trailing space after each group.
-        int digitList = 100000000;
+        int divisor = 100000000;
         this.m_scoreStr = string.Empty;
         for (int i = 1; i <= 9; i++)
         {
-            m_scoreStr += (m_scoreNum / digitList).ToString();
-            m_scoreNum = m_scoreNum % digitList;
-            digitList /= 10;
+            m_scoreStr += (m_scoreNum / divisor).ToString();
+            m_scoreNum = m_scoreNum % divisor;
+            divisor /= 10;
             // A space is added after every third digit.
             if (i % 3 == 0)
             {
@@ -419,9 +419,8 @@ public class ShoppingPage : Page
 		if(m_buyItemHudEnabled)
 		{
 			// When the popup is open the list background and title are drawn at half opacity.
-			float a = 0.5f;
 			var c = GUI.color;
-			c.a = a;
+			c.a = 0.5f;
 			GUI.color = c;
 		}
 		// background
@@ -435,9 +434,8 @@ public class ShoppingPage : Page
                                  m_shopTitle.height * UiManager.Singleton().GetScreenSizeFactor().y), m_shopTitle);
 		{
 			// Alpha is reset to 1 so later drawing is not dimmed.
-			float a = 1;
 			var c = GUI.color;
-			c.a = a;
+			c.a = 1;
 			GUI.color = c;
 		}
     }

@@ -50,8 +50,8 @@ public class Toturial : Page {
 	bool m_turnLeft;
 	bool m_turnRight;
 	bool m_touchTurned;
-	bool m_JoyStickShopPageBack;
-	bool m_joyStrickPageNext;
+	bool m_joyStickBack;
+	bool m_joyStickNext;
 	public ButtenPressTime m_buttenPressTime;
 	public virtual void Awake()
 	{
@@ -86,14 +86,14 @@ public class Toturial : Page {
 		UpdateStartPosition();
 
 		if (Input.GetButtonDown(EInputStringName.Back.ToString()))
-			m_JoyStickShopPageBack = true;
+			m_joyStickBack = true;
 		else
-			m_JoyStickShopPageBack = false;
+			m_joyStickBack = false;
 			
 		if (Input.GetButtonDown(EInputStringName.Next.ToString()))
-			m_joyStrickPageNext = true;
+			m_joyStickNext = true;
 		else
-			m_joyStrickPageNext = false;
+			m_joyStickNext = false;
 		
 	}
 	
@@ -158,19 +158,17 @@ public class Toturial : Page {
 		{
 			return;
 		}
-		Vector2 vector = (m_targetStartPosition - m_currentStartPosition);
-		Vector2 vector1 = vector.normalized * m_toturialMoveSpeed * Time.deltaTime;
-		if (Mathf.Abs(vector1.magnitude) <= Mathf.Abs(vector.magnitude))
+		Vector2 toTarget = (m_targetStartPosition - m_currentStartPosition);
+		Vector2 step = toTarget.normalized * m_toturialMoveSpeed * Time.deltaTime;
+		if (Mathf.Abs(step.magnitude) <= Mathf.Abs(toTarget.magnitude))
 		{
-			m_currentStartPosition = m_currentStartPosition + vector1;
+			m_currentStartPosition = m_currentStartPosition + step;
 			return;
 		}
 		m_currentStartPosition = m_targetStartPosition;
 	}
 	public override void OnGUI()
 	{
-		bool show = true;
-
 		JoyStickTurn();
 		OnBackground();
 
@@ -182,7 +180,7 @@ public class Toturial : Page {
 		OnToturials();
 		// Once the last slide has been reached, m_showContinueButton stays true, so Continue keeps
 		// showing even after moving back.
-		if (m_showContinueButton == show)
+		if (m_showContinueButton)
 			OnContinueButton();
 	}
 	public override void OnBackButton()
@@ -191,9 +189,9 @@ public class Toturial : Page {
 		{
 			return;
 		}
-		if (PageButton(m_backButtonInfo) || m_JoyStickShopPageBack )
+		if (PageButton(m_backButtonInfo) || m_joyStickBack )
 		{
-            Debug.Log(m_JoyStickShopPageBack);
+            Debug.Log(m_joyStickBack);
 			SetEnabled(false);
 			SwitchLevelTrigger.SwitchLevel(m_backLevel,string.Empty,true,0,false);
 		}
@@ -204,7 +202,7 @@ public class Toturial : Page {
 		{
 			return;
 		}
-		if (PageButton(m_continueButtonInfo) || m_joyStrickPageNext)
+		if (PageButton(m_continueButtonInfo) || m_joyStickNext)
 		{
 			SetEnabled(false);
 			SwitchLevelTrigger.SwitchLevel(m_continueLevel,string.Empty,true,0,false);
@@ -217,17 +215,14 @@ public class Toturial : Page {
 	/// </summary>
 	public virtual void JoyStickTurn()
 	{
-		bool flag = false;
-		bool flag1 = false;
-		m_turnLeft = flag;
-		m_turnRight = flag1;
+		m_turnLeft = false;
+		m_turnRight = false;
 
 		if (DelayTime(m_buttenPressTime,0.4f))
 		{
 			if (GetInputJoystickNameNegative(EInputStringName.JoystickX.ToString(), 0))
 			{
-				flag = true;
-				m_turnLeft = flag;
+				m_turnLeft = true;
 			}
 			else
 			{
@@ -237,8 +232,7 @@ public class Toturial : Page {
 				}
 				if (GetInputJoystickNamePositive(EInputStringName.JoystickX.ToString(), 0))
 				{
-					flag1 = true;
-					m_turnRight = flag1;
+					m_turnRight = true;
 				}
 				else if (GetInputJoystickNamePositive(EInputStringName.JoystickY.ToString(), 0))
 				{
