@@ -3,12 +3,12 @@ namespace CompilerGenerated
 	using System;
 	
 	[Serializable()]
-	internal sealed class ai
+	internal sealed class WindowFunctionAdaptor
 	{
 		
-		protected ah callable;
+		protected WindowCallback callable;
 
-		public ai(ah from)
+		public WindowFunctionAdaptor(WindowCallback from)
 		{
 			this.callable = from;
 		}
@@ -21,9 +21,9 @@ namespace CompilerGenerated
 			this.callable.Invoke();
 		}
 
-		public static UnityEngine.GUI.WindowFunction Adapt(ah from)
+		public static UnityEngine.GUI.WindowFunction Adapt(WindowCallback from)
 		{
-			return new UnityEngine.GUI.WindowFunction(new ai(from).Invoke);
+			return new UnityEngine.GUI.WindowFunction(new WindowFunctionAdaptor(from).Invoke);
 		}
 	}
 }
