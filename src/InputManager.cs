@@ -78,7 +78,7 @@ public class InputManager : InputBase
     float m_dx2;
     float m_dy2;
 
-    int m_touchType = 0;
+    int m_touchType = (int)ETouchEnum.TouchUnknown;
     int m_pointCount = 0;
     bool m_multiTouch;
     bool m_finished;
@@ -103,7 +103,7 @@ public class InputManager : InputBase
     Joystick m_joyStick = null;
     Joystick m_attackButton = null;
     Joystick m_jumpButton = null;
-    int m_asdasdasda = 0;
+    int m_updateCount = 0;
 
     public virtual void Awake()
     {
@@ -164,7 +164,7 @@ public class InputManager : InputBase
     {
         m_multiTouch = false;
         m_finished = false;
-        m_touchType = 0;
+        m_touchType = (int)ETouchEnum.TouchUnknown;
         m_pointCount = 0;
         m_started = false;
         m_canTriggerMove = true;
@@ -405,7 +405,7 @@ public class InputManager : InputBase
             float tempTotalSlope = float.Parse(keyPointSlopeArray[0].ToString());
             for (int n = 1; n < keyPointSlopeArray.length; ++n)
             {
-                if (Mathf.Abs(tempTotalSlope - (float)float.Parse(keyPointSlopeArray[n].ToString())) > m_keyPointSlopeErrorMax)
+                if (Mathf.Abs(tempTotalSlope - float.Parse(keyPointSlopeArray[n].ToString())) > m_keyPointSlopeErrorMax)
                 {
                     m_keyPointSlopeArray[0] = new UnityScript.Lang.Array();
                     m_startPoints[0] = m_endPoints[0];
@@ -413,7 +413,7 @@ public class InputManager : InputBase
                 }
                 // The comparison base is re-read from element 0 each pass, so every slope is
                 // measured against the first, not against its neighbour.
-                tempTotalSlope = (float)float.Parse(keyPointSlopeArray[0].ToString());
+                tempTotalSlope = float.Parse(keyPointSlopeArray[0].ToString());
             }
 
             return true;
@@ -452,12 +452,12 @@ public class InputManager : InputBase
     {
         // Left and right areas are split at the main actor's screen-space edges, using half of
         // scale.x on either side. A touch over the actor's body belongs to neither area.
-        return pos.x <= (float)SceneManager.Singleton().GetMainCamera().WorldToScreenPoint(m_mainActor.GetPhysics().GetPosition() - new Vector3(m_mainActor.GetActorInfo().scale.x / 2, 0, 0)).x;
+        return pos.x <= SceneManager.Singleton().GetMainCamera().WorldToScreenPoint(m_mainActor.GetPhysics().GetPosition() - new Vector3(m_mainActor.GetActorInfo().scale.x / 2, 0, 0)).x;
     }
 
     public virtual bool InRightArea(Vector2 pos)
     {
-        return pos.x >= (float)SceneManager.Singleton().GetMainCamera().WorldToScreenPoint(m_mainActor.GetPhysics().GetPosition() + new Vector3(m_mainActor.GetActorInfo().scale.x / 2, 0, 0)).x;
+        return pos.x >= SceneManager.Singleton().GetMainCamera().WorldToScreenPoint(m_mainActor.GetPhysics().GetPosition() + new Vector3(m_mainActor.GetActorInfo().scale.x / 2, 0, 0)).x;
     }
 
     public virtual bool IsTriggerRunningLeft()
@@ -695,7 +695,7 @@ public class InputManager : InputBase
 
     public virtual void UpdateKeyInput()
     {
-        int inputType = 0;
+        int inputType = (int)ETouchEnum.TouchUnknown;
         
 		if (Input.GetKeyDown(KeyCode.K) || Input.GetButtonDown(EInputStringName.Jump.ToString()))
 		{
@@ -765,7 +765,7 @@ public class InputManager : InputBase
 
     public virtual void UpdateGamePad()
     {
-        int inputType = 0;
+        int inputType = (int)ETouchEnum.TouchUnknown;
 
         // When climbing up or down, the attack button sends the climb action instead of a normal
         // attack.
@@ -846,7 +846,7 @@ public class InputManager : InputBase
     // Update is called once per frame
     public virtual void Update()
     {
-        m_asdasdasda++;
+        m_updateCount++;
         // The UI delay runs down once a frame, however often GetInputCount is called.
         if (m_touchInputUiDelayTimer > 0)
             m_touchInputUiDelayTimer -= Time.deltaTime;
