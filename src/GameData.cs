@@ -21,18 +21,18 @@ public class GameData
 	public int m_activeSkillCount;
 	public List<int> m_activeSkill;
 	private int i;
-	private bool da;
+	private bool m_defaultsSet;
 	
 	/// <summary>
 	/// Fresh data starts at level "level1" with difficulty 0 and empty property and skill lists.
 	/// </summary>
 	public GameData()
 	{
-		if (!da) {
+		if (!m_defaultsSet) {
 			m_actorName = "Kato";
 			m_level = "level1";
 			m_difficulty = 0;
-			da = true;
+			m_defaultsSet = true;
 		}
 		m_actorName = "Kato";
 		m_propertyLevel = new List<int>();
@@ -41,11 +41,11 @@ public class GameData
 	
 	public GameData(string actorName)
 	{
-		if (!da) {
+		if (!m_defaultsSet) {
 			m_actorName = "Kato";
 			m_level = "level1";
 			m_difficulty = 0;
-			da = true;
+			m_defaultsSet = true;
 		}
 		m_actorName = actorName;
 		m_propertyLevel = new List<int>();
