@@ -295,7 +295,6 @@ public class SceneManager : MonoBehaviour
 	/// </summary>
 	public virtual void Load()
 	{
-		SceneManager self = this;
 		GameManager gameManager = GameManager.Singleton();
 		if (!gameManager.IsFirstTimeRunGame()) {
 			gameManager.Load();
@@ -326,7 +325,7 @@ public class SceneManager : MonoBehaviour
 				m_actors[i].SetSpawnPoint(actorPrefab.spawnPoint);
 			}
 		}
-		self.LoadGameData();
+		LoadGameData();
 	}
 	
 	/// <summary>
@@ -345,13 +344,12 @@ public class SceneManager : MonoBehaviour
 	
 	public virtual void LoadDataToActor()
 	{
-		SceneManager self = this;
 		GameManager gameManager = GameManager.Singleton();
 		if (gameManager.IsFirstTimeRunGame()) {
 			return;
 		}
 		gameManager.Load();
-		self.LoadGameData();
+		LoadGameData();
 	}
 	
 	/// <summary>
