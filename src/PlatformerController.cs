@@ -57,13 +57,13 @@ public class PlatformerController : MonoBehaviour
 
         if (controller.isGrounded)
         {
-            float num = movement.speedSmoothing * Time.deltaTime;
-            float num2 = Mathf.Min(Mathf.Abs(h), 1f);
+            float smoothFraction = movement.speedSmoothing * Time.deltaTime;
+            float targetSpeed = Mathf.Min(Mathf.Abs(h), 1f);
             // With two or more touches the target speed is runSpeed, otherwise walkSpeed.
-            if ((Input.touchCount > 1) && (canControl)) num2 *= movement.runSpeed; else num2 *= movement.walkSpeed;
+            if ((Input.touchCount > 1) && (canControl)) targetSpeed *= movement.runSpeed; else targetSpeed *= movement.walkSpeed;
             // Eases toward the target speed; the fraction per frame is speedSmoothing times
             // deltaTime.
-            movement.speed = Mathf.Lerp(movement.speed, num2, num);
+            movement.speed = Mathf.Lerp(movement.speed, targetSpeed, smoothFraction);
             movement.hangTime = 0;
         }
         else
@@ -99,9 +99,9 @@ public class PlatformerController : MonoBehaviour
 
     public virtual void ApplyGravity()
     {
-        bool flag = Input.GetButton("Jump");
+        bool jumpHeld = Input.GetButton("Jump");
 
-        if (!canControl) flag = false;
+        if (!canControl) jumpHeld = false;
 
         // Apex is reported once per jump, when vertical speed stops being positive.
         if ((jump.jumping && !jump.reachedApex) && !(movement.verticalSpeed > 0))
@@ -109,7 +109,7 @@ public class PlatformerController : MonoBehaviour
             jump.reachedApex = true;
             SendMessage("DidJumpReachApex", SendMessageOptions.DontRequireReceiver);
         }
-        if ((jump.jumping && (movement.verticalSpeed > 0)) && ((flag && (transform.position.y < (jump.lastStartHeight + jump.extraHeight))) && !IsTouchingCeiling()))
+        if ((jump.jumping && (movement.verticalSpeed > 0)) && ((jumpHeld && (transform.position.y < (jump.lastStartHeight + jump.extraHeight))) && !IsTouchingCeiling()))
         {
             return;
         }
@@ -143,10 +143,10 @@ public class PlatformerController : MonoBehaviour
 
     public virtual void UpdateEffects()
     {
-        bool flag = areEmittersOn;
+        bool wereEmittersOn = areEmittersOn;
         this.areEmittersOn = jump.jumping && (movement.verticalSpeed > 0);
         // Emitters are only touched when the on/off state actually changes.
-        if (flag != areEmittersOn)
+        if (wereEmittersOn != areEmittersOn)
         {
             ParticleEmitter[] emitterArray = null;
             emitterArray = GetComponentsInChildren(typeof (ParticleEmitter)) as ParticleEmitter[];
@@ -245,7 +245,7 @@ public class PlatformerController : MonoBehaviour
     public virtual bool IsTouchingCeiling()
     {
         // Reads the Above flag from the last Move.
-        return ((int) movement.collisionFlags & ((int) CollisionFlags.Above)) != 0;
+        return (movement.collisionFlags & CollisionFlags.Above) != 0;
     }
 
     public virtual Vector3 GetDirection()
