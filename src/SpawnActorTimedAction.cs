@@ -14,7 +14,7 @@ public class SpawnActorTimedAction : MonoActionBase {
 	private List<GameObject>		m_gameObjects;
 	
 	
-	private bool m_flag;
+	private bool m_allGone;
 	// Use this for initialization
 	void Start () 
 	{
@@ -33,34 +33,34 @@ public class SpawnActorTimedAction : MonoActionBase {
 			{
 				GamePool pool = null;
 				GameObject go = null;
-				ActorBase actorPhysics = null;
+				ActorBase actor = null;
 				m_gameObjects = new List<GameObject>(m_spawnActorList.Length);
 				for(var i=0;i<m_spawnActorList.Length;i++)
 				{
 					pool = GamePoolManager.GetInstance().GetPool(m_spawnActorList[i].actorType);
 					go = pool.InitializeObject(m_spawnActorList[i].spawnPosition.position , new Vector3(0 , -90 ,0));
 					
-					actorPhysics = go.GetComponent(typeof(ActorBase)) as ActorBase;
+					actor = go.GetComponent(typeof(ActorBase)) as ActorBase;
 					m_gameObjects.Add(go);
-					if(actorPhysics!=null)
-						actorPhysics.SetLifeControllCallback(new Actor.PoolKillCallback(pool));
+					if(actor!=null)
+						actor.SetLifeControllCallback(new Actor.PoolKillCallback(pool));
 				}
 			}
 	    }
 		else
 		{
-			m_flag = true;
+			m_allGone = true;
 			for(var i=0;i<m_gameObjects.Count;i++)
 			{
 				if(m_gameObjects[i]!=null && m_gameObjects[i].active)
 				{
-					m_flag = false;
+					m_allGone = false;
 					break;
 				}
 			}
 			
 			// Destroyed and inactive objects both count as gone.
-			if(m_flag && m_respawnWhenAllDead)
+			if(m_allGone && m_respawnWhenAllDead)
 				Reset();
 		}
 	}
