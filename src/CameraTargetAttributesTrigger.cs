@@ -5,7 +5,7 @@ public class CameraTargetAttributesTrigger : MonoBehaviour
 {
 	private CameraTargetAttributes m_cameraTargetAttributes = null;
 	
-	private CameraTargetAttributesModifier m_cameraTargetAttributesMofifier = null;
+	private CameraTargetAttributesModifier m_cameraTargetAttributesModifier = null;
 	
 	/// <summary>
 	/// Needs a CameraTargetAttributes on the same object; without it, the enter and exit handlers
@@ -28,9 +28,9 @@ public class CameraTargetAttributesTrigger : MonoBehaviour
 		GameObject gameObject = collision.gameObject;
 		var objectTag = gameObject.tag;
 		if (objectTag == "CameraTargetAttributesModifier") {
-			m_cameraTargetAttributesMofifier = gameObject.GetComponent(typeof(CameraTargetAttributesModifier)) as CameraTargetAttributesModifier;
-			if (m_cameraTargetAttributesMofifier != null) {
-				m_cameraTargetAttributes.SetBounds(m_cameraTargetAttributesMofifier.GetBounds());
+			m_cameraTargetAttributesModifier = gameObject.GetComponent(typeof(CameraTargetAttributesModifier)) as CameraTargetAttributesModifier;
+			if (m_cameraTargetAttributesModifier != null) {
+				m_cameraTargetAttributes.SetBounds(m_cameraTargetAttributesModifier.GetBounds());
 			}
 			
 		}
@@ -46,8 +46,8 @@ public class CameraTargetAttributesTrigger : MonoBehaviour
 		GameObject gameObject = collision.gameObject;
 		var objectTag = gameObject.tag;
 		if (objectTag == "CameraTargetAttributesModifier") {
-			m_cameraTargetAttributesMofifier = gameObject.GetComponent(typeof(CameraTargetAttributesModifier)) as CameraTargetAttributesModifier;
-			if (m_cameraTargetAttributesMofifier != null) {
+			m_cameraTargetAttributesModifier = gameObject.GetComponent(typeof(CameraTargetAttributesModifier)) as CameraTargetAttributesModifier;
+			if (m_cameraTargetAttributesModifier != null) {
 				m_cameraTargetAttributes.ResetBounds();
 			}
 			

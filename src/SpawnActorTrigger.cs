@@ -21,12 +21,12 @@ public class SpawnActorTrigger : MonoBehaviour
 	
 	public SpawnActorInfo[] m_spawnActorList;
 	
-	private bool m_triggeredd = false;
+	private bool m_triggered = false;
 	
 	public virtual void OnTriggerEnter(Collider other)
 	{
-		if (!m_triggeredd && other.tag == m_effectiveTag) {
-			m_triggeredd = true;
+		if (!m_triggered && other.tag == m_effectiveTag) {
+			m_triggered = true;
 			GamePool pool = null;
 			GameObject gameObject = null;
 			ActorBase actor = null;
