@@ -10,7 +10,7 @@ public class EmitterOnOff : MonoBehaviour
 
 	public virtual void OnEnable()
 	{
-		(((Component)this).GetComponent(typeof(ParticleEmitter)) as ParticleEmitter).ClearParticles();
+		(GetComponent(typeof(ParticleEmitter)) as ParticleEmitter).ClearParticles();
 	}
 
 	public virtual void Main()

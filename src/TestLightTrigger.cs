@@ -19,8 +19,7 @@ public class TestLightTrigger : MonoBehaviour {
 	
 	void OnTriggerExit(Collider collision)
 	{
-		bool flag = true;
-		if(this.light!=null&&this.light.enabled==flag)
+		if(this.light!=null&&this.light.enabled==true)
 			this.light.enabled = false;
 	}
 }
