@@ -47,8 +47,8 @@ public class MoveActorAction : ActorAction
 		{
 			m_owner.GetPhysics().SetSpeedX(m_speed);
 			
-			var s = m_targetPos.x-m_owner.GetPhysics().GetPosition().x;
-			if(s<0)
+			var dx = m_targetPos.x-m_owner.GetPhysics().GetPosition().x;
+			if(dx<0)
 				m_owner.GetPhysics().SetDirectionX(-1);
 			else
 				m_owner.GetPhysics().SetDirectionX(1);

@@ -26,11 +26,11 @@ public class RollABall : MonoBehaviour {
     }
     public virtual void LateUpdate()
     {
-        Vector3 _c=transform.position-previousPosition;
+        Vector3 move=transform.position-previousPosition;
         // Spins about the horizontal axis perpendicular to the movement. Example: moving 1 unit
         // with radius 0.5 (circumference about 3.14) turns it about 115°.
-        _c=new Vector3(_c.z,0,-_c.x);
-       transform.Rotate(((_c/circ)*360),Space.World);
+        move=new Vector3(move.z,0,-move.x);
+       transform.Rotate(((move/circ)*360),Space.World);
         previousPosition = transform.position;
     }
 }
