@@ -261,8 +261,7 @@ public class ControllableActor : AiActor
 		}
     }
 	public virtual void clseFireBall(){
-		bool closeFire = true;
-         if(m_fireBall.active == closeFire){
+         if(m_fireBall.active){
 			m_fireBall.SetActiveRecursively(false);
 		}
     }
@@ -350,7 +349,6 @@ public class ControllableActor : AiActor
     
     public override void Update()
     {
-        bool openFire = true;
         base.Update();
 		if(FindTheFinalWar.Singleton().control()!= null)
 		{
@@ -362,7 +360,7 @@ public class ControllableActor : AiActor
 					Debug.Log("control OK");
 					SetControlActor();
 					
-					if(m_wind.active == openFire){
+					if(m_wind.active){
 						m_wind.SetActiveRecursively(false);
 					}
 				}
@@ -377,7 +375,7 @@ public class ControllableActor : AiActor
         }
 		// The fire ball's frame counter runs before the pause check, so it still closes after 30
 		// frames while the game is paused.
-		if(m_fireBall.active == openFire){
+		if(m_fireBall.active){
 				timeControl += 1;
 		}
 		if(timeControl >= 30)

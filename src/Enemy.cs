@@ -157,11 +157,10 @@ public class Enemy : AiActor
 
     public override bool OnTriggerAttacked(Collision collision)
     {
-        bool retValue = true;
         bool parentValue = base.OnTriggerAttacked(collision);
         // The attack is marked successful only when the base trigger reports true; Idle_Update
         // then uses this flag to decide on retreating.
-        if (parentValue == retValue)
+        if (parentValue)
         {
             m_attackSucceed = true;
         }

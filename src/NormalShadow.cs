@@ -61,13 +61,12 @@ public class NormalShadow : MonoBehaviour
     
     public virtual void UpdatePosition()
     {
-        Boolean collided = true;
         this.gameObject.transform.position = this.m_obj.transform.position;
         RaycastHit hit = new RaycastHit();
         
         // Casts straight down up to 100 units against the layer mask; trigger colliders do not
         // count as ground.
-        if (Physics.Raycast(this.gameObject.transform.position, m_rayDirection, out hit, ms_maxDistance, (Int32)m_groundLayer) == collided
+        if (Physics.Raycast(this.gameObject.transform.position, m_rayDirection, out hit, ms_maxDistance, (Int32)m_groundLayer)
             && !hit.collider.isTrigger)
         {
             // Lifted 0.09 above the hit point.

@@ -329,8 +329,6 @@ public class TheFinalWar_2 : AiActor
 	
 	public virtual void timeRun (){
 		
-		var s = true;
-		
 		if(controlactive)
 		{
 			windowshow_BOSS = false;
@@ -368,7 +366,7 @@ public class TheFinalWar_2 : AiActor
 				
 				// m_controlEye latches false once the lids meet, so the closing step never runs
 				// again.
-				if(!(distance1 <= m_bouzeSizeY) && m_controlEye == s){
+				if(!(distance1 <= m_bouzeSizeY) && m_controlEye){
 					eye_Up.transform.Translate((Vector3.down)*Time.deltaTime*(Screen.height/400f));
 					eye_Down.transform.Translate((Vector3.up)*Time.deltaTime*(Screen.height/400f));
 				}
