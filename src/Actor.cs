@@ -158,7 +158,7 @@ public class Actor : ActorBase
 		}
 		if(m_renderObj != null)
 			m_renderer = m_renderObj.gameObject.GetComponent(typeof(Renderer)) as Renderer;
-		m_audioSourceList = GetComponents<AudioSource> () as AudioSource[];
+		m_audioSourceList = GetComponents<AudioSource> ();
 		m_buffList = new Dictionary<EBuffType, BuffBase>();
 	}
 	

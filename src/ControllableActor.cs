@@ -95,8 +95,7 @@ public class ControllableActor : AiActor
         foreach (Transform bone in bones)
         {
             // Every bone name must have been captured in Start, or the dictionary lookup throws.
-            Quaternion defautRQ = m_defaultBoneStuff[bone.name];
-            bone.localRotation = defautRQ;
+            bone.localRotation = m_defaultBoneStuff[bone.name];
         }
     }
 
@@ -325,8 +324,7 @@ public class ControllableActor : AiActor
 		// and GetUp.
 		SkinnedMeshRenderer skin = m_renderObj.GetComponent(typeof(SkinnedMeshRenderer)) as SkinnedMeshRenderer; 
         m_defaultBoneStuff = new Dictionary<string, Quaternion>();
-        var it  =  skin.bones;
-        foreach (Transform bone in it as Transform[])
+        foreach (Transform bone in skin.bones)
         {
             m_defaultBoneStuff.Add(bone.name, bone.localRotation);
         }
@@ -996,7 +994,7 @@ public class ControllableActor : AiActor
         m_animation.Stop();
 		SkinnedMeshRenderer skin = m_renderObj.GetComponent(typeof(SkinnedMeshRenderer)) as SkinnedMeshRenderer; 
         var bones  =  skin.bones;
-        SetBindPose(bones as Transform[]);
+        SetBindPose(bones);
     }
     public virtual void Walk_Enter()
     {
@@ -1414,7 +1412,7 @@ public class ControllableActor : AiActor
         m_physics.SetSpeedY(0);
 		SkinnedMeshRenderer skin = m_renderObj.GetComponent(typeof(SkinnedMeshRenderer)) as SkinnedMeshRenderer; 
         var bones  =  skin.bones;
-        SetBindPose(bones as Transform[]);
+        SetBindPose(bones);
     }
     public virtual void SpecialAttack_Enter()
     {
@@ -1520,7 +1518,7 @@ public class ControllableActor : AiActor
         m_animation[AnimationType.Get(EAnimationType.FallDown)].speed = 1;
 		SkinnedMeshRenderer skin = m_renderObj.GetComponent(typeof(SkinnedMeshRenderer)) as SkinnedMeshRenderer; 
         var bones  =  skin.bones;
-        SetBindPose(bones as Transform[]);
+        SetBindPose(bones);
     }
 
     //----------------------------------------------------------------
