@@ -65,8 +65,8 @@ public class Enemy : AiActor
     public static Vector3 ms_lootsRandomOffset = new Vector3(0.8f, 0.3f, 0.2f);//0.8 for x ; 0.3 for y ; 0.2 for z
 
     //boss
-    int BossGetup = 310;
-    bool BossDown = false;
+    int m_bossGetUpCountdown = 310;
+    bool m_bossDown = false;
     GameObject m_targetBoss;
     
     #region 通用代码
@@ -138,8 +138,8 @@ public class Enemy : AiActor
         // The boss countdown subtracts deltaTime and then truncates to int. A per-frame delta
         // below 1 leaves the value unchanged, e.g. (int)(310 - 0.02) = 309, so each step removes
         // at most about one unit.
-        if (BossDown)
-            BossGetup = (int)(BossGetup - Time.deltaTime);
+        if (m_bossDown)
+            m_bossGetUpCountdown = (int)(m_bossGetUpCountdown - Time.deltaTime);
 
     }
 
@@ -589,7 +589,7 @@ public class Enemy : AiActor
         
         // The hurt animation starts after a short random delay of up to 0.1 seconds, so
         // simultaneous hits do not look identical.
-        m_waitTime =  Random.Range(0.0f, ms_hurtRandomWaitTime);
+        m_waitTime =  Random.Range(0.0f, m_hurtRandomWaitTime);
         m_waitTimer = 0 ;
 
         //受伤声音01
@@ -603,7 +603,7 @@ public class Enemy : AiActor
 
     }
 
-    float ms_hurtRandomWaitTime = 0.1f;
+    float m_hurtRandomWaitTime = 0.1f;
     float m_waitTime ;
     float m_waitTimer;
 
@@ -645,7 +645,7 @@ public class Enemy : AiActor
         if (!m_animation.isPlaying)
         {
             // Without the named boss object, normal enemies get up after the lay down time.
-            // Otherwise the boss waits on the BossGetup countdown, then reapplies difficulty
+            // Otherwise the boss waits on m_bossGetUpCountdown, then reapplies difficulty
             // scaling to its refilled stats and attacks.
             if (m_targetBoss == null)
             {
@@ -655,16 +655,16 @@ public class Enemy : AiActor
             }
             else
             {
-                BossDown = true;
+                m_bossDown = true;
                 UseHealthPot();
-                if (BossGetup <= 0)
+                if (m_bossGetUpCountdown <= 0)
                 {
                     m_actorInfo.hp = (int)(m_actorInfo.hp * m_actorInfo.modeFactor[(int)GameManager.Singleton().GetDifficulty()]);
                     m_actorInfo.attack = (int)(m_actorInfo.attack * m_actorInfo.modeFactor[(int)GameManager.Singleton().GetDifficulty()]);
                     m_actorInfo.stun = (int)(m_actorInfo.stun * m_actorInfo.modeFactor[(int)GameManager.Singleton().GetDifficulty()]);
                     BossRebirth.Singleton().showTheFire();
                     ChangeStateTo(EFsmState.Attack);
-                    BossDown = false;
+                    m_bossDown = false;
                 }
             }
         }
@@ -808,12 +808,12 @@ public class Enemy : AiActor
         
     }
 
-    float ms_lootsOffsetY = 0.35f;
+    float m_lootsOffsetY = 0.35f;
     public virtual void Loot()
     {
         GamePool pool = null;
         GameObject lootObject = null;
-        Vector3 dropPos = transform.position + new Vector3(0.0f, ms_lootsOffsetY, 0.0f);
+        Vector3 dropPos = transform.position + new Vector3(0.0f, m_lootsOffsetY, 0.0f);
 
         for (int i = 0; i < m_actorInfo.lootList.Length; i++)
         {
@@ -830,11 +830,11 @@ public class Enemy : AiActor
                 lootObject = pool.InitializeObject(dropPos);
 
                 //设置生命周期回调
-                ActorBase twinGunController = lootObject.GetComponent(typeof(ActorBase)) as ActorBase;
+                ActorBase lootActor = lootObject.GetComponent(typeof(ActorBase)) as ActorBase;
                 // Pooled loot returns to its pool when its lifetime ends.
-                twinGunController.SetLifeControllCallback(new PoolKillCallback(pool));
-                PickableElement parent = twinGunController as PickableElement;
-                if (parent != null) parent.SetPointAndScale(m_actorInfo.lootList[i].eachPoint);
+                lootActor.SetLifeControllCallback(new PoolKillCallback(pool));
+                PickableElement pickable = lootActor as PickableElement;
+                if (pickable != null) pickable.SetPointAndScale(m_actorInfo.lootList[i].eachPoint);
 
 
                 
