@@ -25,7 +25,7 @@ public class AnimationEventTransit : MonoBehaviour
 	
 	public virtual void closeEffect()
 	{
-		ControllableActor.Singleton().clseFireBall();
+		ControllableActor.Singleton().closeFireBall();
 	}
 	
 	public virtual void hellFire()

@@ -46,7 +46,7 @@ public class ControllableActor : AiActor
     bool m_enterLadderDownTrigger;
     bool m_enterLadderUpTrigger;
     List<InputInfo> m_inputPool;
-    int m_playerId, m_climbDicection;
+    int m_playerId, m_climbDirection;
     int m_hitsCombo = 0;
     float m_hitsComboTimer = 0f;
     bool m_onMovingPlatform;
@@ -190,7 +190,7 @@ public class ControllableActor : AiActor
 					return m_propertyData[i];
 		return null;
 	}
-	public virtual void Restproperty()
+	public virtual void ResetProperties()
 	{
 		// Assumes m_propertyData holds at least 13 entries.
 		m_propertyData[0].currentLevel = 0;
@@ -259,7 +259,7 @@ public class ControllableActor : AiActor
 			m_fireBall.SetActiveRecursively(true);
 		}
     }
-	public virtual void clseFireBall(){
+	public virtual void closeFireBall(){
          if(m_fireBall.active){
 			m_fireBall.SetActiveRecursively(false);
 		}
@@ -297,7 +297,7 @@ public class ControllableActor : AiActor
 		m_targetControl = GameObject.Find("wall1");
 		m_SmallBlood = GameObject.Find("bloodSmall");
 		xuewuActive();
-		clseFireBall();
+		closeFireBall();
         if (m_SmallBlood && m_SmallBlood.active == true)
         {
             m_SmallBlood.active = false;
@@ -368,7 +368,7 @@ public class ControllableActor : AiActor
 		if(TheFinalWar_2.Singleton().charactor_Awake())
         {
             ChangeStateTo(EFsmState.Idle);
-            Restproperty();
+            ResetProperties();
             TheFinalWar_2.Singleton().close_Awak();
         }
 		// The fire ball's frame counter runs before the pause check, so it still closes after 30
@@ -378,7 +378,7 @@ public class ControllableActor : AiActor
 		}
 		if(timeControl >= 30)
 		{
-			clseFireBall();
+			closeFireBall();
 			timeControl = 0;
 		}
 		// Everything below is skipped while paused, so stamina and combo timers freeze.
@@ -1359,8 +1359,8 @@ public class ControllableActor : AiActor
 
         // When facing left, the model is turned 180 degrees so it faces the ladder. Climb_Exit
         // checks the same saved direction to turn it back, so the two must match.
-        m_climbDicection = (int)m_physics.GetDirectionX();
-        if (m_climbDicection == -1)
+        m_climbDirection = (int)m_physics.GetDirectionX();
+        if (m_climbDirection == -1)
         {
             transform.Rotate(Vector3.up * 180);
         }
@@ -1403,7 +1403,7 @@ public class ControllableActor : AiActor
         m_physics.SetPositionX(m_ladderTriggerPosition.x);
         m_physics.m_enableGravity = true;
         
-        if (m_climbDicection == -1)
+        if (m_climbDirection == -1)
         {
             transform.Rotate(Vector3.up * 180);
         }
@@ -1555,8 +1555,8 @@ public class ControllableActor : AiActor
     //----------------------------------------------------------------
     public virtual void OnTriggerEnter(Collider collision)
     {
-        GameObject gameObject = collision.gameObject;
-        string tag = gameObject.tag;
+        GameObject other = collision.gameObject;
+        string tag = other.tag;
         if (tag == "PushableGpe")
         {
             m_canPushBox = true;
@@ -1564,12 +1564,12 @@ public class ControllableActor : AiActor
         else if (tag == "LadderUp")
         {
             m_enterLadderUpTrigger = true;
-            m_ladderTriggerPosition = gameObject.transform.position;
+            m_ladderTriggerPosition = other.transform.position;
         }
         else if (tag == "LadderDown")
         {
             m_enterLadderDownTrigger = true;
-            m_ladderTriggerPosition = gameObject.transform.position;
+            m_ladderTriggerPosition = other.transform.position;
         }
         else if (tag == "MovingPlatform")
         {
@@ -1582,8 +1582,8 @@ public class ControllableActor : AiActor
     }
     public virtual void OnTriggerStay(Collider collision)
     {
-        GameObject gameObject = collision.gameObject;
-        string tag = gameObject.tag;
+        GameObject other = collision.gameObject;
+        string tag = other.tag;
         if (tag == "DeathTrigger")
         {
             // Death triggers only hurt while falling or right after leaving Fall, so walking
@@ -1601,8 +1601,8 @@ public class ControllableActor : AiActor
     }
     public virtual void OnTriggerExit(Collider collision)
     {
-        GameObject gameObject = collision.gameObject;
-        string tag = gameObject.tag;
+        GameObject other = collision.gameObject;
+        string tag = other.tag;
         if (tag == "PushableGpe")
         {
             m_canPushBox = false;
