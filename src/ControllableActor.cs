@@ -369,7 +369,7 @@ public class ControllableActor : AiActor
         {
             ChangeStateTo(EFsmState.Idle);
             ResetProperties();
-            TheFinalWar_2.Singleton().close_Awak();
+            TheFinalWar_2.Singleton().close_Awake();
         }
 		// The fire ball's frame counter runs before the pause check, so it still closes after 30
 		// frames while the game is paused.

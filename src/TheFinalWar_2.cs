@@ -25,8 +25,8 @@ public class TheFinalWar_2 : AiActor
 	public GUISkin myskin;
 	
 	private float m_distance;
-	private float m_bouzeSizeY;
-	private int showBOSS;
+	private float m_boundsSizeY;
+	private int m_bossSteps;
 	private bool m_controlEye = true;
 	public bool controlactive = false;
 	private bool windowshow_After;
@@ -38,7 +38,7 @@ public class TheFinalWar_2 : AiActor
 	bool windowshow_BOSS;
 	private bool m_firstTimeInfo = true;
 	private bool m_charactor_Awake;
-	float distance1;
+	float m_eyelidDistance;
 	Vector2 pos = Vector2.zero;
 	
 	private UnityScript.Lang.Array dialogueInfo_2 = new UnityScript.Lang.Array(4);
@@ -110,10 +110,10 @@ public class TheFinalWar_2 : AiActor
 			eye_Up.renderer.enabled = false;
 			eye_Down.renderer.enabled = false;
 			
-			// m_distance is the average eyelid height plus 50. m_bouzeSizeY is that average alone
+			// m_distance is the average eyelid height plus 50. m_boundsSizeY is that average alone
 			// and is the gap at which the lids count as closed.
 			m_distance = (eye_Up.collider.bounds.size.y + eye_Down.collider.bounds.size.y)/2+50f;
-			m_bouzeSizeY = (eye_Up.collider.bounds.size.y + eye_Down.collider.bounds.size.y)/2;
+			m_boundsSizeY = (eye_Up.collider.bounds.size.y + eye_Down.collider.bounds.size.y)/2;
 		}
 		
 		if(grand1)
@@ -151,13 +151,13 @@ public class TheFinalWar_2 : AiActor
 			timeRun();
 		}
 		
-		// showBOSS counts fixed steps. The boss title shows at 100–300, the control window opens
+		// m_bossSteps counts fixed steps. The boss title shows at 100–300, the control window opens
 		// at 301–350, and it closes at 351–399.
 		if(m_targetEnemy && !(BossRebirth.Singleton().Return_ControlRebirth()))
 		{
-				showBOSS ++;
+				m_bossSteps ++;
 			
-			if(showBOSS<= 400)
+			if(m_bossSteps<= 400)
 			{
 				
 				// When the boss is to the right of the hero, a screen-relative position is used.
@@ -167,7 +167,7 @@ public class TheFinalWar_2 : AiActor
 				else
 					windowRect_Boss = new Rect((m_targetEnemy.transform.position.x),Screen.height/windowRect_Boss_Position.y,Screen.width/windowRect_Boss_Position.width,Screen.height/windowRect_Boss_Position.height);
 		
-				if(showBOSS >= 100 && showBOSS <=300)
+				if(m_bossSteps >= 100 && m_bossSteps <=300)
 				{
 					
 					windowshow_BOSS = true;
@@ -176,7 +176,7 @@ public class TheFinalWar_2 : AiActor
 				
 				
 				
-				if(showBOSS >= 301 && showBOSS <=350)
+				if(m_bossSteps >= 301 && m_bossSteps <=350)
 				{
 					windowshow_BOSS = false;
 					
@@ -184,7 +184,7 @@ public class TheFinalWar_2 : AiActor
 					 
 				}
 				
-				if(showBOSS >= 351 && showBOSS <=399){
+				if(m_bossSteps >= 351 && m_bossSteps <=399){
 					windowshow_Control = false;
 				}
 			}
@@ -349,7 +349,7 @@ public class TheFinalWar_2 : AiActor
 			
 			
 					
-			// From step 701 to 2400 the eyelids close until their gap reaches m_bouzeSizeY. From
+			// From step 701 to 2400 the eyelids close until their gap reaches m_boundsSizeY. From
 			// step 1800 they reopen.
 			if(m_timecontrol >= 701 && m_timecontrol <= 2400)
 			{
@@ -357,7 +357,7 @@ public class TheFinalWar_2 : AiActor
 				eye_Down.renderer.enabled = true;
 				
 				// The lids move by Screen.height/400 per second.
-				distance1 = eye_Up.transform.position.y - eye_Down.transform.position.y;
+				m_eyelidDistance = eye_Up.transform.position.y - eye_Down.transform.position.y;
 				
 				if(m_timecontrol >= 801 && m_timecontrol <= 1100){
 					windowshow_Control = true;
@@ -366,11 +366,11 @@ public class TheFinalWar_2 : AiActor
 				
 				// m_controlEye latches false once the lids meet, so the closing step never runs
 				// again.
-				if(!(distance1 <= m_bouzeSizeY) && m_controlEye){
+				if(!(m_eyelidDistance <= m_boundsSizeY) && m_controlEye){
 					eye_Up.transform.Translate((Vector3.down)*Time.deltaTime*(Screen.height/400f));
 					eye_Down.transform.Translate((Vector3.up)*Time.deltaTime*(Screen.height/400f));
 				}
-				if(!(distance1 > m_bouzeSizeY)){
+				if(!(m_eyelidDistance > m_boundsSizeY)){
 					Debug.Log("false");
 					m_controlEye = false;
 				}
@@ -499,7 +499,7 @@ public class TheFinalWar_2 : AiActor
 		return m_charactor_Awake;
 	}
 	
-	public virtual void close_Awak(){
+	public virtual void close_Awake(){
 		if(m_charactor_Awake)
 			m_charactor_Awake = false;
 	}
