@@ -5,10 +5,10 @@ using UnityEngine;
 public class AnimationType : MonoBehaviour
 {
 	/// <summary>
-	/// Holds the name from the most recent Get call, which Close returns.
+	/// Holds the name from the most recent Get call, which GetLast returns.
 	/// </summary>
 	[NonSerialized]
-	public static string skillType;
+	public static string lastName;
 	[NonSerialized]
 	static UnityScript.Lang.Array ms_array = new UnityScript.Lang.Array(new object[]{"Invalid", "Idle", "Walk", "Run", "Jump", "HeavyJump", "Hurt", "Fall", 
 		"FallDown", "Attack1", "Attack2", "Attack3", "HeavyAttack", "ShoulderAttack", "JumpAttack",
@@ -21,12 +21,12 @@ public class AnimationType : MonoBehaviour
 	/// </summary>
 	public static string Get(EAnimationType type)
 	{
-		skillType = ms_array[(int)type].ToString();
+		lastName = ms_array[(int)type].ToString();
 		return ms_array[(int)type] as string;
 	}
 	
-	public static string Close()
+	public static string GetLast()
 	{
-		return skillType;
+		return lastName;
 	}
 }

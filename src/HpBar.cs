@@ -12,8 +12,8 @@ public class HpBar : MonoBehaviour {
 
 	private float				m_hpBarDisplayTimer;
 	private LineRenderer		m_lineRenderer;
-	private Color				m_c1= Color.red;
-	private Color				m_c2= Color.red;
+	private Color				m_startColor= Color.red;
+	private Color				m_endColor= Color.red;
 	private Actor				m_actor;
 	
 	/// <summary>
@@ -28,7 +28,7 @@ public class HpBar : MonoBehaviour {
 		t.Apply();
 		m_lineRenderer.material.color = Color.red;
 		m_lineRenderer.material.mainTexture = t;
-		m_lineRenderer.SetColors(m_c1, m_c2);
+		m_lineRenderer.SetColors(m_startColor, m_endColor);
 		m_lineRenderer.SetWidth(0.09f, 0.09f);
 		m_actor= GetComponent(typeof(Actor)) as Actor;
 	}
