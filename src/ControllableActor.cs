@@ -46,7 +46,7 @@ public class ControllableActor : AiActor
     bool m_enterLadderDownTrigger;
     bool m_enterLadderUpTrigger;
     List<InputInfo> m_inputPool;
-    int m_playerId, m_climbDicection;
+    int m_playerId, m_climbDirection;
     int m_hitsCombo = 0;
     float m_hitsComboTimer = 0f;
     bool m_onMovingPlatform;
@@ -95,8 +95,7 @@ public class ControllableActor : AiActor
         foreach (Transform bone in bones)
         {
             // Every bone name must have been captured in Start, or the dictionary lookup throws.
-            Quaternion defautRQ = m_defaultBoneStuff[bone.name];
-            bone.localRotation = defautRQ;
+            bone.localRotation = m_defaultBoneStuff[bone.name];
         }
     }
 
@@ -191,7 +190,7 @@ public class ControllableActor : AiActor
 					return m_propertyData[i];
 		return null;
 	}
-	public virtual void Restproperty()
+	public virtual void ResetProperties()
 	{
 		// Assumes m_propertyData holds at least 13 entries.
 		m_propertyData[0].currentLevel = 0;
@@ -260,9 +259,8 @@ public class ControllableActor : AiActor
 			m_fireBall.SetActiveRecursively(true);
 		}
     }
-	public virtual void clseFireBall(){
-		bool closeFire = true;
-         if(m_fireBall.active == closeFire){
+	public virtual void closeFireBall(){
+         if(m_fireBall.active){
 			m_fireBall.SetActiveRecursively(false);
 		}
     }
@@ -299,7 +297,7 @@ public class ControllableActor : AiActor
 		m_targetControl = GameObject.Find("wall1");
 		m_SmallBlood = GameObject.Find("bloodSmall");
 		xuewuActive();
-		clseFireBall();
+		closeFireBall();
         if (m_SmallBlood && m_SmallBlood.active == true)
         {
             m_SmallBlood.active = false;
@@ -326,8 +324,7 @@ public class ControllableActor : AiActor
 		// and GetUp.
 		SkinnedMeshRenderer skin = m_renderObj.GetComponent(typeof(SkinnedMeshRenderer)) as SkinnedMeshRenderer; 
         m_defaultBoneStuff = new Dictionary<string, Quaternion>();
-        var it  =  skin.bones;
-        foreach (Transform bone in it as Transform[])
+        foreach (Transform bone in skin.bones)
         {
             m_defaultBoneStuff.Add(bone.name, bone.localRotation);
         }
@@ -350,7 +347,6 @@ public class ControllableActor : AiActor
     
     public override void Update()
     {
-        bool openFire = true;
         base.Update();
 		if(FindTheFinalWar.Singleton().control()!= null)
 		{
@@ -362,7 +358,7 @@ public class ControllableActor : AiActor
 					Debug.Log("control OK");
 					SetControlActor();
 					
-					if(m_wind.active == openFire){
+					if(m_wind.active){
 						m_wind.SetActiveRecursively(false);
 					}
 				}
@@ -372,17 +368,17 @@ public class ControllableActor : AiActor
 		if(TheFinalWar_2.Singleton().charactor_Awake())
         {
             ChangeStateTo(EFsmState.Idle);
-            Restproperty();
-            TheFinalWar_2.Singleton().close_Awak();
+            ResetProperties();
+            TheFinalWar_2.Singleton().close_Awake();
         }
 		// The fire ball's frame counter runs before the pause check, so it still closes after 30
 		// frames while the game is paused.
-		if(m_fireBall.active == openFire){
+		if(m_fireBall.active){
 				timeControl += 1;
 		}
 		if(timeControl >= 30)
 		{
-			clseFireBall();
+			closeFireBall();
 			timeControl = 0;
 		}
 		// Everything below is skipped while paused, so stamina and combo timers freeze.
@@ -998,7 +994,7 @@ public class ControllableActor : AiActor
         m_animation.Stop();
 		SkinnedMeshRenderer skin = m_renderObj.GetComponent(typeof(SkinnedMeshRenderer)) as SkinnedMeshRenderer; 
         var bones  =  skin.bones;
-        SetBindPose(bones as Transform[]);
+        SetBindPose(bones);
     }
     public virtual void Walk_Enter()
     {
@@ -1363,8 +1359,8 @@ public class ControllableActor : AiActor
 
         // When facing left, the model is turned 180 degrees so it faces the ladder. Climb_Exit
         // checks the same saved direction to turn it back, so the two must match.
-        m_climbDicection = (int)m_physics.GetDirectionX();
-        if (m_climbDicection == -1)
+        m_climbDirection = (int)m_physics.GetDirectionX();
+        if (m_climbDirection == -1)
         {
             transform.Rotate(Vector3.up * 180);
         }
@@ -1407,7 +1403,7 @@ public class ControllableActor : AiActor
         m_physics.SetPositionX(m_ladderTriggerPosition.x);
         m_physics.m_enableGravity = true;
         
-        if (m_climbDicection == -1)
+        if (m_climbDirection == -1)
         {
             transform.Rotate(Vector3.up * 180);
         }
@@ -1416,7 +1412,7 @@ public class ControllableActor : AiActor
         m_physics.SetSpeedY(0);
 		SkinnedMeshRenderer skin = m_renderObj.GetComponent(typeof(SkinnedMeshRenderer)) as SkinnedMeshRenderer; 
         var bones  =  skin.bones;
-        SetBindPose(bones as Transform[]);
+        SetBindPose(bones);
     }
     public virtual void SpecialAttack_Enter()
     {
@@ -1522,7 +1518,7 @@ public class ControllableActor : AiActor
         m_animation[AnimationType.Get(EAnimationType.FallDown)].speed = 1;
 		SkinnedMeshRenderer skin = m_renderObj.GetComponent(typeof(SkinnedMeshRenderer)) as SkinnedMeshRenderer; 
         var bones  =  skin.bones;
-        SetBindPose(bones as Transform[]);
+        SetBindPose(bones);
     }
 
     //----------------------------------------------------------------
@@ -1559,8 +1555,8 @@ public class ControllableActor : AiActor
     //----------------------------------------------------------------
     public virtual void OnTriggerEnter(Collider collision)
     {
-        GameObject gameObject = collision.gameObject;
-        string tag = gameObject.tag;
+        GameObject other = collision.gameObject;
+        string tag = other.tag;
         if (tag == "PushableGpe")
         {
             m_canPushBox = true;
@@ -1568,12 +1564,12 @@ public class ControllableActor : AiActor
         else if (tag == "LadderUp")
         {
             m_enterLadderUpTrigger = true;
-            m_ladderTriggerPosition = gameObject.transform.position;
+            m_ladderTriggerPosition = other.transform.position;
         }
         else if (tag == "LadderDown")
         {
             m_enterLadderDownTrigger = true;
-            m_ladderTriggerPosition = gameObject.transform.position;
+            m_ladderTriggerPosition = other.transform.position;
         }
         else if (tag == "MovingPlatform")
         {
@@ -1586,8 +1582,8 @@ public class ControllableActor : AiActor
     }
     public virtual void OnTriggerStay(Collider collision)
     {
-        GameObject gameObject = collision.gameObject;
-        string tag = gameObject.tag;
+        GameObject other = collision.gameObject;
+        string tag = other.tag;
         if (tag == "DeathTrigger")
         {
             // Death triggers only hurt while falling or right after leaving Fall, so walking
@@ -1605,8 +1601,8 @@ public class ControllableActor : AiActor
     }
     public virtual void OnTriggerExit(Collider collision)
     {
-        GameObject gameObject = collision.gameObject;
-        string tag = gameObject.tag;
+        GameObject other = collision.gameObject;
+        string tag = other.tag;
         if (tag == "PushableGpe")
         {
             m_canPushBox = false;
