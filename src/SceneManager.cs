@@ -353,13 +353,12 @@ public class SceneManager : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// The condition reduces to: pause is true, the game is not already paused and not over. So
-	/// this only ever pauses and never resumes.
+	/// Pauses only when pause is true and the game is not already paused and not over. So this
+	/// never resumes.
 	/// </summary>
 	public virtual void OnApplicationPause(bool pause)
 	{
-		bool flag = true;
-		if ((((!IsGamePaused()) && (pause == flag)) == flag) && !IsGameOver()) {
+		if (!IsGamePaused() && pause && !IsGameOver()) {
 			StopGame(pause);
 		}
 	}
